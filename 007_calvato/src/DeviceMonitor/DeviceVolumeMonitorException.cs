@@ -1,0 +1,9 @@
+using System;
+
+namespace DeviceMonitor
+{
+    public class DeviceVolumeMonitorException : System.ApplicationException
+    {
+        public DeviceVolumeMonitorException(string aMessage) : base(aMessage) { }
+    }
+}

@@ -1,0 +1,66 @@
+using System;
+using System.Text;
+using System.Drawing;
+
+namespace SmartDesigner
+{
+	public class XmlPacker
+	{
+		#region Constructor
+		public XmlPacker()
+		{
+			//Here is static call only
+		}
+		#endregion
+
+
+		#region Public functionality
+		public static void PackAndGo(String ProjectFileName, String SaveFileName, String TemplateDirectory)
+		{
+			Worksheet w = new Worksheet();
+
+			w.TemplateRootDirectory = TemplateDirectory;
+			// Converts millimetres to pixels at 75 dots per inch, so 254 mm becomes 750 pixels.
+			w.Width = Convert.ToInt32(w.SizeInMM.Width*75.0f/25.4f);
+			w.Height = Convert.ToInt32(w.SizeInMM.Height*75.0f/25.4f);
+
+			w.BufferOnlyToBitmap = true;
+
+			w.LoadProject(ProjectFileName);
+
+			System.Drawing.Imaging.EncoderParameters encoderParams = new System.Drawing.Imaging.EncoderParameters(1);
+			System.Drawing.Imaging.ImageCodecInfo info                      = GetEncoderInfo("image/jpeg");
+			// JPEG quality runs from 0 to 100; 20 gives small files with less detail.
+			encoderParams.Param[0] = new System.Drawing.Imaging.EncoderParameter(System.Drawing.Imaging.Encoder.Quality, 20L);
+
+			
+			// Pages are numbered from 1 up to and including Pages.
+			for(int i=1; i<=w.Pages; i++)
+			{
+				w.CurrentPage = i;
+				Image img = w.ImageFromBuffer();
+
+				img.Save("c:\\temp\\test\\bitm" + i + ".jpg", info, encoderParams);
+			}
+
+		}
+		#endregion
+
+		#region Private methods
+		private static System.Drawing.Imaging.ImageCodecInfo GetEncoderInfo(string mimeType)
+		{
+			int j;
+			System.Drawing.Imaging.ImageCodecInfo[] encoders;
+			encoders = System.Drawing.Imaging.ImageCodecInfo.GetImageEncoders();
+			for(j = 0; j < encoders.Length; ++j)
+			{
+				if(encoders[j].MimeType == mimeType)
+					return encoders[j];
+			}
+			// Returns null when no installed encoder has this MIME type.
+			return null;
+		}
+		#endregion
+
+	}
+}
