@@ -45,7 +45,7 @@ namespace ImageTools
 					{
 						string FileType = dr[FieldName].ToString().Substring(dr[FieldName].ToString().LastIndexOf("."), dr[FieldName].ToString().Length- dr[FieldName].ToString().LastIndexOf("."));
 						System.Drawing.Image img = ImageTools.ImageReader.GetImage(dr[ImageField].ToString());
-						img.Save(sOutDir + @"\" + FieldName + id + FileType);
+						img.Save(Path.Combine(sOutDir, FieldName + id + FileType));
 						dr[FieldName] = FieldName + id + FileType;
 						dr[ImageField] = null;
 						id++;
