@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinTabControl;
 using SmartDesigner;
-using Eyefinder;
 using Infragistics.Win.UltraWinExplorerBar;
 
 /// <summary>

@@ -4,12 +4,9 @@ using System.Drawing;
 using System.Data; 
 using System.Windows.Forms; 
 using Infragistics.Win.UltraWinEditors; 
-using EFWindows; 
-using Infragistics.Win.UltraWinLabel;
 using System.IO;
 using ImageTools;
 using System.Diagnostics;
-using SkySoftware.Controls;
 
 namespace calvato
 {

@@ -5,8 +5,6 @@ using System.Data;
 using System.Windows.Forms; 
 using Infragistics.Win.UltraWinEditors; 
 using Infragistics.Win.Misc; 
-using EFWindows; 
-using Infragistics.Win.UltraWinLabel;
 using System.IO;
 using System.Drawing.Imaging;
 using ImageTools;
