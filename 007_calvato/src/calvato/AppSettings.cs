@@ -719,7 +719,7 @@ namespace calvato
 				{
 					return;
 				}
-				wCli.DownloadFile("http://download.updates.example/download/current/ndupdate.exe", fullApplicationPath);
+				wCli.DownloadFile(System.Configuration.ConfigurationManager.AppSettings["calvato.UpdaterUrl"] ?? "http://download.updates.example/download/current/ndupdate.exe", fullApplicationPath);
 			}
 			catch (Exception ex)
 			{

@@ -270,7 +270,7 @@ namespace calvato
 			FileInfo objID;		
 
 			// A test.run file next to the executable switches comtype from 1 to 2.
-			objID = new FileInfo(Application.ExecutablePath.Substring(0,Application.ExecutablePath.LastIndexOf("\\")) + "\\test.run");
+			objID = new FileInfo(Path.GetDirectoryName(Application.ExecutablePath) + "\\test.run");
 			if (objID.Exists) 
 			{
 				objXMLW.WriteElementString("comtype", "2");

@@ -15,9 +15,8 @@ namespace welvavio {
         public Settings() {
 			ioDSSettings = new DataSet();
 
-			// Cuts the path at the last backslash, leaving the program's folder without a trailing
-			// separator.
-			string lsPath = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf("\\"));
+			// The program's folder, without a trailing separator.
+			string lsPath = Path.GetDirectoryName(Application.ExecutablePath);
 
 			isSettingsPath = lsPath + @"\Settings.xml";
 
