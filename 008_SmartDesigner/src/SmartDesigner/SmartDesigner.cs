@@ -18,7 +18,7 @@ namespace SmartDesigner
         internal const float MIN_DPI = 150;
         private const int MAX_WIDTH = 600;
         private const int MAX_HEIGHT = 600;
-        private SizeF StandardSize;
+        private SizeF StandardSize = new SizeF(60F, 40F);
         private SizeF myOriginalSize;
         private float myDimension;
         private Rectangle myVisibleRectOnImage;
@@ -125,7 +125,8 @@ namespace SmartDesigner
         /// <summary>
         /// Downscales the loaded image so its longer side is at most MAX_WIDTH or MAX_HEIGHT, and
         /// records the scale in fPreviewFactor. Example: a 3000x2000 image gives a factor of 5 and
-        /// a 600x400 preview. Images that already fit are returned as they are, with a factor of 1.
+        /// a 600x400 preview. Images that already fit are copied at full size, with a factor of 1
+        /// (libgdiplus cannot turn a drawn image read from a file).
         /// </summary>
         private Image CustomThumb(Image ImageIn)
         {
@@ -153,7 +154,7 @@ namespace SmartDesigner
             else
             {
                 this.fPreviewFactor = 1;
-                return ImageIn;
+                return new Bitmap(ImageIn);
             }
         }
         internal void LoadImage(string FileName)
@@ -663,10 +664,15 @@ namespace SmartDesigner
 
         public void NewProject()
         {
+            this.worksheet1.New(this.CurrentSizeInMM);
+            this.myFileName = "";
+            this.worksheet1.CurrentPage = 1;
         }
 
         public void NewProject(string FileName)
         {
+            this.NewProject();
+            this.myFileName = FileName;
         }
 
         public void SaveProjectAs(string FileName)
@@ -1024,6 +1030,7 @@ namespace SmartDesigner
 
         public void PackAndGo()
         {
+            XmlPacker.PackAndGo(this.myFileName, this.myFileName + "b", this.sTemplateRootDirectory);
         }
 
         private void worksheet1_PageChanged(object sender, EventArgs e)

@@ -31,6 +31,7 @@ namespace SmartDesigner
 		internal TextItem()
 		{
 			myFontStyle = FontStyle.Regular;
+			InitializeComponent();
 		}
 
 		internal string Content {
@@ -127,12 +128,12 @@ namespace SmartDesigner
 
 			//	Layer.
 			try {
-				// A value of length one is converted; any other length leaves the lock flag
-				// unchanged. Conversion failures are swallowed so the rest of the row still loads.
-				if(drSettings["Locked"].ToString().Length == 1) {
+				// An empty value leaves the lock flag unchanged. Conversion failures are
+				// swallowed so the rest of the row still loads.
+				if(drSettings["Locked"].ToString().Length > 0) {
 					IsLocked = Convert.ToBoolean(drSettings["Locked"].ToString());
 				}
-				if(drSettings["GodLocked"].ToString().Length == 1) {
+				if(drSettings["GodLocked"].ToString().Length > 0) {
 					IsGodLocked = Convert.ToBoolean(drSettings["GodLocked"].ToString());
 				}
 			} catch {

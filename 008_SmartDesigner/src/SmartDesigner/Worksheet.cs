@@ -287,6 +287,8 @@ namespace SmartDesigner
 			set	
 			{
 				mySizeInMM = value;
+				// The size set on the cover is the cover's, on a page the pages' size saved with the project.
+				if (iCurrentPage < 0) m_CoverSizeInMM = value; else WorksheetSize = value;
 				Invalidate();
 				RefreshAll();
 			}
@@ -339,11 +341,11 @@ namespace SmartDesigner
 				return;
 			// Each marked item is appended then removed from its old index; earlier indices are
 			// not shifted because the appended copy lies after them, but later recorded indices
-			// move down by one per item already removed.
+			// move down by one per item already removed, so i is taken off.
 			for (int i=0; i<j; i++)
 			{
-				m_DesignItemObjects.Add((DesignItem)m_DesignItemObjects[temp[i]]);
-				m_DesignItemObjects.RemoveAt(temp[i]);
+				m_DesignItemObjects.Add((DesignItem)m_DesignItemObjects[temp[i] - i]);
+				m_DesignItemObjects.RemoveAt(temp[i] - i);
 			}
 			if (j>0)
 			{
@@ -368,12 +370,12 @@ namespace SmartDesigner
 			}
 			if (j == 0)
 				return;
-			// Walks backward so inserting at 0 and removing at index+1 leaves the still
-			// unprocessed lower indices valid.
+			// Walks backward; each item already moved to 0 shifts the still unprocessed lower
+			// indices up by one, so j-1-i is added.
 			for(int i=j-1; i>=0; i--)
 			{
-				m_DesignItemObjects.Insert(0,(DesignItem)m_DesignItemObjects[temp[i]]);
-				m_DesignItemObjects.RemoveAt(temp[i]+1);
+				m_DesignItemObjects.Insert(0,(DesignItem)m_DesignItemObjects[temp[i]+j-1-i]);
+				m_DesignItemObjects.RemoveAt(temp[i]+j-i);
 			}
 			if (j>0)
 			{
@@ -402,7 +404,8 @@ namespace SmartDesigner
 			// marked items could.
 			if (temp[j-1] == m_DesignItemObjects.Count - 1)
 				return;
-			for(int i = 0; i < j; i++)
+			// Walks from the top so an item moved up does not pass over a marked item below it.
+			for(int i = j-1; i >= 0; i--)
 			{
 				// Inserting at index+2 then removing the original moves the item one place up.
 				m_DesignItemObjects.Insert(temp[i] + 2,(DesignItem)m_DesignItemObjects[temp[i]]);
@@ -432,11 +435,12 @@ namespace SmartDesigner
 			}
 			if (j == 0)
 				return;
-			// Stops when the last marked index is 0; other marked items are then left in place
+			// Stops when the first marked index is 0; other marked items are then left in place
 			// too.
-			if (temp[j-1] == 0)
+			if (temp[0] == 0)
 				return;
-			for(int i = j-1; i >= 0; i--)
+			// Walks from the bottom so an item moved down does not pass over a marked item above it.
+			for(int i = 0; i < j; i++)
 			{
 				// Inserting at index-1 shifts the original to index+1, which is then removed.
 				m_DesignItemObjects.Insert(temp[i]-1,(DesignItem)m_DesignItemObjects[temp[i]]);
@@ -1321,6 +1325,11 @@ namespace SmartDesigner
 			ClearWorksheet();
 			dataItems myDataItems = new dataItems();
 			m_dtDesignItem = myDataItems.GetDesignItemDataSchema();
+			m_dtProject = myDataItems.GetProjectDataSchema();
+			m_dtWorksheet = myDataItems.GetWorksheetDataSchema();
+			m_dsProject = new DataSet();
+			m_dsProject.Tables.AddRange(new DataTable[] {m_dtProject, m_dtWorksheet, m_dtDesignItem});
+			SizeInMM = newSize;
 			m_colDtUndoDesignItem = new ArrayList();
 			SaveUndo();
 			RefreshAll();
@@ -1421,7 +1430,7 @@ namespace SmartDesigner
 								// A stored page preview replaces the buffer and ends the load
 								// early, so no items are loaded and LoadComplete is not raised in
 								// this case.
-								m_BufferBitmap = ImageReader.GetBitmap(rows[0]["PagePreviewImage"].ToString());
+								m_BufferBitmap = ImageReader.GetBitmap(rows[0]["PageImage"].ToString());
 								Invalidate();
 								return;
 							}
@@ -1630,8 +1639,8 @@ namespace SmartDesigner
 		private void SaveUndo()
 		{
 			// A new change after undo cuts off the redo tail before the new snapshot is appended.
-			if (iUndoStep < m_colDtUndoDesignItem.Count - 1)
-				m_colDtUndoDesignItem.RemoveRange(iUndoStep, m_colDtUndoDesignItem.Count - 1 - iUndoStep);
+			if (iUndoStep < m_colDtUndoDesignItem.Count)
+				m_colDtUndoDesignItem.RemoveRange(iUndoStep, m_colDtUndoDesignItem.Count - iUndoStep);
 			DataTable tUndoTable = (DataTable)m_dtDesignItem.Copy();
 			m_colDtUndoDesignItem.Add(tUndoTable);
 			// Only MAX_UNDO_STEPS (20) snapshots are kept; the oldest one is dropped first.
@@ -1665,7 +1674,7 @@ namespace SmartDesigner
 		internal void AssignTemplate(string FileName, int DropPage)
 		{
 			this.Cursor = Cursors.WaitCursor;
-			string RelativeDir = FileName.Substring(0,FileName.LastIndexOf("\\")+1);
+			string RelativeDir = FileName.Substring(0,FileName.LastIndexOfAny(new char[] {'\\', '/'})+1);
 			DataSet m_dsTemplate = new DataSet();
 			DataTable oldItems = m_dtDesignItem.Copy();
 			m_dsTemplate.ReadXml(FileName);
@@ -1780,7 +1789,7 @@ namespace SmartDesigner
 		{
 			bool blnChanged = false;
 			bool blnIsDark = System.Convert.ToBoolean(iIsDark);
-			foreach (calvato.DesignItem item in m_DesignItemObjects)
+			foreach (DesignItem item in m_DesignItemObjects)
 			{
 				if (item.FileName != null && item.FileName.Length > 0)
 				{
@@ -1816,11 +1825,11 @@ namespace SmartDesigner
 		{
 			dsTemplate.Tables["TemplateDescription"].Rows[0]["PreviewImage"] = TemplateFileName + ".thumb";
 			//create thumbnail from worksheet background
-			Thumbnail(m_BackgroundImage[PageOnScreen], new Size(90, 90), Stretch, TemplateDirectory + "\\" + TemplateFileName + ".thumb");
+			Thumbnail(m_BackgroundImage[PageOnScreen], new Size(90, 90), Stretch, Path.Combine(TemplateDirectory, TemplateFileName + ".thumb"));
 			DataRow m_BackgroundRow = dsTemplate.Tables["Background"].NewRow();
 				m_BackgroundRow["Image"] = TemplateFileName + "background.png";
 			Image anImage = Image.FromFile(m_sBackgroundImage[PageOnScreen]);
-			anImage.Save(TemplateDirectory + "\\" + TemplateFileName + "background.png", ImageFormat.Png); 
+			anImage.Save(Path.Combine(TemplateDirectory, TemplateFileName + "background.png"), ImageFormat.Png); 
 			m_BackgroundRow["WidthInMM"] = WorksheetBackgroundSizeInMM.Width;
 			m_BackgroundRow["HeightInMM"] = WorksheetBackgroundSizeInMM.Height; 
 			dsTemplate.Tables["Background"].Rows.Add(m_BackgroundRow);
@@ -1948,7 +1957,7 @@ namespace SmartDesigner
 			tGr.InterpolationMode = InterpolationMode.Bicubic;
 			tGr.DrawImage(tImg,0,0,new Rectangle((tImg.Width/PagesOnScreen) * Math.Abs(PageOnScreen % PagesOnScreen),0,tImg.Width/PagesOnScreen, tImg.Height), GraphicsUnit.Pixel);
 			tGr.DrawRectangle(Pens.Gray, 0, 0, tBmp.Width-2, tBmp.Height-2);
-			Thumbnail(tBmp, new Size(90,90), false, TemplateDirectory + "\\" + TemplateName + ".thumb");
+			Thumbnail(tBmp, new Size(90,90), false, Path.Combine(TemplateDirectory, TemplateName + ".thumb"));
 
 			DataTable LayoutTable = new DataTable();
 			LayoutTable = m_dtDesignItem.Clone();
@@ -2101,7 +2110,7 @@ namespace SmartDesigner
 			m_dtWorksheet.AcceptChanges();
 			if (CurrentPage > Pages)
 			{
-				LoadPage(Pages);
+				CurrentPage = Pages;
 				this.OnPageChanged(new EventArgs());
 			}
 			else

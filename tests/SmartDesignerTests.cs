@@ -1,0 +1,298 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using SmartDesigner;
+using Xunit;
+
+namespace calvato.Tests
+{
+    public class SmartDesignerTests
+    {
+        // A LayoutDesigner in a shown form, driven as the designer window drives it.
+        sealed class Host : IDisposable
+        {
+            public readonly Form Form = new Form();
+            public readonly LayoutDesigner D = new LayoutDesigner();
+            public readonly Control Ws;
+            public readonly string Dir = NdbeTests.NewDir();
+
+            public Host(string project = null)
+            {
+                Form.Size = new Size(800, 700);
+                D.Dock = DockStyle.Fill;
+                D.TemplateRootDirectory = Path.Combine(Dir, "templates");
+                Form.Controls.Add(D);
+                Form.Show();
+                Ws = D.Controls.Find("worksheet1", true)[0];
+                if (project == null) D.NewProject(Path.Combine(Dir, "p.ndw")); else D.LoadProject(project);
+                Application.DoEvents();
+            }
+
+            public Point Px(float xmm, float ymm)
+            {
+                float zoom = Ws.Width / D.CurrentSizeInMM.Width;
+                return new Point((int)(xmm * zoom), (int)(ymm * zoom));
+            }
+
+            // New boxes are 60 x 40 mm, centred on the drop point.
+            public void Add(bool picture, float xmm, float ymm)
+            {
+                if (picture) D.AddPictureBox(Ws.PointToScreen(Px(xmm, ymm))); else D.AddTextBox(Ws.PointToScreen(Px(xmm, ymm)));
+            }
+
+            public void On(string name, EventArgs e)
+            {
+                typeof(Control).GetMethod("On" + name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Ws, new object[] { e });
+            }
+
+            public void Mouse(string name, MouseButtons b, Point p) { On(name, new MouseEventArgs(b, 1, p.X, p.Y, 0)); }
+
+            public void Drag(Point from, Point to)
+            {
+                Mouse("MouseMove", MouseButtons.None, from);
+                Mouse("MouseDown", MouseButtons.Left, from);
+                Mouse("MouseMove", MouseButtons.Left, to);
+                Mouse("MouseUp", MouseButtons.Left, to);
+            }
+
+            public void Click(Point p) { Drag(p, p); }
+
+            public void Drop(string file, Point p)
+            {
+                Point s = Ws.PointToScreen(p);
+                On("DragDrop", new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { file }), 0, s.X, s.Y, DragDropEffects.All, DragDropEffects.Copy));
+            }
+
+            public int Count()
+            {
+                return ((ICollection)Ws.GetType().GetField("m_DesignItemObjects", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Ws)).Count;
+            }
+
+            // Saves and returns the stored items in z-order.
+            public DataRow[] Items(string filter = "")
+            {
+                D.SaveProject();
+                var ds = new DataSet();
+                ds.ReadXml(D.FileName);
+                return ds.Tables["DesignItem"].Select(filter, "PageNumber, ZOrderOnPage");
+            }
+
+            public void Dispose() { Form.Dispose(); }
+        }
+
+        static DataSet TemplateSet()
+        {
+            var ds = new DataSet("Template");
+            ds.Tables.Add("TemplateDescription").Columns.Add("PreviewImage");
+            ds.Tables[0].Rows.Add(ds.Tables[0].NewRow());
+            DataTable bg = ds.Tables.Add("Background");
+            bg.Columns.Add("Image");
+            bg.Columns.Add("WidthInMM", typeof(decimal));
+            bg.Columns.Add("HeightInMM", typeof(decimal));
+            return ds;
+        }
+
+        [Fact]
+        public void BoxesPageSizeAndLockSurviveSaveAndReload()
+        {
+            using (var h = new Host())
+            {
+                h.D.CurrentSizeInMM = new SizeF(200, 150);
+                h.Add(true, 50, 50);
+                h.Add(false, 150, 100);
+                h.Click(h.Px(150, 100));
+                h.D.LockSelectedItem();
+                h.D.SaveProject();
+                using (var h2 = new Host(h.D.FileName))
+                {
+                    Assert.Equal(new SizeF(200, 150), h2.D.CurrentSizeInMM);
+                    h2.Click(h2.Px(150, 100));
+                    Assert.True(h2.D.IsSelectedLocked);
+                    Assert.Equal(new[] { "ImageItem", "TextItem" }, h2.Items().Select(r => (string)r["DesignItemType"]));
+                }
+            }
+        }
+
+        [Fact]
+        public void MouseSelectsMovesAndResizesWithHandles()
+        {
+            using (var h = new Host())
+            {
+                h.Add(true, 100, 100);
+                h.Drag(h.Px(100, 100), h.Px(120, 110));
+                RectangleF r = h.D.FormatOfFirstSelected();
+                Assert.InRange(r.X, 89, 91);
+                Assert.InRange(r.Y, 89, 91);
+                h.Drag(h.Px(149, 129), h.Px(169, 149));
+                r = h.D.FormatOfFirstSelected();
+                Assert.InRange(r.Width, 79, 81);
+                Assert.InRange(r.Height, 59, 61);
+                h.Click(h.Px(20, 280));
+                Assert.False(h.D.IsControlSelected);
+            }
+        }
+
+        [Fact]
+        public void DroppedImageFillsBoxThenAutosizeFitInAndRotate()
+        {
+            using (var h = new Host())
+            {
+                string img = NdbeTests.MakeImage(h.Dir, "photo.jpg", 400, 100, Color.Red);
+                h.Add(true, 100, 100);
+                h.Drop(img, h.Px(100, 100));
+                h.Drop(img, h.Px(100, 250));
+                Assert.Equal(2, h.Count());
+                h.Click(h.Px(100, 100));
+                h.D.AutoSizeSelected();
+                Assert.Equal(new SizeF(160, 40), h.D.FormatOfFirstSelected().Size);
+                h.D.SelectedFitIn = true;
+                h.D.RotateSelectedContainer();
+                h.D.RotateSelectedItemRight();
+                DataRow row = h.Items()[0];
+                Assert.Equal(new object[] { 40m, 160m, 90m, true }, new[] { row["WidthInMM"], row["HeightInMM"], row["Rotation"], row["FitIn"] });
+            }
+        }
+
+        [Fact]
+        public void ZOrderCommandsMoveAllSelectedItems()
+        {
+            using (var h = new Host())
+            {
+                h.Add(true, 50, 50);
+                h.Add(true, 100, 120);
+                h.Add(true, 150, 190);
+                h.On("KeyDown", new KeyEventArgs(Keys.ControlKey));
+                h.Click(h.Px(50, 50));
+                h.Click(h.Px(100, 120));
+                h.On("KeyUp", new KeyEventArgs(Keys.ControlKey));
+                Func<string> order = () => string.Join(",", h.Items().Select(r => Math.Round((decimal)r["XInMM"])));
+                h.D.BringSelectedItemToFront();
+                Assert.Equal("120,20,70", order());
+                h.D.SendSelectedItemToBack();
+                Assert.Equal("20,70,120", order());
+                h.D.BringSelectedItemForward();
+                Assert.Equal("120,20,70", order());
+                h.D.SendSelectedItemBack();
+                h.D.SendSelectedItemBack();
+                Assert.Equal("20,70,120", order());
+            }
+        }
+
+        [Fact]
+        public void LockedItemNeitherMovesNorDeletesAndDeleteUndoes()
+        {
+            using (var h = new Host())
+            {
+                h.Add(true, 50, 50);
+                h.Add(false, 150, 200);
+                h.Click(h.Px(50, 50));
+                h.D.LockSelectedItem();
+                h.Drag(h.Px(50, 50), h.Px(80, 80));
+                Assert.Equal(new Point(20, 30), Point.Round(h.D.FormatOfFirstSelected().Location));
+                h.D.DeleteSelected();
+                Assert.Equal(2, h.Count());
+                h.D.UnlockSelectedItem();
+                h.D.DeleteSelected();
+                Assert.Equal(1, h.Count());
+                h.D.UndoChanges();
+                Assert.Equal(2, h.Count());
+                h.D.RedoChanges();
+                Assert.Equal(1, h.Count());
+            }
+        }
+
+        [Fact]
+        public void UndoHistoryDropsRedoTailAndStopsAtItsBounds()
+        {
+            using (var h = new Host())
+            {
+                h.Add(true, 50, 50);
+                h.Add(true, 150, 50);
+                h.D.UndoChanges();
+                h.Add(true, 100, 200);
+                h.D.UndoChanges();
+                Assert.Equal(1, h.Count());
+                for (int i = 0; i < 22; i++) h.Add(false, 100, 100);
+                for (int i = 0; i < 30; i++) h.D.UndoChanges();
+                Assert.Equal(4, h.Count());
+                for (int i = 0; i < 30; i++) h.D.RedoChanges();
+                Assert.Equal(23, h.Count());
+            }
+        }
+
+        [Fact]
+        public void PagesAreAddedChangedFromTheStripAndRemoved()
+        {
+            using (var h = new Host())
+            {
+                h.D.MinPages = 2; h.D.MaxPages = 6; h.D.PageAddRemoveStep = 2;
+                h.D.AddPages();
+                Assert.Equal(4, h.D.Pages);
+                int changed = 0;
+                h.D.PageChanged += (s, e) => changed++;
+                Control strip = h.D.Controls.Find("ucPages1", true)[0];
+                Assert.Equal(4, strip.Controls.Count);
+                Action<int> click = i => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(strip.Controls[i], new object[] { EventArgs.Empty });
+                click(3);
+                Assert.Equal(4, h.D.CurrentPage);
+                Assert.Equal(1, changed);
+                h.D.DisplayTwoPages = true;
+                click(2);
+                Assert.Equal(2, h.D.CurrentPage);
+                h.D.CurrentPage = 4;
+                h.D.RemovePages();
+                Assert.Equal(2, h.D.Pages);
+                h.Add(false, 100, 100);
+                Assert.Equal("2", h.Items()[0]["PageNumber"].ToString());
+            }
+        }
+
+        [Fact]
+        public void LayoutAndBackgroundSavedAsTemplatesAndLayoutApplied()
+        {
+            using (var h = new Host())
+            {
+                string tdir = Path.Combine(h.Dir, "templates");
+                Directory.CreateDirectory(tdir);
+                string img = NdbeTests.MakeImage(h.Dir, "photo.jpg", 300, 200, Color.Red);
+                h.Add(true, 100, 100);
+                h.Drop(img, h.Px(100, 100));
+                h.Add(false, 100, 200);
+                h.D.SaveLayout(TemplateSet(), true, tdir, "lay", 0);
+                h.Click(h.Px(100, 100));
+                h.D.SetSelectedImageAsBackground(new SizeF(210, 297));
+                h.D.SaveCurrentBackground(TemplateSet(), tdir, "bg", false, 0);
+                foreach (string f in new[] { "lay.ndt", "lay.thumb", "lay_0.jpg", "bg.ndt", "bg.thumb", "bgbackground.png" })
+                    Assert.True(File.Exists(Path.Combine(tdir, f)), f);
+                h.D.CurrentPage = 2;
+                h.Drop(Path.Combine(tdir, "lay.ndt"), h.Px(100, 100));
+                DataRow[] page2 = h.Items("PageNumber=2");
+                Assert.Equal(new[] { "ImageItem", "TextItem" }, page2.Select(r => (string)r["DesignItemType"]));
+                Assert.Equal("%TEMPLATE_DIR%/lay_0.jpg", page2[0]["FileName"]);
+            }
+        }
+
+        [Fact]
+        public void StoredPageImageIsShownInsteadOfItems()
+        {
+            string file;
+            using (var h = new Host())
+            {
+                h.Add(true, 100, 100);
+                h.D.SaveProject();
+                file = h.D.FileName;
+            }
+            var ds = new DataSet();
+            ds.ReadXml(file);
+            ds.Tables["Worksheet"].Select("PageNumber=1")[0]["PageImage"] = ImageTools.ImageWriter.WriteImage(NdbeTests.MakeImage(Path.GetDirectoryName(file), "pre.jpg", 20, 20, Color.Blue), 50L);
+            ds.WriteXml(file, XmlWriteMode.WriteSchema);
+            using (var h = new Host(file))
+                Assert.Equal(0, h.Count());
+        }
+    }
+}
