@@ -242,6 +242,31 @@ namespace calvato
 		}
 
 
+		public formDesigner()
+		{
+			InitializeComponent();
+			this.layoutDesigner1 = new SmartDesigner.LayoutDesigner();
+			this.layoutDesigner1.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.layoutDesigner1.Name = "layoutDesigner1";
+			this.formDesigner_Fill_Panel.Controls.Add(this.layoutDesigner1);
+			TEMPLATE_ROOT = Path.Combine(Application.StartupPath, "templates");
+			this.layoutDesigner1.TemplateRootDirectory = TEMPLATE_ROOT;
+			this.layoutDesigner1.PageChanged += new System.EventHandler(this.layoutDesigner1_PageChanged);
+			this.ucFileFolderBrowser1.SelectionChange += new System.EventHandler(this.ucFileFolderBrowser1_SelectionChange);
+			this.exBarBackground.ItemDragging += new Infragistics.Win.UltraWinExplorerBar.CancelableItemEventHandler(this.exBarBackground_ItemDragging);
+			this.exBarLayout.ItemDragging += new Infragistics.Win.UltraWinExplorerBar.CancelableItemEventHandler(this.exBarLayout_ItemDragging);
+			this.exBarCover.ItemDragging += new Infragistics.Win.UltraWinExplorerBar.CancelableItemEventHandler(this.exBarCover_ItemDragging);
+			this.exBarBackground.MouseDown += new System.Windows.Forms.MouseEventHandler(this.exBar_MouseDown);
+			this.exBarLayout.MouseDown += new System.Windows.Forms.MouseEventHandler(this.exBar_MouseDown);
+			this.exBarCover.MouseDown += new System.Windows.Forms.MouseEventHandler(this.exBar_MouseDown);
+			this.ultraToolbarsManager1.BeforeToolDropdown += new Infragistics.Win.UltraWinToolbars.BeforeToolDropdownEventHandler(this.formDesigner_BeforeToolDropdown);
+		}
+
+		private void exBar_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			lastMouseDown = new Point(e.X, e.Y);
+		}
+
 		protected override void Dispose( bool disposing )
 		{
 			// If there are unsaved changes, the user is asked before closing. On Cancel, or when

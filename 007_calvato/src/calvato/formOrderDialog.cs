@@ -345,7 +345,7 @@ namespace calvato
 			if (!blnHasAlreadyValidated)
 			{
 				lblError.Text = "";
-				foreach (Control ctrl in this.ultraTabPageControl1.Controls)
+				foreach (Control ctrl in OwnControls(this.ultraTabPageControl1))
 				{
 					lblError.Text += errorProvider1.GetError(ctrl);
 				}
@@ -581,7 +581,7 @@ namespace calvato
 			bool blnIsOK = true;
 			// Every control in the group box must have non-empty text; each error is reset first
 			// so fixed fields lose their mark.
-			foreach (Control ctrl in gBoxInvoiceAddress.Controls)
+			foreach (Control ctrl in OwnControls(gBoxInvoiceAddress))
 			{
 				this.errorProvider1.SetError(ctrl, "");
 				if (ctrl.Text.Length < 1)
@@ -620,7 +620,7 @@ namespace calvato
 		{
 			// Check, if one of the form fields has not been filled out
 			bool blnIsOK = true;
-			foreach (Control ctrl in gBoxDeliveryAddress.Controls)
+			foreach (Control ctrl in OwnControls(gBoxDeliveryAddress))
 			{
 				this.errorProvider1.SetError(ctrl, "");
 				if (ctrl.Text.Length < 1)

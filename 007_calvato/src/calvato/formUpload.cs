@@ -779,6 +779,7 @@ namespace calvato
             this.Text = "calvato - communicator";
             this.Closing += new System.ComponentModel.CancelEventHandler(this.formUpload_Closing);
             this.Load += new System.EventHandler(this.formUpload_Load_1);
+            this.Load += new System.EventHandler(this.formUpload_Load);
             this.panel1.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.ultraGroupBox2)).EndInit();
             this.ultraGroupBox2.ResumeLayout(false);

@@ -1077,6 +1077,7 @@ namespace calvato
             newBasketItem.WasModified += new System.EventHandler(newBasketItem_WasModified);
             newBasketItem.Duplicate += new CopyBasketItem(newBasketItem_Duplicate);
             newBasketItem.Disposed += new System.EventHandler(newBasketItem_Disposed);
+            newBasketItem.HasBadResolution += new BadResolution(basketItem_HasBadResolution);
             newBasketItem.DefaultFormat = iDefaultFormat;
 
             // The control is added first and then moved, because SetChildIndex needs the control
