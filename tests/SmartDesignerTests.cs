@@ -294,5 +294,28 @@ namespace calvato.Tests
             using (var h = new Host(file))
                 Assert.Equal(0, h.Count());
         }
+
+        // The designer stores paths lowercased; on a case-sensitive file system they are still found.
+        [Fact]
+        public void ImagesAndTemplatesInFoldersWithCapitalsAreFound()
+        {
+            using (var h = new Host())
+            {
+                string dir = Path.Combine(h.Dir, "Eigene calvato Projekte");
+                Directory.CreateDirectory(dir);
+                h.Add(true, 100, 100);
+                h.Drop(NdbeTests.MakeImage(dir, "Foto.jpg", 300, 200, Color.Red), h.Px(100, 100));
+                h.D.SaveLayout(TemplateSet(), true, dir, "Vorlage", 0);
+                h.D.SaveProjectAs(Path.Combine(dir, "Buch.ndw"));
+                using (var h2 = new Host(h.D.FileName))
+                {
+                    Assert.NotEqual("", h2.Items()[0]["FileName"]);
+                    ImageTools.ImageToXmlPacker.PackNDW(h2.D.FileName);
+                    h2.D.CurrentPage = 2;
+                    h2.Drop(Path.Combine(dir, "Vorlage.ndt"), h2.Px(100, 100));
+                    Assert.NotEqual("", h2.Items("PageNumber=2")[0]["FileName"]);
+                }
+            }
+        }
     }
 }

@@ -36,6 +36,7 @@ namespace ImageTools
 
 		public static string WriteImageForDelivery(string FileName, long Quality, SizeF SizeInMM, Rectangle VisibleRect, float fRotation)
 		{
+			FileName = ImageReader.ExistingPath(FileName);
 			if(! File.Exists(FileName)) 
 			{
 				if(! FileName.StartsWith("%TEMPLATE_DIR%")) 

@@ -1206,10 +1206,10 @@ namespace calvato
             ucDesignItem myDesignItem = new ucDesignItem();
             myDesignItem.Disposed += new System.EventHandler(newDesignItem_Disposed);
             myDesignItem.WasModified += new System.EventHandler(newDesignItem_WasModified);
-            // The design item is loaded before it is added to the panel, using the shared price
-            // data.
-            myDesignItem.LoadItem(filename, quantity, formatData);
+            // The design item is added to the panel before it is loaded, using the shared price
+            // data, so the summary refresh its loading raises counts it.
             this.panelBasket.Controls.Add(myDesignItem);
+            myDesignItem.LoadItem(filename, quantity, formatData);
             IsSaved = false;
             iItemCount = iItemCount + 1;
         }

@@ -137,6 +137,7 @@ namespace calvato
 			this.sFileName = FileName;
 			labelFileName.Text = fiProject.Name;
 			this.labelPages.Text = this.iPages.ToString() + " Seiten";
+			this.Quantity = Quantity;
 			// Raised once all fields are set so listeners read a complete item.
 			this.OnWasModified(new System.EventArgs());
 		}

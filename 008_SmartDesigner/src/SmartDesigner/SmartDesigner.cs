@@ -211,6 +211,7 @@ namespace SmartDesigner
                 this.DropImage();
             }
 
+            FileName = ImageTools.ImageReader.ExistingPath(FileName);
             if (System.IO.File.Exists(FileName) == true)
             {
                 this.myFileName = FileName;

@@ -220,13 +220,13 @@ namespace SmartDesigner
 			if (sBackgroundImage != null) 
 			{
 				// A missing file clears this slot without refreshing the screen.
-				if (!File.Exists(m_sBackgroundImage[PageOnScreen]))
+				if (!File.Exists(ImageReader.ExistingPath(m_sBackgroundImage[PageOnScreen])))
 				{
 					m_BackgroundImage[PageOnScreen] = null;
 					return;
 				}
 			
-				Image m_Image = Image.FromFile(m_sBackgroundImage[PageOnScreen]);
+				Image m_Image = Image.FromFile(ImageReader.ExistingPath(m_sBackgroundImage[PageOnScreen]));
 				
 				int iBitmapStretchX = 1;
 				int iBitmapStretchY = 1;
@@ -1677,7 +1677,7 @@ namespace SmartDesigner
 			string RelativeDir = FileName.Substring(0,FileName.LastIndexOfAny(new char[] {'\\', '/'})+1);
 			DataSet m_dsTemplate = new DataSet();
 			DataTable oldItems = m_dtDesignItem.Copy();
-			m_dsTemplate.ReadXml(FileName);
+			m_dsTemplate.ReadXml(ImageReader.ExistingPath(FileName));
 			SavePage(true);
 			//Create BackgroundImage
 			if (m_dsTemplate.Tables.Contains("Background"))
@@ -1828,7 +1828,7 @@ namespace SmartDesigner
 			Thumbnail(m_BackgroundImage[PageOnScreen], new Size(90, 90), Stretch, Path.Combine(TemplateDirectory, TemplateFileName + ".thumb"));
 			DataRow m_BackgroundRow = dsTemplate.Tables["Background"].NewRow();
 				m_BackgroundRow["Image"] = TemplateFileName + "background.png";
-			Image anImage = Image.FromFile(m_sBackgroundImage[PageOnScreen]);
+			Image anImage = Image.FromFile(ImageReader.ExistingPath(m_sBackgroundImage[PageOnScreen]));
 			anImage.Save(Path.Combine(TemplateDirectory, TemplateFileName + "background.png"), ImageFormat.Png); 
 			m_BackgroundRow["WidthInMM"] = WorksheetBackgroundSizeInMM.Width;
 			m_BackgroundRow["HeightInMM"] = WorksheetBackgroundSizeInMM.Height; 
@@ -1971,14 +1971,14 @@ namespace SmartDesigner
 				if (SaveWithContent)
 				{
 					//Copy file to template-directory and cut the filename
-					if (System.IO.File.Exists(r["FileName"].ToString()))
+					if (System.IO.File.Exists(ImageReader.ExistingPath(r["FileName"].ToString())))
 					{
 						int iOffset = r["FileName"].ToString().LastIndexOf(".");
 						int iLength = r["FileName"].ToString().Length - iOffset;
 						// Copied content is named after the template plus its z-order, keeping the
 						// original extension.
 						string aFileName = TemplateName + "_" + r["ZOrderOnPage"].ToString() + r["FileName"].ToString().Substring(iOffset, iLength); 
-                        System.IO.File.Copy(r["FileName"].ToString(), TemplateDirectory + "\\" + aFileName);
+                        System.IO.File.Copy(ImageReader.ExistingPath(r["FileName"].ToString()), TemplateDirectory + "\\" + aFileName);
 						d["FileName"] = aFileName;
 					}
 				}
