@@ -175,6 +175,8 @@ public class formCommunicator : System.Windows.Forms.Form
 		this.shellPN.ShowOptionsButton = true;
 		this.shellPN.TextString = "calvato communicator wird noch ausge\x00FChrt. Dieses Programm unterst\x00FCtzt " +
             "Sie beim Bestellprozess.";
+		this.shellPN.OptionsButtonClick += new SkySoftware.ShellObjects.ShellPopupEventHandler(this.shellPopupNotification_OptionsButtonClick);
+		this.shellPN.MouseDown += new SkySoftware.ShellObjects.ShellPopupMouseEventHandler(this.shellPopupNotification_MouseDown);
 		// 
 		// formCommunicator
 		// 
@@ -196,6 +198,7 @@ public class formCommunicator : System.Windows.Forms.Form
 		this.ShowInTaskbar = false;
 		this.Text = "calvato communicator";
 		this.SizeChanged += new System.EventHandler(this.formCommunicator_SizeChanged);
+		this.Load += new System.EventHandler(this.formCommunicator_Load);
 		this.ResumeLayout(false);
 
 	}
