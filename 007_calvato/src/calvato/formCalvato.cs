@@ -396,12 +396,19 @@ namespace calvato
 
 		private void ucBasket1_OrderClicked(object sender, EventArgs e)
 		{
-			new formOrderDialog(ucBasket1.GetDataSetFromBasket(), false).ShowDialog(this);
+			ShowOrderDialog(false);
 		}
 
 		private void ucBasket1_BurnCDClicked(object sender, EventArgs e)
 		{
-			new formOrderDialog(ucBasket1.GetDataSetFromBasket(), true).ShowDialog(this);
+			ShowOrderDialog(true);
+		}
+
+		private void ShowOrderDialog(bool burnCD)
+		{
+			new formOrderDialog(ucBasket1.GetDataSetFromBasket(), burnCD).ShowDialog(this);
+			// The dialog's cancel button disposes it; under Mono that leaves its owner disabled.
+			this.Enabled = true;
 		}
 
 		/// <summary>
