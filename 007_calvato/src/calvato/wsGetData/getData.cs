@@ -10,15 +10,8 @@ namespace calvato.wsGetData
 	/// SOAP client of the article data service; its address is the appSettings value "calvato.wsGetData.getData".
 	/// </summary>
 	[WebServiceBinding(Name = "getDataSoap", Namespace = "http://tempuri.org/")]
-	public class getData : SoapHttpClientProtocol
+	public class getData : ConfiguredSoapClient
 	{
-		public getData()
-		{
-			string url = System.Configuration.ConfigurationManager.AppSettings["calvato.wsGetData.getData"];
-			if (url != null)
-				this.Url = url;
-		}
-
 		[SoapDocumentMethod("http://tempuri.org/getArticleData", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public DataSet getArticleData(XmlNode parameters)
 		{

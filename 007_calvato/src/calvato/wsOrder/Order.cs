@@ -10,15 +10,8 @@ namespace calvato.wsOrder
 	/// SOAP client of the order service; its address is the appSettings value "calvato.wsOrder.Order".
 	/// </summary>
 	[WebServiceBinding(Name = "OrderSoap", Namespace = "http://tempuri.org/")]
-	public class Order : SoapHttpClientProtocol
+	public class Order : ConfiguredSoapClient
 	{
-		public Order()
-		{
-			string url = System.Configuration.ConfigurationManager.AppSettings["calvato.wsOrder.Order"];
-			if (url != null)
-				this.Url = url;
-		}
-
 		[SoapDocumentMethod("http://tempuri.org/getCoupon", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public DataSet getCoupon(string code)
 		{

@@ -9,15 +9,8 @@ namespace calvato.wsUpdate
 	/// SOAP client of the update service; its address is the appSettings value "calvato.wsUpdate.update".
 	/// </summary>
 	[WebServiceBinding(Name = "updateSoap", Namespace = "http://tempuri.org/")]
-	public class update : SoapHttpClientProtocol
+	public class update : ConfiguredSoapClient
 	{
-		public update()
-		{
-			string url = System.Configuration.ConfigurationManager.AppSettings["calvato.wsUpdate.update"];
-			if (url != null)
-				this.Url = url;
-		}
-
 		[SoapDocumentMethod("http://tempuri.org/Version", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public DataSet Version()
 		{

@@ -8,15 +8,8 @@ namespace calvato.wsUpload
 	/// SOAP client of the upload service; its address is the appSettings value "calvato.wsUpload.communication".
 	/// </summary>
 	[WebServiceBinding(Name = "communicationSoap", Namespace = "http://tempuri.org/")]
-	public class communication : SoapHttpClientProtocol
+	public class communication : ConfiguredSoapClient
 	{
-		public communication()
-		{
-			string url = System.Configuration.ConfigurationManager.AppSettings["calvato.wsUpload.communication"];
-			if (url != null)
-				this.Url = url;
-		}
-
 		[SoapDocumentMethod("http://tempuri.org/AsyncUpload", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public void AsyncUpload(string fileName, byte[] buffer, int offset, long totalLength, string uploadId)
 		{

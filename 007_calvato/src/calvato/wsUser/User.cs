@@ -10,15 +10,8 @@ namespace calvato.wsUser
 	/// Passwords travel as their MD5 hash.
 	/// </summary>
 	[WebServiceBinding(Name = "UserSoap", Namespace = "http://tempuri.org/")]
-	public class User : SoapHttpClientProtocol
+	public class User : ConfiguredSoapClient
 	{
-		public User()
-		{
-			string url = System.Configuration.ConfigurationManager.AppSettings["calvato.wsUser.User"];
-			if (url != null)
-				this.Url = url;
-		}
-
 		[SoapDocumentMethod("http://tempuri.org/sendPwd", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public bool sendPwd(string username)
 		{
