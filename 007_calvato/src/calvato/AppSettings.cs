@@ -390,7 +390,7 @@ namespace calvato
 		{
 			get
 			{
-				return Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + @"\Eigene calvato Projekte";
+				return System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "Eigene calvato Projekte");
 			}
 		}
 
@@ -660,11 +660,11 @@ namespace calvato
 						// should the updater app be visible - yes no
 						if (ShowUpdater)
 						{
-                            System.Diagnostics.Process updateProc = System.Diagnostics.Process.Start(Application.StartupPath + "\\ndupdate.exe");
+                            System.Diagnostics.Process updateProc = System.Diagnostics.Process.Start(System.IO.Path.Combine(Application.StartupPath, "ndupdate.exe"));
 						}
 						else
 						{
-                            System.Diagnostics.Process updateProc = System.Diagnostics.Process.Start(Application.StartupPath + "\\ndupdate.exe", "/silentupdate");
+                            System.Diagnostics.Process updateProc = System.Diagnostics.Process.Start(System.IO.Path.Combine(Application.StartupPath, "ndupdate.exe"), "/silentupdate");
 						}
 					}
 					catch (Exception ex)
