@@ -62,10 +62,10 @@ namespace calvato.Tests
 
             public void Click(Point p) { Drag(p, p); }
 
-            public void Drop(string file, Point p)
+            public void Drop(string file, Point p, params string[] more)
             {
                 Point s = Ws.PointToScreen(p);
-                On("DragDrop", new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { file }), 0, s.X, s.Y, DragDropEffects.All, DragDropEffects.Copy));
+                On("DragDrop", new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { file }.Concat(more).ToArray()), 0, s.X, s.Y, DragDropEffects.All, DragDropEffects.Copy));
             }
 
             public int Count()
@@ -155,6 +155,21 @@ namespace calvato.Tests
                 h.D.RotateSelectedItemRight();
                 DataRow row = h.Items()[0];
                 Assert.Equal(new object[] { 40m, 160m, 90m, true }, new[] { row["WidthInMM"], row["HeightInMM"], row["Rotation"], row["FitIn"] });
+            }
+        }
+
+        // Several files fill the empty picture frames in list order; files beyond them are left out.
+        [Fact]
+        public void SeveralDroppedFilesFillTheEmptyFrames()
+        {
+            using (var h = new Host())
+            {
+                string[] files = new[] { "a.jpg", "b.jpg", "c.jpg" }.Select(f => NdbeTests.MakeImage(h.Dir, f, 300, 200, Color.Red)).ToArray();
+                h.Add(true, 50, 50);
+                h.Add(false, 100, 150);
+                h.Add(true, 150, 50);
+                h.Drop(files[0], h.Px(100, 250), files[1], files[2]);
+                Assert.Equal(new[] { "a.jpg", "", "b.jpg" }, h.Items().Select(r => Path.GetFileName(r["FileName"].ToString())));
             }
         }
 
@@ -270,10 +285,15 @@ namespace calvato.Tests
                 foreach (string f in new[] { "lay.ndt", "lay.thumb", "lay_0.jpg", "bg.ndt", "bg.thumb", "bgbackground.png" })
                     Assert.True(File.Exists(Path.Combine(tdir, f)), f);
                 h.D.CurrentPage = 2;
+                h.Add(true, 50, 50);
                 h.Drop(Path.Combine(tdir, "lay.ndt"), h.Px(100, 100));
                 DataRow[] page2 = h.Items("PageNumber=2");
                 Assert.Equal(new[] { "ImageItem", "TextItem" }, page2.Select(r => (string)r["DesignItemType"]));
                 Assert.Equal("%TEMPLATE_DIR%/lay_0.jpg", page2[0]["FileName"]);
+                // The background stays on the page it was set on.
+                var saved = new DataSet();
+                saved.ReadXml(h.D.FileName);
+                Assert.Equal(new[] { img, "" }, saved.Tables["Worksheet"].Select("PageNumber>0", "PageNumber").Select(r => r["BackgroundImage"].ToString()));
             }
         }
 

@@ -39,6 +39,7 @@ namespace SkySoftware.FileViewControl
         private Regex patternMatch = ToRegex("*");
         private PIDL startingPIDL;
         private ViewStyles viewStyle;
+        private ListViewItem[] selectionAtPress;
 
         public FileView()
         {
@@ -164,14 +165,35 @@ namespace SkySoftware.FileViewControl
                 AfterSelectionChange(this, e);
         }
 
+        /// <summary>
+        /// A plain press on a selected file keeps the selection for a drag, as the shell's list
+        /// does (Mono's list leaves only the pressed file selected).
+        /// </summary>
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            ListViewItem pressed = GetItemAt(e.X, e.Y);
+            selectionAtPress = null;
+            if (e.Button == MouseButtons.Left && ModifierKeys == Keys.None && pressed != null && pressed.Selected)
+            {
+                selectionAtPress = new ListViewItem[SelectedItems.Count];
+                SelectedItems.CopyTo(selectionAtPress, 0);
+            }
+            base.OnMouseDown(e);
+        }
+
         protected override void OnItemDrag(ItemDragEventArgs e)
         {
             base.OnItemDrag(e);
+            if (selectionAtPress != null)
+            {
+                foreach (ListViewItem item in selectionAtPress)
+                    item.Selected = true;
+            }
             List<string> paths = new List<string>();
             foreach (ListViewItem item in SelectedItems)
                 paths.Add((string)item.Tag);
             if (paths.Count > 0)
-                DoDragDrop(new DataObject(DataFormats.FileDrop, paths.ToArray()), DragDropEffects.Copy);
+                DoDragDrop(new DataObject(DataFormats.FileDrop, paths.ToArray()), DragDropEffects.Copy | DragDropEffects.Move);
         }
     }
 }

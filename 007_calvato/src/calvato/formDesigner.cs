@@ -260,6 +260,7 @@ namespace calvato
 			this.exBarLayout.MouseDown += new System.Windows.Forms.MouseEventHandler(this.exBar_MouseDown);
 			this.exBarCover.MouseDown += new System.Windows.Forms.MouseEventHandler(this.exBar_MouseDown);
 			this.ultraToolbarsManager1.BeforeToolDropdown += new Infragistics.Win.UltraWinToolbars.BeforeToolDropdownEventHandler(this.formDesigner_BeforeToolDropdown);
+			this.ultraToolbarsManager1.SetContextMenuUltra(this.layoutDesigner1, "Bearbeiten");
 		}
 
 		private void exBar_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
@@ -1346,6 +1347,7 @@ namespace calvato
 				}
 				newTemplateData.Tables["TemplateDescription"].Rows.Add(newDataRow);
 				layoutDesigner1.SaveCurrentBackground(newTemplateData, myDialog.TemplateDirectory, myDialog.TemplateName, myDialog.IsFormatIndependent, 0);
+				dsBackground = formCalvato.LoadTemplates("hintergrund");
 			}
 		}
 		#endregion
@@ -1366,6 +1368,7 @@ namespace calvato
 				newDataRow["HeightInMM"] = layoutDesigner1.CurrentSizeInMM.Height;
 				newTemplateData.Tables["TemplateDescription"].Rows.Add(newDataRow);
 				layoutDesigner1.SaveLayout( newTemplateData , myDialog.SaveContent, myDialog.TemplateDirectory, myDialog.TemplateName, 0);
+				dsLayout = formCalvato.LoadTemplates("layout");
 			}
 		}
 		#endregion

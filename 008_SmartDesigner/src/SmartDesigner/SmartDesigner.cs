@@ -24,7 +24,7 @@ namespace SmartDesigner
         private Rectangle myVisibleRectOnImage;
         private Image myImage;
 
-        private string myFileName;
+        private string myFileName = "";
         private bool blnFitIn ;
         bool blnVisibleRectSetByUser = false;
         float fAspectRatioBeforeResize = 0;

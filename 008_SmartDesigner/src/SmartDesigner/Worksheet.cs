@@ -271,7 +271,10 @@ namespace SmartDesigner
 		internal void ClearBackground()
 		{
 			for (int i=0; i<PagesOnScreen; i++)
+			{
 				m_BackgroundImage[i] = null;
+				m_sBackgroundImage[i] = null;
+			}
 		}
 		#endregion
 	

@@ -1,7 +1,7 @@
 // Stand-in for the Infragistics toolbars manager and its dock areas (Infragistics is served by no
 // registry here). From the tool and toolbar definitions it builds plain MenuStrip/ToolStrip items
-// and task pane panels in the dock areas of the container it is given, and raises its events
-// when those are used.
+// and task pane panels in the dock areas of the container it is given, shows popup menu tools as
+// context menus of controls, and raises its events when those are used.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -19,6 +19,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		private readonly List<UltraToolbarsDockArea> dockAreas = new List<UltraToolbarsDockArea>();
 		private readonly List<ToolItemBinding> bindings = new List<ToolItemBinding>();
 		private readonly List<TaskPaneHost> hosts = new List<TaskPaneHost>();
+		private readonly Dictionary<Control, string> contextMenus = new Dictionary<Control, string>();
 		private ContainerControl dockWithinContainer;
 		private Form hookedForm;
 		private bool initializing;
@@ -80,6 +81,34 @@ namespace Infragistics.Win.UltraWinToolbars
 		public int ShowFullMenusDelay { get; set; }
 
 		public ToolbarStyle Style { get; set; }
+
+		/// <summary>
+		/// Makes the popup menu tool of the key the control's context menu: on right-click it shows at
+		/// the mouse, after BeforeToolDropdown as a menu drop-down raises it.
+		/// </summary>
+		public void SetContextMenuUltra(Control control, string popupMenuToolKey)
+		{
+			contextMenus[control] = popupMenuToolKey;
+			ContextMenuStrip menu = new ContextMenuStrip();
+			menu.Opening += delegate(object sender, CancelEventArgs e)
+			{
+				ToolBase tool = tools.Find(contextMenus[control]);
+				e.Cancel = tool == null || !RaiseBeforeToolDropdown(tool);
+			};
+			control.ContextMenuStrip = menu;
+			FillContextMenu(control);
+		}
+
+		private void FillContextMenu(Control control)
+		{
+			control.ContextMenuStrip.Items.Clear();
+			PopupMenuTool popup = tools.Find(contextMenus[control]) as PopupMenuTool;
+			if (popup == null) return;
+			foreach (ToolBase child in popup.Tools)
+			{
+				AddItem(control.ContextMenuStrip.Items, child, false, null, 1);
+			}
+		}
 
 		public void BeginInit()
 		{
@@ -150,6 +179,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 			foreach (UltraToolbarsDockArea area in dockAreas) area.FitToContent();
 			foreach (TaskPaneHost host in hosts) host.Attach();
+			foreach (Control control in contextMenus.Keys) FillContextMenu(control);
 			HookShortcuts();
 		}
 
