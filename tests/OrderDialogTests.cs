@@ -5,6 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Security.Cryptography;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
@@ -87,6 +88,8 @@ namespace calvato.Tests
 		static object Call(object o, string name, params object[] args) { return o.GetType().GetMethod(name, Any).Invoke(o, args); }
 		Control C(string name) { return Get<Control>(dlg, name); }
 		void Type(string name, string text) { C(name).Text = text; }
+		// as a user enters a value: into the focused field, then on to the next button
+		void Enter(string name, string text) { C(name).Select(); Type(name, text); C("btnNext").Select(); }
 
 		void Check(string name) { Control c = C(name); if (c is RadioButton) ((RadioButton)c).Checked = true; else ((CheckBox)c).Checked = true; }
 
@@ -143,6 +146,21 @@ namespace calvato.Tests
 		{
 			return Get<Panel>(Get<ucOrderSummary>(dlg, "ucOrderSummary"), "panelOrderPositions").Controls.Cast<ucOrderSummaryItem>()
 				.Select(i => i.Quantity + " " + i.Article + " " + i.PrizeNetto + " " + i.Prize).ToArray();
+		}
+
+		public class FixedRandom : RandomNumberGenerator
+		{
+			public override void GetBytes(byte[] data) { for (int i = 0; i < data.Length; i++) data[i] = 1; }
+			public override void GetNonZeroBytes(byte[] data) { GetBytes(data); }
+		}
+
+		// whether the order data carry the value (encrypted) in the column: with fixed RSA padding equal values encrypt alike
+		bool OrderCarries(string column, string value)
+		{
+			const string rng = "System.Security.Cryptography.RandomNumberGenerator";
+			CryptoConfig.AddAlgorithm(typeof(FixedRandom), rng);
+			try { return AppSecurity.Encrypt(value) == (string)((DataSet)Call(dlg, "PrepareOrderData")).Tables["OrderData"].Rows.Cast<DataRow>().Last()[column]; }
+			finally { CryptoConfig.AddAlgorithm(typeof(RNGCryptoServiceProvider), rng); }
 		}
 
 		XmlDocument PlacedOrder(out string folder)
@@ -252,9 +270,11 @@ namespace calvato.Tests
 			Type("txtPaymentDebitBankName", "Musterbank");
 			Type("txtPaymentDebitBanknumber", "12345");
 			Type("txtPaymentDebitAccountNumber", "1234567");
+			Enter("cboPaymentDebitBankCountry", "Deutschland");
 			Next();
 			Assert.Equal("Finish", Tab);
 			Assert.Equal(5, Get<int>(dlg, "iPaymentMethod"));
+			Assert.True(OrderCarries("paymentbankcountry", "Deutschland"));
 		}
 
 		[Fact]
@@ -270,11 +290,13 @@ namespace calvato.Tests
 			Assert.Equal("CreditCard", Tab);
 			Assert.Equal("Kartennummer ungültig!", Error("txtPaymentCreditCardNumber"));
 			Type("txtPaymentCreditCardNumber", "4111 1111 1111 1111");
+			Enter("cboPaymentCreditCardValidYear", "2027");
 			Next();
 			Assert.Equal("Finish", Tab);
 			Assert.Equal("4111111111111111", C("txtPaymentCreditCardNumber").Text);
 			Assert.Equal("", Error("txtPaymentCreditCardNumber"));
 			Assert.Equal(6, Get<int>(dlg, "iPaymentMethod"));
+			Assert.True(OrderCarries("paymentccyear", "2027"));
 		}
 
 		[Fact]
@@ -322,7 +344,7 @@ namespace calvato.Tests
 		public void FinishedOrderIsPlacedAndItsFilesUploaded()
 		{
 			Login();
-			// a new address, delivered to another new address
+			// a new invoice address, delivered to a stored address
 			var cbo = (ComboBox)C("cboAddress");
 			cbo.SelectedIndex = cbo.Items.Count - 1;
 			string[] fields = { "FirstName", "LastName", "Address", "ZIP", "City", "PhoneDay", "EmailAddress" };
@@ -335,12 +357,8 @@ namespace calvato.Tests
 			Check("radioDeliveryDeliveryAddress");
 			Next();
 			Assert.Equal("DeliveryAddress", Tab);
-			((ComboBox)C("cboDAddress")).SelectedIndex = ((ComboBox)C("cboDAddress")).Items.Count - 1;
-			for (int i = 0; i < fields.Length; i++)
-				Type("txtD" + fields[i], values[i]);
+			// the stored delivery address of the preferences, its name changed
 			Type("txtDLastName", "Ziel");
-			((ComboBox)C("cboDSalutation")).SelectedIndex = 0;
-			((ComboBox)C("cboDCountry")).SelectedIndex = 2;
 			Next();
 			Check("radioInvoice");
 			Next();
@@ -352,6 +370,8 @@ namespace calvato.Tests
 			Assert.Equal(OrderServerFixture.User, order.SelectSingleNode("//username").InnerText);
 			Assert.Equal("Neuweg 2", order.SelectSingleNode("//consumerstreetline1").InnerText);
 			Assert.Equal("3", order.SelectSingleNode("//deliverymethod").InnerText);
+			Assert.Equal("1", order.SelectSingleNode("//deliveryid").InnerText);
+			Assert.Equal("Hauptstraße 1", order.SelectSingleNode("//deliverystreetline1").InnerText);
 			Assert.Equal("Ziel", order.SelectSingleNode("//deliverylastname").InnerText);
 			Assert.Equal("3", order.SelectSingleNode("//paymentmethod").InnerText);
 			Assert.Equal(2, order.SelectNodes("//photo").Count);

@@ -355,7 +355,7 @@ namespace calvato {
 			dr["paymentmethod"] = iPaymentMethod.ToString();
 			// All payment fields are encrypted whatever method was chosen, so fields of the unused
 			// methods carry the encrypted form of whatever they contain.
-			dr["paymentbankcountry"] = AppSecurity.Encrypt(cboPaymentDebitBankCountry.SelectedText.ToString());
+			dr["paymentbankcountry"] = AppSecurity.Encrypt(cboPaymentDebitBankCountry.Text);
 			dr["paymentbankname"] = AppSecurity.Encrypt(txtPaymentDebitBankName.Text);
 			dr["paymentbanknumber"] = AppSecurity.Encrypt(txtPaymentDebitBanknumber.Text);
 			dr["paymentbankaccount"] = AppSecurity.Encrypt(txtPaymentDebitAccountNumber.Text);
@@ -363,7 +363,7 @@ namespace calvato {
 			// The month is the list position plus one, so the list must run from January: index 0
 			// becomes "1".
 			dr["paymentccmonth"] = AppSecurity.Encrypt(Convert.ToString(Convert.ToInt32(cboPaymentCreditCardValidMonth.SelectedIndex) + 1));
-			dr["paymentccyear"] = AppSecurity.Encrypt(cboPaymentCreditCardValidYear.SelectedText);
+			dr["paymentccyear"] = AppSecurity.Encrypt(cboPaymentCreditCardValidYear.Text);
 			dr["couponcode"] = txtVoucher.Text;
 			dr["dealernumber"] = data.branding.firmId.ToString();
 			dr["consumerpromotion"] = data.branding.campainName.ToString();

@@ -1498,7 +1498,7 @@ namespace calvato
 			// 
 			this.lblDACompany.Location = new System.Drawing.Point(184, 20);
 			this.lblDACompany.Name = "lblDACompany";
-			this.lblDACompany.Size = new System.Drawing.Size(168, 16);
+			this.lblDACompany.Size = new System.Drawing.Size(336, 16);
 			this.lblDACompany.TabIndex = 7;
 			// 
 			// lblDAName
@@ -1532,7 +1532,7 @@ namespace calvato
 			// label9
 			// 
 			this.label9.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold);
-			this.label9.Location = new System.Drawing.Point(360, 4);
+			this.label9.Location = new System.Drawing.Point(360, 36);
 			this.label9.Name = "label9";
 			this.label9.Size = new System.Drawing.Size(160, 16);
 			this.label9.TabIndex = 12;
@@ -1540,7 +1540,7 @@ namespace calvato
 			// 
 			// lblPaymentMethod
 			// 
-			this.lblPaymentMethod.Location = new System.Drawing.Point(360, 20);
+			this.lblPaymentMethod.Location = new System.Drawing.Point(360, 52);
 			this.lblPaymentMethod.Name = "lblPaymentMethod";
 			this.lblPaymentMethod.Size = new System.Drawing.Size(160, 32);
 			this.lblPaymentMethod.TabIndex = 13;
@@ -1560,7 +1560,6 @@ namespace calvato
 			// 
 			this.ucOrderSummary.Location = new System.Drawing.Point(0, 0);
 			this.ucOrderSummary.Name = "ucOrderSummary";
-			this.ucOrderSummary.Size = new System.Drawing.Size(492, 120);
 			this.ucOrderSummary.TabIndex = 0;
 			// 
 			// ultraLabel16
@@ -1583,7 +1582,7 @@ namespace calvato
 			// 
 			this.ultraButtonCheckVoucher.Location = new System.Drawing.Point(256, 232);
 			this.ultraButtonCheckVoucher.Name = "ultraButtonCheckVoucher";
-			this.ultraButtonCheckVoucher.Size = new System.Drawing.Size(120, 21);
+			this.ultraButtonCheckVoucher.Size = new System.Drawing.Size(120, 23);
 			this.ultraButtonCheckVoucher.TabIndex = 17;
 			this.ultraButtonCheckVoucher.Text = "Gutschein prüfen";
 			this.ultraButtonCheckVoucher.Click += new System.EventHandler(this.ultraButtonCheckVoucher_Click);

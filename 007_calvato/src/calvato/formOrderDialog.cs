@@ -731,9 +731,9 @@ namespace calvato
 							// catch still returns true.
 							try
 							{
-								cboNetstore.SelectedValue = oUserPreferences.lastNetstore;
-								cboInvoiceAddress.SelectedValue = oUserPreferences.lastPaymentAddress;
-								cboDAddress.SelectedValue = oUserPreferences.lastDeliveryAddress;
+								cboNetstore.SelectedValue = oUserPreferences.lastNetstore.ToString();
+								cboInvoiceAddress.SelectedValue = oUserPreferences.lastPaymentAddress.ToString();
+								cboDAddress.SelectedValue = oUserPreferences.lastDeliveryAddress.ToString();
 
 								// Load PaymentMethod
 								switch (oUserPreferences.lastPaymentMethod)
