@@ -1481,11 +1481,11 @@ namespace Infragistics.Win.Misc
 				if (doRotate)
 				{
 					// The rotated copy is cloned out before the using block disposes the working
-					// bitmap. The first image loaded from the stream is replaced and is not
-					// disposed here.
+					// bitmap. The first image loaded from the stream is replaced and disposed.
 					using (Bitmap bmp = new Bitmap(img))
 					{
 						bmp.RotateFlip(RotateFlipType.Rotate180FlipNone);
+						img.Dispose();
 						img = bmp.Clone() as Image;
 					}
 				}
@@ -1573,12 +1573,10 @@ namespace Infragistics.Win.Misc
 				&& this.isExpandedWhileInitializing != DefaultableBoolean.Default )
 			{
 				// The property assignment runs the full expand or collapse path once the control
-				// is created. The field is then written directly as well, because the setter can
-				// return early without storing the value, for example when a handler cancels
-				// ExpandedStateChanging. isExpandedWhileInitializing is still set at this point,
+				// is created; a handler that cancels ExpandedStateChanging keeps the current
+				// state. isExpandedWhileInitializing is still set at this point,
 				// so the setter does not overwrite ExpandedSize with the current size.
 				this.Expanded = this.isExpandedWhileInitializing == DefaultableBoolean.True;
-				this.expanded = this.isExpandedWhileInitializing == DefaultableBoolean.True;
 
 				// Set the value back to its default state.
 				//

@@ -30,8 +30,8 @@ namespace ImageTools
 					return "";
 				}
 			}
-			Image image = Image.FromFile(FileName);
-			return WriteImage(image, FileName, Quality);
+			using(Image image = Image.FromFile(FileName))
+				return WriteImage(image, FileName, Quality);
 		}
 
 		public static string WriteImageForDelivery(string FileName, long Quality, SizeF SizeInMM, Rectangle VisibleRect, float fRotation)
@@ -48,8 +48,8 @@ namespace ImageTools
 					return "";
 				}
 			}
-			Image image = Image.FromFile(FileName);
-			return WriteImageForDelivery(image, FileName, Quality, SizeInMM, VisibleRect, fRotation);
+			using(Image image = Image.FromFile(FileName))
+				return WriteImageForDelivery(image, FileName, Quality, SizeInMM, VisibleRect, fRotation);
 		}
 
 		public static string WriteImage(Image myImage, long Quality)
@@ -132,6 +132,8 @@ namespace ImageTools
 			g.DrawImage(myImage, new Rectangle(0,0, newImage.Width, newImage.Height), VisibleRectangle, GraphicsUnit.Pixel);
 
 			newImage.Save(stream, imageCodecInfo, encoderParams);
+			g.Dispose();
+			newImage.Dispose();
 			return Convert.ToBase64String(stream.ToArray());
 		}
 
