@@ -79,6 +79,56 @@ namespace calvato.Tests
             timer.Start();
         }
 
+        // Answers the next modal dialogs in turn (message box, then file dialog) with these results.
+        static void Reply(params DialogResult[] results)
+        {
+            int next = 0;
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (f.Modal && f.Visible)
+                    {
+                        f.DialogResult = results[next++];
+                        if (next == results.Length) timer.Stop();
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void UnsavedChangesAreKeptWhenTheSaveIsCancelled()
+        {
+            EnsurePriceList();
+            var designer = new formDesigner();
+            designer.Show();
+            Field<SmartDesigner.LayoutDesigner>(designer, "layoutDesigner1").NewProject();
+            Click(designer, "Neue Textbox");
+            int closed = 0, added = 0;
+            designer.Closed += delegate { closed++; };
+            designer.AddToBasket += delegate { added++; };
+
+            Reply(DialogResult.Yes, DialogResult.Cancel);
+            Click(designer, "Online bestellen");
+            Assert.Equal(0, added);
+
+            Reply(DialogResult.Cancel);
+            designer.Close();
+            Reply(DialogResult.Yes, DialogResult.Cancel);
+            designer.Close();
+            Assert.Equal(0, closed);
+            Assert.False(designer.IsDisposed);
+
+            Reply(DialogResult.No);
+            designer.Close();
+            Assert.Equal(1, closed);
+            Assert.True(designer.IsDisposed);
+        }
+
         [Fact]
         public void DesignerToolsEditSaveAndReloadAProject()
         {

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Infragistics.Win.UltraWinToolbars;
 using Xunit;
 
 namespace calvato.Tests
@@ -114,6 +115,16 @@ namespace calvato.Tests
             Assert.NotEmpty(designer.TemplateLayout.Tables["TemplateDescription"].Rows);
             Assert.NotEmpty(designer.TemplateBackground.Tables["TemplateDescription"].Rows);
             Assert.True(File.Exists(designer.TemplateCover.Tables["TemplateDescription"].Rows[0]["PreviewImage"].ToString()));
+
+            // from one cover page to the other the cover templates stay, on a page the layouts come back
+            UltraToolbarsManager tools = (UltraToolbarsManager)typeof(formDesigner).GetField("ultraToolbarsManager1", Any).GetValue(designer);
+            SmartDesigner.LayoutDesigner layout = (SmartDesigner.LayoutDesigner)typeof(formDesigner).GetField("layoutDesigner1", Any).GetValue(designer);
+            layout.CurrentPage = -1;
+            Assert.True(tools.Tools["Umschlag"].SharedProps.Enabled);
+            Assert.False(tools.Tools["Layout"].SharedProps.Enabled);
+            layout.CurrentPage = 2;
+            Assert.True(tools.Tools["Layout"].SharedProps.Enabled);
+            Assert.False(tools.Tools["Umschlag"].SharedProps.Enabled);
         }
 
         [Fact]

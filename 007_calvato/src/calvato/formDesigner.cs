@@ -268,11 +268,10 @@ namespace calvato
 			lastMouseDown = new Point(e.X, e.Y);
 		}
 
-		protected override void Dispose( bool disposing )
+		protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
 		{
 			// If there are unsaved changes, the user is asked before closing. On Cancel, or when
-			// the save dialog is cancelled, the method returns early, so neither the components
-			// nor the base form are disposed.
+			// the save dialog is cancelled, the form stays open.
 			if (layoutDesigner1.WasChanged) 
 			{
 				string strFileName = "";
@@ -288,15 +287,22 @@ namespace calvato
 				switch(myResult) 
 				{
 					case DialogResult.Cancel:
+						e.Cancel = true;
 						return;
 					case DialogResult.Yes:
 						if (!Save()) 
 						{
+							e.Cancel = true;
 							return;
 						}
 						break;
 				}
 			}
+			base.OnClosing(e);
+		}
+
+		protected override void Dispose( bool disposing )
+		{
 			if( disposing )
 			{
 				if (components != null) 
@@ -1184,7 +1190,10 @@ namespace calvato
 				{
 					return;
 				}
-				Save();
+				if (!Save()) 
+				{
+					return;
+				}
 			}
 			// The basket event is raised after the save step.
 			OnAddToBasket (new EventArgs());
@@ -1666,7 +1675,7 @@ namespace calvato
 				ReloadTemplateCover();
 				isCover = true;
             }
-            else if (isCover)
+            else if (isCover && (layoutDesigner1.CurrentPage >= 0))
             {
                 try
                 {
