@@ -199,6 +199,50 @@ namespace calvato.Tests
         }
 
         [Fact]
+        public void NewWorksheetTakesTheRequestedSize()
+        {
+            using (var h = new Host())
+            {
+                h.Ws.GetType().GetMethod("New", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(SizeF) }, null).Invoke(h.Ws, new object[] { new SizeF(100, 80) });
+                Assert.Equal(new SizeF(100, 80), h.D.CurrentSizeInMM);
+            }
+        }
+
+        // A layout dropped on the right page of a spread: images beyond its frames stay on that page,
+        // and a first background row without an image gives way to the second.
+        [Fact]
+        public void TemplateOnTheRightPageKeepsLeftoverImagesAndTakesTheSecondBackground()
+        {
+            using (var h = new Host())
+            {
+                string tdir = Path.Combine(h.Dir, "templates");
+                Directory.CreateDirectory(tdir);
+                NdbeTests.MakeImage(tdir, "bg.png", 50, 50, Color.Blue);
+                DataSet t = TemplateSet();
+                t.Tables["Background"].Rows.Add(null, 50m, 50m);
+                t.Tables["Background"].Rows.Add("bg.png", 50m, 50m);
+                h.Add(true, 100, 100);
+                h.D.SaveLayout(t, false, tdir, "lay", 0);
+                h.Drop(NdbeTests.MakeImage(h.Dir, "a.jpg", 300, 200, Color.Red), h.Px(100, 100));
+                h.Add(true, 100, 200);
+                h.Drop(NdbeTests.MakeImage(h.Dir, "b.jpg", 300, 200, Color.Red), h.Px(100, 200));
+                h.D.SaveProject();
+                var ds = new DataSet();
+                ds.ReadXml(h.D.FileName);
+                ds.Tables["Project"].Rows[0]["PagesOnScreen"] = 2;
+                ds.WriteXml(h.D.FileName, XmlWriteMode.WriteSchema);
+                using (var h2 = new Host(h.D.FileName))
+                {
+                    h2.Drop(Path.Combine(tdir, "lay.ndt"), h2.Px(160, 50));
+                    Assert.Equal(new[] { "a.jpg", "b.jpg" }, h2.Items("PageNumber=1").Select(r => Path.GetFileName(r["FileName"].ToString())));
+                    var saved = new DataSet();
+                    saved.ReadXml(h2.D.FileName);
+                    Assert.EndsWith("bg.png", saved.Tables["Worksheet"].Select("PageNumber=1")[0]["BackgroundImage"].ToString());
+                }
+            }
+        }
+
+        [Fact]
         public void LockedItemNeitherMovesNorDeletesAndDeleteUndoes()
         {
             using (var h = new Host())

@@ -1689,7 +1689,7 @@ namespace SmartDesigner
 				{
 					DataRow m_dr = m_dsTemplate.Tables["Background"].Rows[0];
 					// If the first background row has no image, the second row is used.
-					if (m_dr["Image"] == null)
+					if (m_dr["Image"].ToString().Length == 0 && m_dsTemplate.Tables["Background"].Rows.Count > 1)
 						m_dr = m_dsTemplate.Tables["Background"].Rows[1];
 					SetBackground(RelativeDir + m_dr["Image"], new SizeF(Convert.ToSingle(Convert.ToDecimal(m_dr["WidthInMM"].ToString())), Convert.ToSingle(Convert.ToDecimal(m_dr["HeightInMM"].ToString()))), false, Math.Abs(DropPage % PagesOnScreen));
 					if (m_dsTemplate.Tables["Background"].Columns.Contains("dark"))
@@ -1777,7 +1777,9 @@ namespace SmartDesigner
 				//Load rest of old content
 				for (j=UserPosition; j<ImagePosition; j++)
 				{
-					LoadImage(tFileArray[j], new Point(5,5));
+					// LoadImage centres a standard box on the point and takes the page from its
+					// column, so the point lies half a box into the drop page's column.
+					LoadImage(tFileArray[j], new Point(5 + (DropPage - CurrentPage) * (Width / PagesOnScreen + (int)StandardSize.Width / 2), 5));
 				}
 				for (j=TextPosition; j<tUserRows.Length; j++)
 				{
