@@ -960,21 +960,24 @@ namespace SmartDesigner
 			{
 				RedrawItem(item, false);
 			}
-			BufferRegionToScreen( CreateGraphics(),RefreshRect);
+			using (Graphics g = CreateGraphics())
+				BufferRegionToScreen(g, RefreshRect);
 		}
 	
 		private void BufferToScreen(Graphics g)
 		{
 			// Markers are drawn on a copy, so the buffer itself never holds selection handles.
-			Bitmap tBitmap = new Bitmap(Width, Height, g);
-			Graphics tGr = Graphics.FromImage(tBitmap);
-			if (m_BufferBitmap == null)
-				m_BufferBitmap = new Bitmap(Width, Height,g);
-			tGr.SmoothingMode = SmoothingMode.AntiAlias;
-			tGr.DrawImage(m_BufferBitmap, new Rectangle(0,0, Width, Height),0,0,m_BufferBitmap.Width, m_BufferBitmap.Height, GraphicsUnit.Pixel);
-			ReloadMarkers(tGr);
-			if (blnBufferOnlyToBitmap == false)
-				g.DrawImage(tBitmap, 0, 0);
+			using (Bitmap tBitmap = new Bitmap(Width, Height, g))
+			using (Graphics tGr = Graphics.FromImage(tBitmap))
+			{
+				if (m_BufferBitmap == null)
+					m_BufferBitmap = new Bitmap(Width, Height,g);
+				tGr.SmoothingMode = SmoothingMode.AntiAlias;
+				tGr.DrawImage(m_BufferBitmap, new Rectangle(0,0, Width, Height),0,0,m_BufferBitmap.Width, m_BufferBitmap.Height, GraphicsUnit.Pixel);
+				ReloadMarkers(tGr);
+				if (blnBufferOnlyToBitmap == false)
+					g.DrawImage(tBitmap, 0, 0);
+			}
 		}
 	
 		internal Image ImageFromBuffer()
@@ -999,7 +1002,8 @@ namespace SmartDesigner
 			m_BufferGraphics.InterpolationMode = InterpolationMode.Bicubic;
 			myItem.PaintItem(m_BufferGraphics, MasterZoom, blnShowItemBorder);
 			if (FlushBuffer)
-				BufferToScreen(this.CreateGraphics());
+				using (Graphics g = this.CreateGraphics())
+					BufferToScreen(g);
 		}
 
 		private void DrawMarker(System.Drawing.PointF LocationInMM, System.Drawing.SizeF SizeInMM, float RotateAngle)
@@ -1025,7 +1029,8 @@ namespace SmartDesigner
 
 		private void Worksheet_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
-			BufferToScreen(this.CreateGraphics());
+			using (Graphics g = this.CreateGraphics())
+				BufferToScreen(g);
 		}
 		
 		private void myItem_Marked(object sender, EventArgs e)
