@@ -16,6 +16,7 @@ namespace calvato.Tests
             Assert.True(CreditCardValidator.ValidateCardNumber("4111111111111111"));
             Assert.False(CreditCardValidator.ValidateCardNumber("4111111111111112"));
             Assert.Throws<FormatException>(() => CreditCardValidator.ValidateCardNumber("4111-1111"));
+            Assert.Throws<Exception>(() => new CreditCard().CardNumber = "411111111111111");
         }
 
         [Fact]
@@ -38,14 +39,17 @@ namespace calvato.Tests
             prices.Rows.Add("B2030", "0", "1", "14.90", "FDK");
             prices.Rows.Add("B2030", "0", "1", "0.50", "FDKS");
             CultureInfo old = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
-            try
+            foreach (string culture in new[] { "de-DE", "en-US" })
             {
-                Assert.Equal(5f + (14.9f + 0.5f * 20) * 3, CustomCalculator.CalculateOrder("B2030", 20, 3, prices, true), 3);
-                Assert.Equal(24.9f, CustomCalculator.CalculateOrder("B2030", 20, 1, prices, false), 3);
-                Assert.Equal(0f, CustomCalculator.CalculateOrder("X' or '1'='1", 20, 1, prices, true));
+                Thread.CurrentThread.CurrentCulture = new CultureInfo(culture);
+                try
+                {
+                    Assert.Equal(5f + (14.9f + 0.5f * 20) * 3, CustomCalculator.CalculateOrder("B2030", 20, 3, prices, true), 3);
+                    Assert.Equal(24.9f, CustomCalculator.CalculateOrder("B2030", 20, 1, prices, false), 3);
+                    Assert.Equal(0f, CustomCalculator.CalculateOrder("X' or '1'='1", 20, 1, prices, true));
+                }
+                finally { Thread.CurrentThread.CurrentCulture = old; }
             }
-            finally { Thread.CurrentThread.CurrentCulture = old; }
         }
 
         [Fact]

@@ -157,6 +157,25 @@ namespace calvato.Tests
         }
 
         [Fact]
+        public void ProjectTileShowsTheFirstPageOfTheFileLastSet()
+        {
+            string thumb = ImageTools.ImageWriter.WriteImage(new System.Drawing.Bitmap(4, 4), 50);
+            ProductDetail detail = new ProductDetail();
+            foreach (int[] pages in new[] { new[] { -2, -1, 1, 2 }, new[] { 1 } })
+            {
+                DataSet design = new DataSet();
+                DataTable sheets = design.Tables.Add("Worksheet");
+                sheets.Columns.Add("PageNumber", typeof(int));
+                sheets.Columns.Add("ThumbnailImage");
+                foreach (int page in pages) sheets.Rows.Add(page, thumb);
+                string file = Path.Combine(projects, pages.Length + ".ndw");
+                design.WriteXml(file, XmlWriteMode.WriteSchema);
+                detail.FileName = file;
+            }
+            Assert.Equal("Seite 1", ((Label)typeof(ProductDetail).GetField("lblCurrentPage", Any).GetValue(detail)).Text);
+        }
+
+        [Fact]
         public void BasketIsSavedClearedAndOpenedWithTheTitleFollowing()
         {
             string photo = NdbeTests.MakeImage(home, "bild.jpg", 60, 40, System.Drawing.Color.Red);

@@ -75,6 +75,12 @@ namespace calvato.Tests
 			Assert.Equal(5, set.Tables["articles"].Rows.Count);
 			Assert.True(set.Tables.Contains("prices") && set.Tables.Contains("delivercost"));
 			Assert.Equal("Foto 10x15", new ioData().GetArticleNameFromPrizeList("F1015"));
+
+			// a failed update keeps the price list there is
+			string url = System.Configuration.ConfigurationManager.AppSettings["calvato.wsGetData.getData"];
+			System.Web.Configuration.WebConfigurationManager.AppSettings["calvato.wsGetData.getData"] = "keine Adresse";
+			try { Assert.Equal(5, new AppSettings().GetDataSet(AppSettings.AppFiles.PrizeList, true).Tables["articles"].Rows.Count); }
+			finally { System.Web.Configuration.WebConfigurationManager.AppSettings["calvato.wsGetData.getData"] = url; }
 		}
 
 		[Fact]

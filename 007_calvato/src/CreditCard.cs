@@ -30,15 +30,15 @@ public class CreditCard : IPayment
 		}
 		set 
 		{
-			// Only 16-character values are stored. Any other length leaves the stored number as it
-			// was.
+			// Only 16-character values are stored. Any other length throws and leaves the stored
+			// number as it was.
 			if (value != null && value.Length == 16)
 			{
 					this.sCardNumber = value; 
 			}
 			else
 			{
-				new System.Exception("Ungültige Nummer!");
+				throw new System.Exception("Ungültige Nummer!");
 			}
 		}
 	} 

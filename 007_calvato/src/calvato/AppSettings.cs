@@ -342,7 +342,7 @@ namespace calvato
 				setData = AppSettings.GetUserSettings();
 				setData.WriteXml(userDataPath + @"\usersettings.xml");
 			}
-			setData.ReadXml(userDataPath + @"\usersettings.xml");
+			else setData.ReadXml(userDataPath + @"\usersettings.xml");
 
 			if (!setData.Tables.Contains("CustomFolders"))
 			{
@@ -453,14 +453,17 @@ namespace calvato
 						catch (System.Net.WebException webex)
 						{
 							MessageBox.Show("Es ist ein Fehler bei der Verbindung mit dem  Update Server aufgetreten. Bitte überprüfen Sie die Proxy-Einstellungen  im Internet Explorer und starten Sie calvato erneut!\n\nDetails:\n" + webex.Message, "Fehler beim Update der Preisliste", MessageBoxButtons.OK, MessageBoxIcon.Error);
+							// an older price list is used until the update succeeds
+							if (System.IO.File.Exists(sPath + @"pricelist.xml")) set.ReadXml(sPath + @"pricelist.xml");
 						}
 						catch
 						{
 							// if no file was found try to use old sample file
-							if (System.IO.File.Exists(Application.StartupPath + @"\pricelist.xml"))
+							if (!System.IO.File.Exists(sPath + @"pricelist.xml") && System.IO.File.Exists(Application.StartupPath + @"\pricelist.xml"))
 							{
 								System.IO.File.Copy(Application.StartupPath + @"\pricelist.xml", sPath + @"\pricelist.xml", false);
 							}
+							if (System.IO.File.Exists(sPath + @"pricelist.xml")) set.ReadXml(sPath + @"pricelist.xml");
 						}
 
 					}

@@ -52,6 +52,7 @@ namespace calvato
             ComboBoxExItem item;
             Size imageSize;
             Rectangle bounds;
+            SolidBrush brush = new SolidBrush(ea.ForeColor);
 
             // Index is -1 when the edit part is drawn with nothing selected. Items[-1] then
             // throws, and the catch draws the control's Text.
@@ -81,7 +82,7 @@ namespace calvato
                     ea.Graphics.DrawString(
                         item.Text,
                         ea.Font,
-                        new SolidBrush(ea.ForeColor),
+                        brush,
                         bounds.Left + imageSize.Width,
                         bounds.Top);
                 }
@@ -91,7 +92,7 @@ namespace calvato
                     ea.Graphics.DrawString(
                         item.Text,
                         ea.Font,
-                        new SolidBrush(ea.ForeColor),
+                        brush,
                         bounds.Left,
                         bounds.Top);
                 }
@@ -107,7 +108,7 @@ namespace calvato
                     ea.Graphics.DrawString(
                         this.Items[ea.Index].ToString(),
                         ea.Font,
-                        new SolidBrush(ea.ForeColor),
+                        brush,
                         ea.Bounds.Left,
                         ea.Bounds.Top);
                 }
@@ -116,12 +117,13 @@ namespace calvato
                     ea.Graphics.DrawString(
                         this.Text,
                         ea.Font,
-                        new SolidBrush(ea.ForeColor),
+                        brush,
                         ea.Bounds.Left,
                         ea.Bounds.Top);
                 }
 
             }
+            brush.Dispose();
             // Do the rest of the draw logic
             base.OnDrawItem(ea);
 

@@ -34,9 +34,9 @@ namespace calvato
 				if (rows.Length > 0) 
 				{
 					// "." is turned into "," before Convert.ToDecimal, which parses with the
-					// current culture. Only the first matching row counts, and a missing row adds
+					// German culture, whatever the current one is. Only the first matching row counts, and a missing row adds
 					// 0.
-					iSTK +=(float)  System.Convert.ToDecimal(rows[0]["price"].ToString().Replace(".",","));
+					iSTK +=(float)  System.Convert.ToDecimal(rows[0]["price"].ToString().Replace(".",","), new System.Globalization.CultureInfo("de-DE"));
 				} 
 
 
@@ -45,13 +45,13 @@ namespace calvato
 			rows = dtPriceList.Select("productcode='"+sProductCode+"' and currency="+currency+" and type='FDK'");
 			if (rows.Length > 0) 
 			{
-				iReturn +=(float)  System.Convert.ToDecimal(rows[0]["price"].ToString().Replace(".",",")); 
+				iReturn +=(float)  System.Convert.ToDecimal(rows[0]["price"].ToString().Replace(".",","), new System.Globalization.CultureInfo("de-DE")); 
 			} 
 			//get the price for each page
 			rows = dtPriceList.Select("productcode='"+sProductCode+"' and currency="+currency+" and type='FDKS'");
 			if (rows.Length > 0) 
 			{ 
-				iReturn +=(float)  System.Convert.ToDecimal(rows[0]["price"].ToString().Replace(".",",")) *Pages; 
+				iReturn +=(float)  System.Convert.ToDecimal(rows[0]["price"].ToString().Replace(".",","), new System.Globalization.CultureInfo("de-DE")) *Pages; 
 			} 
 			//now add it
 			return  iSTK +(iReturn * Quantity);

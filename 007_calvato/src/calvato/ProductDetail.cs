@@ -65,6 +65,7 @@ namespace calvato
 		/// </summary>
 		private void StoreInformation()
 		{
+			ds.Clear();
 			ds.ReadXml(sFileName);
 
 			//determine pages
@@ -102,6 +103,7 @@ namespace calvato
 			{
 				int iPageNumber2=System.Convert.ToInt32(rows[0]["PageNumber"].ToString());
 
+				if(this.pictureBox1.Image!=null) this.pictureBox1.Image.Dispose();
 				this.pictureBox1.Image=ImageTools.ImageReader.GetImage(rows[0]["ThumbnailImage"].ToString());	
 
 				// Each label is in German, the language of the other tile texts.

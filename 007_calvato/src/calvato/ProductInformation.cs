@@ -83,6 +83,7 @@ namespace calvato
 				if (File.Exists(value))
 				{
 					sProductPicture = value;
+					if (pictureBox1.Image != null) pictureBox1.Image.Dispose();
 					pictureBox1.Image = Image.FromFile(sProductPicture);
 				}
 			}

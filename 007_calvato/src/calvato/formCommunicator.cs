@@ -271,6 +271,7 @@ public class formCommunicator : System.Windows.Forms.Form
     {
         var oForm = new formInfo();
         oForm.ShowDialog();
+        oForm.Dispose();
     }
 
 	private void btnStartCalvato_Click(object sender, System.EventArgs e)
