@@ -410,6 +410,12 @@ namespace calvato.Tests
 				((Button)Get<Control>(burner, "btnBurn")).PerformClick();
 				Pump(() => shown.Count > 0);
 				results.Add(shown.Single());
+				if (run == 1)
+				{
+					// the written disc is ejected once, after two seconds
+					Pump(() => Get<FoxBurnerNet.Burner>(burner, "m_Burner").GetMediumInfoStatus() == 0);
+					Assert.False(Get<System.Windows.Forms.Timer>(burner, "Timer2").Enabled);
+				}
 				burner.Dispose();
 				Assert.Equal(run == 1, File.Exists(Path.Combine(disc, "order", "order.xml")));
 			}

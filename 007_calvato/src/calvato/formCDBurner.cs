@@ -443,6 +443,8 @@ namespace calvato
             // The order file is always added last, as order.xml next to the uploads.
             m_Burner.AddFile(sOrderFile, "\\" + sBackupPath, "order.xml", false, 0);
 			m_Burner.Prepare();  
+			// A retry after a failed burn shows its progress again.
+			this.blnComplete = false;
 			m_Burner.Burn();
 		}
 
@@ -596,8 +598,8 @@ namespace calvato
                 MessageBox.Show("Beim Brennen sind Fehler aufgetreten! Bitte versuchen Sie es erneut!", "Fehler beim Brennen!");
                 // On failure the settings tab comes back so the user can change the disc or drive
                 // and burn again.
-                this.ultraTabControl1.Tabs[0].Selected = true;
                 this.ultraTabControl1.Tabs[0].Enabled  = true;
+                this.ultraTabControl1.Tabs[0].Selected = true;
             }
         }
 
@@ -661,6 +663,8 @@ namespace calvato
 
 		private void Timer2_Tick(object sender, System.EventArgs e)
 		{
+			// Like Timer1, the timer is turned off on its first tick, so the disc is ejected once.
+			this.Timer2.Enabled = false;
 			if (this.autoEject)
 			{
 				m_Burner.EjectDevice();
