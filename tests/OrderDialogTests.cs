@@ -163,6 +163,16 @@ namespace calvato.Tests
 			finally { CryptoConfig.AddAlgorithm(typeof(RNGCryptoServiceProvider), rng); }
 		}
 
+		// runs the action with the order service's address on a port where nothing answers
+		static void OrderServiceDown(Action action)
+		{
+			var settings = System.Web.Configuration.WebConfigurationManager.AppSettings;
+			string url = settings["calvato.wsOrder.Order"];
+			settings["calvato.wsOrder.Order"] = "http://127.0.0.1:1/wsOrder.Order.asmx";
+			try { action(); }
+			finally { settings["calvato.wsOrder.Order"] = url; }
+		}
+
 		XmlDocument PlacedOrder(out string folder)
 		{
 			string orders = Path.Combine(fx.DataDir, "orders");
@@ -312,9 +322,27 @@ namespace calvato.Tests
 			((Button)C("ultraButtonCheckVoucher")).PerformClick();
 			Assert.Equal("Der Code wurde angenommen", shown.Last());
 			var summary = Get<ucOrderSummary>(dlg, "ucOrderSummary");
-			// 12 prints in the basket, the voucher covers 10 at the price tier of 7 (last position)
+			// 12 prints in the basket (positions of 5 and 7), the voucher covers 10, each at its position's price tier
 			Assert.Equal(2.50, summary.VoucherBrutto, 2);
 			Assert.Equal(2.50 / 1.2, summary.VoucherNetto, 4);
+			// a cleared code or a check that cannot reach the server leaves no discount
+			Type("txtVoucher", "");
+			Assert.True((bool)Call(dlg, "CheckVoucher", true));
+			Assert.Equal(0, summary.VoucherBrutto);
+			Type("txtVoucher", "FOTO10");
+			((Button)C("ultraButtonCheckVoucher")).PerformClick();
+			OrderServiceDown(() => ((Button)C("ultraButtonCheckVoucher")).PerformClick());
+			Assert.Equal("Fehler aufgetreten", shown.Last());
+			Assert.Equal(0, summary.VoucherBrutto);
+			// a voucher for two articles credits each at its own price: 12 prints at 0.25, 3 prints 13x18 at 0.49
+			Get<DataSet>(dlg, "dsOrderDetail").Tables["ORDERPOSITIONS"].Rows.Add("c.jpg", "3", "F1318", "015-001-01", "0");
+			var voucher = new DataSet();
+			voucher.Tables.Add("coupon").Columns.Add("Quantity");
+			voucher.Tables["coupon"].Rows.Add("20");
+			voucher.Tables.Add("articles").Columns.Add("productcode");
+			voucher.Tables["articles"].Rows.Add("F1015");
+			voucher.Tables["articles"].Rows.Add("F1318");
+			Assert.Equal(12 * 0.25 + 3 * 0.49, (double)Call(dlg, "CalculateVoucher", voucher, 0), 4);
 		}
 
 		[Fact]
@@ -378,6 +406,25 @@ namespace calvato.Tests
 			Assert.True(File.Exists(Path.Combine(Application.UserAppDataPath, "calvato", "order.xml")));
 			Assert.True(File.Exists(Path.Combine(folder, "file0000.jpg")) && File.Exists(Path.Combine(folder, "file0001.jpg")));
 			Assert.Contains("Ihre Auftragsnummer lautet: 1000", shown.Last());
+		}
+
+		[Fact]
+		public void FailedOrNotAutoClosedOrderKeepsTheDialog()
+		{
+			ToPayment();
+			Check("radioInvoice");
+			Next();
+			Check("chkBusinessOptions");
+			OrderServiceDown(Next);
+			Assert.False(dlg.IsDisposed);
+			Assert.Equal("Finish", Tab);
+			Assert.True(C("btnNext").Enabled);
+			Assert.Equal(Cursors.Default, dlg.Cursor);
+			((CheckBox)C("chkAutoClose")).Checked = false;
+			Next();
+			Pump(() => shown.Any(s => s.StartsWith("Bestellbestätigung")), 60);
+			Assert.False(dlg.IsDisposed);
+			Assert.False(C("btnNext").Enabled);
 		}
 
 		[Fact]

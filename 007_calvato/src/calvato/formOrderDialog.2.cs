@@ -198,13 +198,22 @@ namespace calvato {
 			double dVoucherValue;
 
 			proxyOrder px = new proxyOrder();
+			// A discount from an earlier check is dropped until this code has been found valid.
+			ucOrderSummary.VoucherNetto = 0;
+			ucOrderSummary.VoucherBrutto = 0;
 			if (txtVoucher.Text.Trim().Length == 0){				
 				return true;
 			}
 			else{		
-				dsVoucherDetails = px.GetVoucherData(txtVoucher.Text.Trim(), txtEmailAddressLogin.Text);
-				// Only the first row of the coupon table is read. An invalid code returns before
-				// the summary is touched.
+				try{
+					dsVoucherDetails = px.GetVoucherData(txtVoucher.Text.Trim(), txtEmailAddressLogin.Text);
+				}
+				catch (Exception ex){
+					System.Windows.Forms.MessageBox.Show("Bei der Kommunikation ist ein Fehler aufgetreten. \nBitte prüfen Sie die Internetverbindung.\n\nFehler:\n" + ex.Message, "Fehler aufgetreten", MessageBoxButtons.OK, MessageBoxIcon.Error);
+					return false;
+				}
+				// Only the first row of the coupon table is read. An invalid code returns with no
+				// discount in the summary.
 				if (!Convert.ToBoolean(dsVoucherDetails.Tables["coupon"].Rows[0]["isValid"])){
 					MessageBox.Show("Der Gutschein-Code " + txtVoucher.Text + " ist nicht gültig. Bitte überprüfen Sie Ihre Eingabe und versuchen Sie es erneut!", "Code ungültig!", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					dsVoucherDetails = null;
@@ -258,19 +267,17 @@ namespace calvato {
 					for (int i = 0; i < drArticlesInBasket.Length; i++){
 						string sCount = drArticlesInBasket[i]["lsQty"].ToString();
 						Num = Convert.ToInt32(sCount);
-						iAppliyableCount += Num;
 						dVoucherPrize = Convert.ToDouble(iod.GetPrizeFromPrizeList(drVoucherRow[0].ToString(), myCurrency, Num));
+						// The voucher quantity caps how many units are credited, e.g. quantity 2 with
+						// 3 matching units in the basket credits 2; each unit at its own article's price.
+						if (Num > iVoucherQuantity - iAppliyableCount){
+							Num = iVoucherQuantity - iAppliyableCount;
+						}
+						iAppliyableCount += Num;
+						dResult += dVoucherPrize * Convert.ToDouble(Num);
 					}
 				}
 			}
-
-			// The voucher quantity caps how many units are credited, e.g. quantity 2 with 3
-			// matching units in the basket credits 2.
-			if (iAppliyableCount > iVoucherQuantity){
-				iAppliyableCount = iVoucherQuantity;
-			}
-
-			dResult = dVoucherPrize * Convert.ToDouble(iAppliyableCount);
 			
 			return dResult;
 		}

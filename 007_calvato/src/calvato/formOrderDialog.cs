@@ -336,10 +336,13 @@ namespace calvato
 						return false;
 					}
 						this.CommitOrder();	
-						blnValidationOK = true;
+						// A failed order stays on Finish; blnOrderComplete is set only once the
+						// order has been placed.
+						blnValidationOK = blnOrderComplete;
 						blnHasAlreadyValidated = true;
-						// The dialog is closed after CommitOrder returns.
-						this.Close();
+						// The dialog is closed after a placed order only when auto-close is ticked.
+						if (blnOrderComplete && chkAutoClose.Checked)
+							this.Close();
 						break;
 			}
 			if (!blnHasAlreadyValidated)
@@ -359,7 +362,7 @@ namespace calvato
 
 		private void CommitOrder()
 		{
-			DataSet dsOrderFileData;
+			DataSet dsOrderFileData = null;
 			ioData oData = new ioData();
 
 			if (!Directory.Exists(Application.UserAppDataPath + @"\calvato"))
@@ -389,13 +392,18 @@ namespace calvato
 				this.Cursor = Cursors.WaitCursor;
 				// The order file is written and dsOrderFileData filled before placeOrder runs; the
 				// upload form then needs both that data set and the returned reference.
-				string referenceUrl = oOrder.placeOrder(oData.getOrderFile(Application.UserAppDataPath + @"\calvato\order.xml", 
-					this.PrepareOrderData(), 
-					dsOrderDetail, 
-					out dsOrderFileData));
+				string referenceUrl = "";
+				try
+				{
+					referenceUrl = oOrder.placeOrder(oData.getOrderFile(Application.UserAppDataPath + @"\calvato\order.xml", 
+						this.PrepareOrderData(), 
+						dsOrderDetail, 
+						out dsOrderFileData));
+				}
+				catch {}
 				this.Cursor = Cursors.Default;
-				// An empty reference means the server did not accept the order, and nothing is
-				// uploaded.
+				// An empty reference means the order was not placed: the server did not accept it,
+				// or the call failed (proxyOrder shows the server's error). Nothing is uploaded.
 				if (referenceUrl.Length > 0)
 				{
 					formUpload frmUpload = new formUpload();
@@ -452,7 +460,8 @@ namespace calvato
 			catch {}
 			if (sNextTab.Length > 0)
 			ultraTabControlOrder.Tabs[sNextTab].Selected = true;
-			btnNext.Enabled = true;
+			// After a placed order the next button stays disabled, so the order cannot be sent twice.
+			btnNext.Enabled = !blnOrderComplete;
 			this.Cursor = Cursors.Default;
 		}
 
