@@ -428,6 +428,38 @@ namespace calvato.Tests
 		}
 
 		[Fact]
+		public void UploadTouchesTheFormOnItsThreadAndRetriesAMissingFile()
+		{
+			var account = new proxyUserData();
+			account.checkPwd(OrderServerFixture.User, OrderServerFixture.Password, true);
+			var order = new XmlDocument();
+			order.LoadXml("<communication><order><username>" + OrderServerFixture.User + "</username><userpassword>"
+				+ account.getPassword() + "</userpassword></order></communication>");
+			string reference = new proxyOrder().placeOrder(order);
+			var ds = new DataSet();
+			DataTable files = ds.Tables.Add("Upload");
+			foreach (string c in new[] { "FullPath", "UploadFileName", "WidthInCM", "HeightInCM", "TempFileName", "Done" })
+				files.Columns.Add(c);
+			string missing = Path.Combine(photos, "later.jpg"), later = NdbeTests.MakeImage(NdbeTests.NewDir(), "later.jpg", 40, 60, Color.Blue);
+			files.Rows.Add(NdbeTests.MakeImage(photos, "a.jpg", 60, 40, Color.Red), "file0000.jpg", "15", "10", "", "0");
+			files.Rows.Add(missing, "file0001.jpg", "10", "15", "", "0");
+			var up = new formUpload();
+			up.Show();
+			var threads = new List<int>();
+			Get<Control>(up, "lblFileName").TextChanged += delegate { threads.Add(Thread.CurrentThread.ManagedThreadId); };
+			up.LoadData(ds, reference, 1);
+			up.StartUpload();
+			Pump(() => shown.Contains("Datei nicht gefunden!"));
+			File.Move(later, missing);
+			Pump(() => shown.Any(s => s.StartsWith("Bestellbestätigung")), 60);
+			Assert.NotEmpty(threads);
+			Assert.All(threads, t => Assert.Equal(Thread.CurrentThread.ManagedThreadId, t));
+			Assert.Equal("Download abgeschlossen!", Get<NotifyIcon>(up, "notifyIconUpload").Text);
+			string folder = Path.Combine(fx.DataDir, "orders", reference);
+			Assert.True(File.Exists(Path.Combine(folder, "file0000.jpg")) && File.Exists(Path.Combine(folder, "file0001.jpg")));
+		}
+
+		[Fact]
 		public void BurnCdOrderIsBurntOnlyWithTheLicence()
 		{
 			new proxyUserData().getAddresses(OrderServerFixture.User, OrderServerFixture.Password, true);

@@ -43,7 +43,8 @@ namespace calvato
 		private string sNotifyDone;
 		private string sNotifyOpen;
 		private System.Windows.Forms.PictureBox pictureBox2;
-		private bool bIsDisposeOK = false;
+		private volatile bool bIsDisposeOK = false;
+		private System.Threading.SynchronizationContext uiContext;
 		private int iQualityFactor = 2;
 		public formUpload()
 		{
@@ -75,8 +76,25 @@ namespace calvato
 		/// </summary>
 		public void StartUpload()
 		{
+			// Taken on the thread that shows the form; the upload thread hands its changes of the
+			// controls to it.
+			uiContext=System.Threading.SynchronizationContext.Current;
 			System.Threading.Thread tUpload=new System.Threading.Thread(new System.Threading.ThreadStart(ThreadUpload));
 			tUpload.Start();
+		}
+		/// <summary>
+		/// Runs a change of the controls on the form's thread and waits for it. A form already
+		/// disposed by a cancel is left alone.
+		/// </summary>
+		private void OnForm(System.Threading.SendOrPostCallback Change)
+		{
+			uiContext.Send(delegate(object State)
+			{
+				if(!this.IsDisposed)
+				{
+					Change(State);
+				}
+			},null);
 		}
 		/// <summary>
 		/// Methode GetEncoderInfo
@@ -302,10 +320,13 @@ namespace calvato
 			bool bUploadOk=false;
 			dtUpload=dsUpload.Tables["Upload"];
 			
-			iFileCount=0;
+			iFileCount=dtUpload.Rows.Count;
 			iFileComplete=iFileCount;
-			pbAll.Maximum=dtUpload.Rows.Count;
-			pbAll.Value=0;
+			OnForm(delegate
+			{
+				pbAll.Maximum=dtUpload.Rows.Count;
+				pbAll.Value=0;
+			});
 			calvato.wsUpload.communication wsCommunication=new calvato.wsUpload.communication();
 			foreach(System.Data.DataRow drUpload in dtUpload.Rows)
 			{
@@ -316,52 +337,57 @@ namespace calvato
 				int iHeight=pictureBox1.Height;
 
 				string sFullPath=drUpload["FullPath"].ToString();
-				pictureBox1.Image=null;
+				OnForm(delegate{ pictureBox1.Image=null; });
 				int iBytesSend=0;
 				/*
 				 * Vorschau holen 
 				 */
 				string sTempFile="";
 
-				if(sFullPath.EndsWith(".ndw"))
-				{
-					pictureBox1.Image=getNdwPreview(sFullPath);
-					sTempFile=PackAndGo(sFullPath);
-				}else
-				{
-					pictureBox1.Image=getThumbnail(sFullPath,iWidth,iHeight);
-
-					/* 
-					 * Bild optimieren
-					 */
-					sTempFile=QualityOptimize(iQualityFactor,drUpload["FullPath"].ToString(),System.Single.Parse(drUpload["WidthInCM"].ToString()),System.Single.Parse(drUpload["HeightInCM"].ToString()));
-				}
-				drUpload["TempFileName"]=sTempFile;
-
-				// Only a recompressed file, recognised by its .tmp extension, gets a new name. Its
-				// extension becomes .jpg, so "foto.png" is sent as "foto.jpg".
-				if(sTempFile.ToLower().EndsWith(".tmp") && !drUpload["UploadFileName"].ToString().ToLower().EndsWith(".jpg"))
-				{
-					string sUploadFileName=drUpload["UploadFileName"].ToString();
-					sUploadFileName=sUploadFileName.Substring(sUploadFileName.LastIndexOf("."),sUploadFileName.Length-sUploadFileName.LastIndexOf("."));
-					drUpload["UploadFileName"]=drUpload["UploadFileName"].ToString().Replace(sUploadFileName,".jpg");
-				}
 				bUploadOk=false;
 				// If the file cannot be found, the user can choose Retry. The file is then
-				// reopened and sent again from offset 0.
+				// prepared again and sent again from offset 0.
 				while(!bUploadOk)
 				{
 					try
 					{
+						if(sFullPath.EndsWith(".ndw"))
+						{
+							Image imgPreview=getNdwPreview(sFullPath);
+							OnForm(delegate{ pictureBox1.Image=imgPreview; });
+							sTempFile=PackAndGo(sFullPath);
+						}else
+						{
+							Image imgPreview=getThumbnail(sFullPath,iWidth,iHeight);
+							OnForm(delegate{ pictureBox1.Image=imgPreview; });
+
+							/* 
+							 * Bild optimieren
+							 */
+							sTempFile=QualityOptimize(iQualityFactor,drUpload["FullPath"].ToString(),System.Single.Parse(drUpload["WidthInCM"].ToString()),System.Single.Parse(drUpload["HeightInCM"].ToString()));
+						}
+						drUpload["TempFileName"]=sTempFile;
+
+						// Only a recompressed file, recognised by its .tmp extension, gets a new name. Its
+						// extension becomes .jpg, so "foto.png" is sent as "foto.jpg".
+						if(sTempFile.ToLower().EndsWith(".tmp") && !drUpload["UploadFileName"].ToString().ToLower().EndsWith(".jpg"))
+						{
+							string sUploadFileName=drUpload["UploadFileName"].ToString();
+							sUploadFileName=sUploadFileName.Substring(sUploadFileName.LastIndexOf("."),sUploadFileName.Length-sUploadFileName.LastIndexOf("."));
+							drUpload["UploadFileName"]=drUpload["UploadFileName"].ToString().Replace(sUploadFileName,".jpg");
+						}
 						System.IO.FileInfo fUploadFile=new System.IO.FileInfo(drUpload["FullPath"].ToString());
-						lblFileName.Text=fUploadFile.Name;
+						OnForm(delegate{ lblFileName.Text=fUploadFile.Name; });
 						System.IO.FileStream fstreamSource = new System.IO.FileStream(sTempFile, FileMode.Open, FileAccess.Read, FileShare.Read);
 						System.IO.BinaryReader binSource = new BinaryReader( fstreamSource );
 
 						fUploadFile=new System.IO.FileInfo(sTempFile);
-						lblFileSizeKB.Text=System.Convert.ToString(System.Math.Round(fUploadFile.Length/1024d));
-						pbCurrent.Maximum=System.Convert.ToInt32(fUploadFile.Length);
-						pbCurrent.Value=0;
+						OnForm(delegate
+						{
+							lblFileSizeKB.Text=System.Convert.ToString(System.Math.Round(fUploadFile.Length/1024d));
+							pbCurrent.Maximum=System.Convert.ToInt32(fUploadFile.Length);
+							pbCurrent.Value=0;
+						});
 						// Sends the file in SEND_BUFFER_LENGTH pieces, passing each piece's offset
 						// and the total length so the service can place it. A file of 120,000
 						// bytes goes out as 50,000, 50,000 and 20,000 bytes at offsets 0, 50,000
@@ -382,13 +408,15 @@ namespace calvato
 							 * Buffer Senden
 							 */
 							wsCommunication.AsyncUpload(drUpload["UploadFileName"].ToString(),bBytes,i,fUploadFile.Length,sUploadId);
-							pbCurrent.Value+=iBytesSend;
-							// DoEvents lets the cancel button and tray menu run between chunks.
-							// The flag check that follows is how a cancel stops the loop.
+							OnForm(delegate{ pbCurrent.Value+=iBytesSend; });
+							// The cancel button and the tray menu run on the form's thread; the
+							// flag check that follows is how a cancel stops the loop.
 							Application.DoEvents();
 
 							if(bIsDisposeOK)
 							{
+								binSource.Close();
+								fstreamSource.Close();
 								return;
 							}
 						}
@@ -411,7 +439,7 @@ namespace calvato
 								MessageBoxButtons.YesNo,MessageBoxIcon.Information)==DialogResult.Yes)
 							{
 								bIsDisposeOK=true;
-								this.Close();
+								OnForm(delegate{ this.Close(); });
 								return;
 							}else
 							{
@@ -422,14 +450,14 @@ namespace calvato
 
 				}
 				drUpload["Done"]=1;
-				pbAll.Value+=1;
+				OnForm(delegate{ pbAll.Value+=1; });
 				dtUpload.AcceptChanges();
 				Application.DoEvents();
-				this.Refresh();
+				OnForm(delegate{ this.Refresh(); });
 
 
-				// iFileCount starts at 0 and is only decremented, so iFileComplete - iFileCount is
-				// the number of files already finished.
+				// iFileCount starts at the number of files and counts down the files still open,
+				// so iFileComplete - iFileCount is the number of files already finished.
 				iFileCount-=1;
 				sNotifyDone=" Dateien übertragen. ";
 				sNotifyOpen=" Dateien übrig.";
@@ -443,11 +471,11 @@ namespace calvato
 				}
 				if(iFileCount==0)
 				{
-					notifyIconUpload.Text="Download abgeschlossen!";
+					OnForm(delegate{ notifyIconUpload.Text="Download abgeschlossen!"; });
 				}else
 				{
-						notifyIconUpload.Text=System.Convert.ToString(iFileComplete-iFileCount) + sNotifyDone +
-							iFileCount.ToString() + sNotifyOpen;
+						OnForm(delegate{ notifyIconUpload.Text=System.Convert.ToString(iFileComplete-iFileCount) + sNotifyDone +
+							iFileCount.ToString() + sNotifyOpen; });
 				}
 
 				/*
@@ -474,7 +502,7 @@ namespace calvato
 			iconfirm.ShowOKButton();
 			iconfirm.ShowDialog();
 			bIsDisposeOK=true;
-			this.Close();
+			OnForm(delegate{ this.Close(); });
 		}
 
 
