@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Globalization;
@@ -7,7 +8,9 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml;
 using Xunit;
+using Timer = System.Windows.Forms.Timer;
 
 namespace calvato.Tests
 {
@@ -105,6 +108,198 @@ namespace calvato.Tests
                 Thread.CurrentThread.CurrentCulture = old;
                 form.Dispose();
             }
+        }
+
+        // Answers each message box with what box gives and each other modal dialog (the file
+        // dialogs) with Cancel, keeping the titles in shown.
+        static Timer Answer(List<string> shown, Func<DialogResult> box)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                    if (f.Modal && f.Visible)
+                    {
+                        bool isBox = f.GetType().Name == "MessageBoxForm";
+                        shown.Add(f.Text);
+                        f.DialogResult = isBox ? box() : DialogResult.Cancel;
+                        f.Close();
+                    }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        static string MakeDesign(string file)
+        {
+            var ds = new DataSet("Project");
+            ds.Tables.Add("Project").Columns.Add("ArticleNumber");
+            ds.Tables[0].Columns.Add("Pages");
+            ds.Tables[0].Rows.Add("B2030", "20");
+            ds.Tables.Add("Worksheet").Columns.Add("PageNumber");
+            ds.Tables[1].Rows.Add("1");
+            ds.WriteXml(file);
+            return file;
+        }
+
+        [Fact]
+        public void CancelledPromptsAndDialogsLeaveBasketAndFilesAlone()
+        {
+            DesignerTests.EnsurePriceList();
+            string dir = NdbeTests.NewDir(), saved = Path.Combine(dir, "korb.ned"), other = Path.Combine(dir, "anders.ned");
+            var shown = new List<string>();
+            DialogResult boxAnswer = DialogResult.Cancel;
+            var form = new Form();
+            var basket = new ucBasket();
+            form.Controls.Add(basket);
+            form.Show();
+            Timer answer = Answer(shown, () => boxAnswer);
+            try
+            {
+                basket.AddItem(NdbeTests.MakeImage(dir, "a.jpg", 600, 400, Color.Red), 2, "F1015");
+                basket.FileName = saved;
+                basket.Save();
+                basket.Clear();
+                // a file chosen earlier is not opened again when the open dialog is cancelled
+                Field<OpenFileDialog>(basket, "openFileDialog").FileName = saved;
+                basket.LoadOrderList();
+                Assert.Equal(0, basket.BasketItems.Count);
+
+                // nor written when the save dialog is cancelled
+                basket.AddItem(NdbeTests.MakeImage(dir, "b.jpg", 600, 400, Color.Blue), 1, "F1318");
+                Field<SaveFileDialog>(basket, "saveFileDialog").FileName = other;
+                basket.SaveAs();
+                Assert.False(File.Exists(other));
+                Assert.False(basket.IsSaved);
+
+                // Yes to the save prompt, then cancelling the save dialog, keeps the basket
+                boxAnswer = DialogResult.Yes;
+                Assert.Equal(DialogResult.Cancel, basket.Clear());
+                Assert.Equal(1, basket.BasketItems.Count);
+
+                // Cancel to the save prompt while loading keeps the basket as it was
+                boxAnswer = DialogResult.Cancel;
+                basket.LoadNedFile(saved);
+                Assert.Equal(new[] { "b.jpg" }, basket.BasketItems.Cast<ucBasketItem>().Select(i => Path.GetFileName(i.FileName)));
+                Assert.False(basket.IsSaved);
+                Assert.Equal("", basket.FileName);
+            }
+            finally
+            {
+                answer.Stop();
+                form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void EmptyBasketsAndPackedDesignsAreReloaded()
+        {
+            DesignerTests.EnsurePriceList();
+            string dir = NdbeTests.NewDir();
+            var shown = new List<string>();
+            var form = new Form();
+            var basket = new ucBasket();
+            form.Controls.Add(basket);
+            form.Show();
+            Timer answer = Answer(shown, () => DialogResult.OK);
+            try
+            {
+                basket.FileName = Path.Combine(dir, "leer.ned");
+                basket.Save();
+                basket.LoadNedFile(basket.FileName);
+                Assert.Equal(0, basket.BasketItems.Count);
+
+                basket.AddItem(MakeDesign(Path.Combine(dir, "buch.ndwb")));
+                basket.FileName = Path.Combine(dir, "korb.ned");
+                basket.Save();
+                basket.LoadNedFile(basket.FileName);
+                Assert.IsType<ucDesignItem>(Assert.Single(basket.BasketItems.Cast<Control>()));
+                Assert.Equal(new[] { "1 Fotobuch A4" }, Summary(basket));
+                Assert.Empty(shown);
+            }
+            finally
+            {
+                answer.Stop();
+                form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void NonDigitQuantitiesCountAsNone()
+        {
+            DesignerTests.EnsurePriceList();
+            string dir = NdbeTests.NewDir();
+            var form = new Form();
+            var basket = new ucBasket();
+            form.Controls.Add(basket);
+            form.Show();
+            try
+            {
+                basket.AddItem(NdbeTests.MakeImage(dir, "a.jpg", 600, 400, Color.Red), 2, "F1015");
+                basket.AddItem(MakeDesign(Path.Combine(dir, "buch.ndw")));
+                Field<TextBox>(basket.BasketItems[0], "ultraTextEditorQuantity").Text = "2x";
+                Field<TextBox>(basket.BasketItems[1], "ultraTextEditorQuantity").Text = "x";
+                Raise(Field<Label>(basket.BasketItems[0], "label4"), "Click", EventArgs.Empty);
+                Assert.Equal(3, basket.BasketItems.Count);
+                Assert.Empty(Summary(basket));
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void PhotosAddedToAHiddenBasketKeepTheirFormat()
+        {
+            DesignerTests.EnsurePriceList();
+            string dir = NdbeTests.NewDir();
+            var shown = new List<string>();
+            var form = new Form();
+            var basket = new ucBasket();
+            form.Controls.Add(basket);
+            Timer answer = Answer(shown, () => DialogResult.OK);
+            try
+            {
+                basket.AddItem(NdbeTests.MakeImage(dir, "a.jpg", 600, 400, Color.Red), 1, "F1318");
+                Assert.Empty(shown);
+                form.Show();
+                var item = (ucBasketItem)Assert.Single(basket.BasketItems.Cast<Control>());
+                Assert.Equal("F1318", item.ArticleNumber);
+                Assert.Single(item.Controls.OfType<ComboBoxEx>());
+            }
+            finally
+            {
+                answer.Stop();
+                form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void SmallSummaryRowsFitAndOnlyTheHeaderIsNavy()
+        {
+            var row = new ucOrderSummaryItem { SmallSize = true, IsHeader = false };
+            Assert.All(row.Controls.Cast<Control>(), c => Assert.True(c.Right <= row.Width, c.Name));
+            Assert.NotEqual(Color.Navy, row.BackColor);
+        }
+
+        [Fact]
+        public void OrderFileNamesPhotosWithBrackets()
+        {
+            DesignerTests.EnsurePriceList();
+            string dir = NdbeTests.NewDir();
+            var order = new DataSet();
+            order.Tables.Add("OrderData").Columns.Add("customer");
+            order.Tables[0].Rows.Add("1");
+            var form = new Form();
+            var basket = new ucBasket();
+            form.Controls.Add(basket);
+            form.Show();
+            basket.AddItem(NdbeTests.MakeImage(dir, "Urlaub [2] 100%.jpg", 600, 400, Color.Red), 1, "F1015");
+            DataSet upload;
+            XmlDocument doc = new ioData().getOrderFile(Path.Combine(dir, "order.xml"), order, basket.GetDataSetFromBasket(), out upload);
+            form.Dispose();
+            Assert.Equal("file0000.jpg", doc.SelectSingleNode("//photo/filename").InnerText);
         }
     }
 }

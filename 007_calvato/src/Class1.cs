@@ -30,6 +30,7 @@ public class Basket
         // Image.FromFile throws if the file is missing or is not a readable image, so such a photo
         // never reaches the table.
         Bitmap bmTest = (Bitmap)Image.FromFile(PhotoItem.BasketPhoto.FullFileName);
+        bmTest.Dispose();
         // Every new row starts as a single 9x13 cm print.
         drNew["Format"] = "9x13 cm";
         drNew["Anzahl"] = 1;
@@ -84,10 +85,10 @@ public class Basket
 public class BasketBookItem
 { 
     /// <summary>
-    /// Both fields are static, so every BasketBookItem shares one book and one quantity.
+    /// Each BasketBookItem holds its own book and quantity.
     /// </summary>
-    public static object BasketBook; 
-    public static int Quantity; 
+    public object BasketBook; 
+    public int Quantity; 
 } 
 
 public sealed class BasketPhotoItem 

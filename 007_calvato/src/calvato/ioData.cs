@@ -365,8 +365,9 @@ namespace calvato
 
 				objXMLW.WriteStartElement("photo");
 				objID = new FileInfo(drPositions[i]["lsFilePath"].ToString());
-				// Single quotes are doubled so that the path is valid inside the filter literal.
-				sFileNameToUpload = GetElementFromDataTable(dtUploadData,"UploadFileName","FullPath like '" + drPositions[i]["lsFilePath"].ToString().Replace("'","''") + "'");
+				// Single quotes are doubled so that the path is valid inside the filter literal, and
+				// the like pattern characters [ ] * % are put in brackets so they match themselves.
+				sFileNameToUpload = GetElementFromDataTable(dtUploadData,"UploadFileName","FullPath like '" + System.Text.RegularExpressions.Regex.Replace(drPositions[i]["lsFilePath"].ToString(), @"[\[\]*%]", "[$0]").Replace("'","''") + "'");
 				objXMLW.WriteElementString("filename", sFileNameToUpload);
 
 				objXMLW.WriteElementString("printquantity", drPositions[i]["lsQty"].ToString());

@@ -250,7 +250,8 @@ namespace calvato
         public DialogResult Clear()
         {
             // When nothing is unsaved, no prompt is shown and default(DialogResult), which is
-            // None, is returned. Only a Cancel answer stops the clear.
+            // None, is returned. Only a Cancel answer, or a Yes whose save was cancelled, stops
+            // the clear and returns Cancel.
             DialogResult dlg = default(DialogResult);
             if (!blnSaved & ItemCount > 0)
             {
@@ -258,6 +259,10 @@ namespace calvato
                 if (dlg == DialogResult.Yes)
                 {
                     Save();
+                    // A save dialog cancelled by the user leaves the basket unsaved, and so
+                    // stops the clear like a Cancel answer.
+                    if (!blnSaved)
+                        dlg = DialogResult.Cancel;
                 }
 
                 if (dlg == DialogResult.Cancel)
@@ -307,10 +312,19 @@ namespace calvato
             if (File.Exists(myFileName))
             {
                 // Clear may ask the user to save the current basket. It also empties the panel and
-                // resets ItemCount before the file's positions are added.
-                Clear();
+                // resets ItemCount before the file's positions are added. A Cancel answer keeps
+                // the current basket and loads nothing.
+                if (Clear() == DialogResult.Cancel)
+                {
+                    blnBulkActionRunning = false;
+                    OnLoadBasketEnd(new System.EventArgs());
+                    return;
+                }
                 DataSet ds = new DataSet();
                 ds.ReadXml(myFileName);
+                // A basket saved while empty has no positions, so its file holds no such table.
+                if (!ds.Tables.Contains("ORDERPOSITIONS"))
+                    ds.Tables.Add("ORDERPOSITIONS");
                 iGetTotalFiles = 0;
                 iItemLoaded = 0;
 
@@ -330,12 +344,12 @@ namespace calvato
                 OnLoadStatusUpdate(e);
 
 
-                // Positions ending in .ndw are restored as design items and all others as picture
-                // items. lsQty must parse as an int, or as a UInt16 for pictures; a value that
-                // does not parse throws out of this method.
+                // Positions ending in .ndw or .ndwb are restored as design items and all others as
+                // picture items. lsQty must parse as an int, or as a UInt16 for pictures; a value
+                // that does not parse throws out of this method.
                 foreach (DataRow rw in ds.Tables["ORDERPOSITIONS"].Rows)
                 {
-                    if (rw["lsFilePath"].ToString().ToLower().EndsWith(".ndw"))
+                    if (rw["lsFilePath"].ToString().ToLower().EndsWith(".ndw") || rw["lsFilePath"].ToString().ToLower().EndsWith(".ndwb"))
                         AddDesignItem(rw["lsFilePath"].ToString(), System.Convert.ToInt32(rw["lsQty"].ToString()));
                     else
                         AddItem(rw["lsFilePath"].ToString(), System.Convert.ToUInt16(rw["lsQty"].ToString()), rw["lsArticleNr"].ToString(), -1);
@@ -351,6 +365,7 @@ namespace calvato
             }
             else
             {
+                blnBulkActionRunning = false;
                 System.Windows.Forms.MessageBox.Show("Die Datei " + myFileName + " konnte nicht gefunden werden!", "Datei nicht gefunden!", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             OnLoadBasketEnd(new System.EventArgs());
@@ -366,10 +381,9 @@ namespace calvato
             openFileDialog.Filter = "Calvato Dateien(*.ned)|*.ned";
 
             openFileDialog.InitialDirectory = AppSettings.calvatoFiles;
-            openFileDialog.ShowDialog();
-            // An empty FileName after the dialog closes means nothing was chosen, and loading is
-            // abandoned.
-            if (openFileDialog.FileName.Length > 0)
+            // A cancelled dialog, or an empty FileName after it closes, means nothing was chosen,
+            // and loading is abandoned.
+            if (openFileDialog.ShowDialog() == DialogResult.OK && openFileDialog.FileName.Length > 0)
             {
                 fName = openFileDialog.FileName;
             }
@@ -392,7 +406,9 @@ namespace calvato
         {
             saveFileDialog.Filter = "Calvato Dateien(*.ned)|*.ned";
             saveFileDialog.InitialDirectory = AppSettings.calvatoFiles;
-            saveFileDialog.ShowDialog();
+            // A cancelled dialog returns an empty name, even if a file was chosen in it before.
+            if (saveFileDialog.ShowDialog() != DialogResult.OK)
+                return "";
 
             return saveFileDialog.FileName;
         }
@@ -982,8 +998,7 @@ namespace calvato
                             AddItem(fileName, iDefaultItemQuantity, "", -1);
                         }
 
-                        // Design files are accepted here as .ndw or .ndwb, but LoadNedFile only
-                        // treats .ndw as a design file.
+                        // Design files are accepted here as .ndw or .ndwb, as in LoadNedFile.
                         if (fileName.ToLower().EndsWith(".ndw") || fileName.ToLower().EndsWith(".ndwb"))
                         {
                             AddDesignItem(fileName);

@@ -91,6 +91,8 @@ namespace calvato
 		{
 			// Dieser Aufruf ist für den Windows Form-Designer erforderlich.
 			InitializeComponent();
+			// The combo is created here, so FileName may be set before the control is shown.
+			LoadFormatCombo();
 			// Only articles whose product group starts with 015-001, ordered by product code.
 			// LoadFormats adds one combo entry per row in this order, so combo index and array
 			// index must stay aligned for cboFormat_SelectedIndexChanged.
@@ -284,11 +286,12 @@ namespace calvato
 		{
 			get 
 			{
-				if (this.ultraTextEditorQuantity.Text.Length > 0)
+				int iQuantity;
+				if (Int32.TryParse(this.ultraTextEditorQuantity.Text, out iQuantity))
 				{
-					// Throws FormatException on non-digit text; MaxLength 3 limits the value to
+					// Text that is not a number counts as 0; MaxLength 3 limits the value to
 					// 999.
-					return Convert.ToInt32(this.ultraTextEditorQuantity.Text);
+					return iQuantity;
 				} 
 				else 
 				{
@@ -347,29 +350,32 @@ namespace calvato
 		private System.Drawing.Image getThumbnail(string imagePath, int width, int height)
 		{
 			System.Drawing.Image fullSizeImg = System.Drawing.Image.FromFile(imagePath);
+			try {
+				// Compute thumbnail size, preserving aspect ratio of original:
+				if (fullSizeImg.Width < fullSizeImg.Height) {
+					width = (int) (fullSizeImg.Width * (100f / fullSizeImg.Height * height) / 100f);
+				} else {
+					height = (int) (fullSizeImg.Height * (100f / fullSizeImg.Width * width) / 100f);
+				}
 
-			// Compute thumbnail size, preserving aspect ratio of original:
-			if (fullSizeImg.Width < fullSizeImg.Height) {
-				width = (int) (fullSizeImg.Width * (100f / fullSizeImg.Height * height) / 100f);
-			} else {
-				height = (int) (fullSizeImg.Height * (100f / fullSizeImg.Width * width) / 100f);
-			}
+				// Create delegate to temporary callback procedure:
+				System.Drawing.Image.GetThumbnailImageAbort myCallback = new System.Drawing.Image.GetThumbnailImageAbort(
+					ThumbnailCallback);
 
-			// Create delegate to temporary callback procedure:
-			System.Drawing.Image.GetThumbnailImageAbort myCallback = new System.Drawing.Image.GetThumbnailImageAbort(
-				ThumbnailCallback);
+				// PhysicalDimension of a bitmap is in pixels, so multiplying by 2.54 gives pixels per
+				// inch of print when divided by a length in centimetres.
+				double im_height = fullSizeImg.PhysicalDimension.Height*2.54 ;
+				double im_width = fullSizeImg.PhysicalDimension.Width*2.54 ;
 
-			// PhysicalDimension of a bitmap is in pixels, so multiplying by 2.54 gives pixels per
-			// inch of print when divided by a length in centimetres.
-			double im_height = fullSizeImg.PhysicalDimension.Height*2.54 ;
-			double im_width = fullSizeImg.PhysicalDimension.Width*2.54 ;
-
-            LoadFormats( im_height, im_width);
-			// The abort callback returns false so the thumbnail is never aborted.
-			Image thumbNailImg = fullSizeImg.GetThumbnailImage(width, height, myCallback, IntPtr.Zero);
+				LoadFormats( im_height, im_width);
+				// The abort callback returns false so the thumbnail is never aborted.
+				Image thumbNailImg = fullSizeImg.GetThumbnailImage(width, height, myCallback, IntPtr.Zero);
 	
-			fullSizeImg.Dispose();
-			return thumbNailImg;
+				return thumbNailImg;
+			} finally {
+				// Released also when rating the formats or scaling throws.
+				fullSizeImg.Dispose();
+			}
 
         }
 
@@ -417,9 +423,7 @@ namespace calvato
 
 		private void BasketItem_Load(object sender, System.EventArgs e)
 		{
-			// The combo is created here, not in InitializeComponent; setting FileName before Load
-			// would reach LoadFormats with a null cboFormat.
-			LoadFormatCombo();
+			// The format combo is created in the constructor, not in InitializeComponent.
 		}
 
 		private void panel1_Paint(object sender, System.Windows.Forms.PaintEventArgs e)

@@ -68,10 +68,11 @@ namespace calvato
 		{
 			get 
 			{
-				if (this.ultraTextEditorQuantity.Text.Length > 0)
+				UInt16 iQuantity;
+				if (UInt16.TryParse(this.ultraTextEditorQuantity.Text, out iQuantity))
 				{
-					// Returns at most 9999 given MaxLength 4; non-numeric text throws.
-					return Convert.ToUInt16(this.ultraTextEditorQuantity.Text);
+					// Returns at most 9999 given MaxLength 4; non-numeric text counts as 0.
+					return iQuantity;
 				} 
 				else 
 				{

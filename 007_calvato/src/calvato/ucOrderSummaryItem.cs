@@ -93,14 +93,14 @@ namespace calvato
 			this.lblArticle.Font= new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.lblArticle.Location= new System.Drawing.Point(38, 2);
 			this.lblArticle.Name = "lblArticle";
-			this.lblArticle.Size= new System.Drawing.Size(110, 12);
+			this.lblArticle.Size= new System.Drawing.Size(82, 12);
 			this.lblArticle.TabIndex= 0;
 			this.lblArticle.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			this.lblArticle.Click += new System.EventHandler(this.lblArticle_Click);
 
 			// lblPrizeNetto
 			this.lblPrizeNetto.Font= new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
-			this.lblPrizeNetto.Location= new System.Drawing.Point(150, 2);
+			this.lblPrizeNetto.Location= new System.Drawing.Point(122, 2);
 			this.lblPrizeNetto.Name = "lblPrizeNetto";
 			this.lblPrizeNetto.Size= new System.Drawing.Size(34, 12);
 			this.lblPrizeNetto.TabIndex= 1;
@@ -108,7 +108,7 @@ namespace calvato
 
 			// lblPrize
 			this.lblPrize.Font= new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
-			this.lblPrize.Location= new System.Drawing.Point(190, 2);
+			this.lblPrize.Location= new System.Drawing.Point(162, 2);
 			this.lblPrize.Name = "lblPrize";
 			this.lblPrize.Size= new System.Drawing.Size(34, 12);
 			this.lblPrize.TabIndex= 2;
@@ -215,9 +215,9 @@ namespace calvato
 		}
 
 		/// <summary>
-		/// Only fonts and text colours change here: bold white for a header, regular black
-		/// otherwise. The font is always Tahoma 9pt, so calling this after SmallSize replaces the
-		/// compact 8pt font on every label.
+		/// Fonts, text colours and the background change here: bold white on navy for a header,
+		/// regular black on the parent's background otherwise. The font is always Tahoma 9pt, so
+		/// calling this after SmallSize replaces the compact 8pt font on every label.
 		/// </summary>
 		public void SetHeader(bool IsHeader)
 		{
@@ -245,7 +245,8 @@ namespace calvato
 					ctrl.ForeColor = Color.Black;
 				}
 			}
-			this.BackColor=Color.Navy;
+			// Only a header is navy; a normal row takes its parent's background again.
+			this.BackColor = IsHeader ? Color.Navy : Color.Empty;
 		}
 
 		/// <summary> 
