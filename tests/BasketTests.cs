@@ -284,6 +284,15 @@ namespace calvato.Tests
         }
 
         [Fact]
+        public void BookItemsKeepTheirOwnBookAndQuantity()
+        {
+            var first = new BasketBookItem { BasketBook = "A", Quantity = 1 };
+            var second = new BasketBookItem { BasketBook = "B", Quantity = 2 };
+            Assert.Equal("A", first.BasketBook);
+            Assert.Equal(1, first.Quantity);
+        }
+
+        [Fact]
         public void OrderFileNamesPhotosWithBrackets()
         {
             DesignerTests.EnsurePriceList();

@@ -350,32 +350,29 @@ namespace calvato
 		private System.Drawing.Image getThumbnail(string imagePath, int width, int height)
 		{
 			System.Drawing.Image fullSizeImg = System.Drawing.Image.FromFile(imagePath);
-			try {
-				// Compute thumbnail size, preserving aspect ratio of original:
-				if (fullSizeImg.Width < fullSizeImg.Height) {
-					width = (int) (fullSizeImg.Width * (100f / fullSizeImg.Height * height) / 100f);
-				} else {
-					height = (int) (fullSizeImg.Height * (100f / fullSizeImg.Width * width) / 100f);
-				}
 
-				// Create delegate to temporary callback procedure:
-				System.Drawing.Image.GetThumbnailImageAbort myCallback = new System.Drawing.Image.GetThumbnailImageAbort(
-					ThumbnailCallback);
-
-				// PhysicalDimension of a bitmap is in pixels, so multiplying by 2.54 gives pixels per
-				// inch of print when divided by a length in centimetres.
-				double im_height = fullSizeImg.PhysicalDimension.Height*2.54 ;
-				double im_width = fullSizeImg.PhysicalDimension.Width*2.54 ;
-
-				LoadFormats( im_height, im_width);
-				// The abort callback returns false so the thumbnail is never aborted.
-				Image thumbNailImg = fullSizeImg.GetThumbnailImage(width, height, myCallback, IntPtr.Zero);
-	
-				return thumbNailImg;
-			} finally {
-				// Released also when rating the formats or scaling throws.
-				fullSizeImg.Dispose();
+			// Compute thumbnail size, preserving aspect ratio of original:
+			if (fullSizeImg.Width < fullSizeImg.Height) {
+				width = (int) (fullSizeImg.Width * (100f / fullSizeImg.Height * height) / 100f);
+			} else {
+				height = (int) (fullSizeImg.Height * (100f / fullSizeImg.Width * width) / 100f);
 			}
+
+			// Create delegate to temporary callback procedure:
+			System.Drawing.Image.GetThumbnailImageAbort myCallback = new System.Drawing.Image.GetThumbnailImageAbort(
+				ThumbnailCallback);
+
+			// PhysicalDimension of a bitmap is in pixels, so multiplying by 2.54 gives pixels per
+			// inch of print when divided by a length in centimetres.
+			double im_height = fullSizeImg.PhysicalDimension.Height*2.54 ;
+			double im_width = fullSizeImg.PhysicalDimension.Width*2.54 ;
+
+            LoadFormats( im_height, im_width);
+			// The abort callback returns false so the thumbnail is never aborted.
+			Image thumbNailImg = fullSizeImg.GetThumbnailImage(width, height, myCallback, IntPtr.Zero);
+	
+			fullSizeImg.Dispose();
+			return thumbNailImg;
 
         }
 
