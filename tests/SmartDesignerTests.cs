@@ -118,6 +118,122 @@ namespace calvato.Tests
             }
         }
 
+        // The library's internal types, reached through reflection.
+        static object New(string type)
+        {
+            return Activator.CreateInstance(typeof(LayoutDesigner).Assembly.GetType("SmartDesigner." + type), true);
+        }
+
+        static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(o, args);
+        }
+
+        // Sets the property when a value is given (a boxed struct is changed in its box) and returns it.
+        static object Prop(object o, string name, object value = null)
+        {
+            PropertyInfo p = o.GetType().GetProperty(name, BindingFlags.NonPublic | BindingFlags.Instance);
+            if (value != null) p.SetValue(o, value);
+            return p.GetValue(o);
+        }
+
+        [Fact]
+        public void ProjectDataSavesEveryItemOnceAndLoadsItBack()
+        {
+            string file = Path.Combine(NdbeTests.NewDir(), "project.xml");
+            object project = New("cProject");
+            object page = Call(project, "LoadWorksheet", 3);
+            Assert.Equal(1, Prop(project, "Pages"));
+            object image = New("sImageItem"), text = New("sTextItem");
+            Prop(image, "FileName", "a.jpg");
+            Prop(text, "TextFontFamily", "Verdana");
+            Prop(text, "TextContent", "Hallo");
+            Array items = Array.CreateInstance(typeof(LayoutDesigner).Assembly.GetType("SmartDesigner.sDesignItem"), 2);
+            for (int i = 0; i < 2; i++)
+            {
+                object item = New("sDesignItem");
+                Prop(item, "DesignItemID", Guid.NewGuid());
+                Prop(item, "XInMM", 10f + i);
+                Prop(item, i == 0 ? "IItem" : "TItem", i == 0 ? image : text);
+                items.SetValue(item, i);
+            }
+            Prop(page, "DesignItems", items);
+            Call(project, "SaveWorksheet", 3, page);
+            Call(project, "SaveWorksheet", 3, page);
+            Prop(project, "FileName", file);
+            Call(project, "SaveProject");
+
+            object loaded = New("cProject");
+            Call(loaded, "LoadProject", file);
+            Assert.Equal(Prop(page, "WorksheetID"), Prop(Call(loaded, "LoadWorksheet", 3), "WorksheetID"));
+            Assert.Equal("a.jpg", Prop(Call(loaded, "GetItem", Prop(items.GetValue(0), "DesignItemID").ToString()), "FileName"));
+            Assert.Equal("Hallo", Prop(Call(loaded, "GetItem", Prop(items.GetValue(1), "DesignItemID").ToString()), "TextContent"));
+            var saved = new DataSet();
+            saved.ReadXml(file);
+            Assert.Equal(new[] { 10m, 11m }, saved.Tables["DesignItem"].Select("", "XInMM").Select(r => (decimal)r["XInMM"]));
+            Assert.Equal(typeof(Image), ((DataTable)Call(New("dataItems"), "GetWorkFileData")).Columns["Picture"].DataType);
+        }
+
+        [Fact]
+        public void TextSettingsLoadedIntoABoldItemClearTheStyle()
+        {
+            using (var h = new Host())
+            {
+                h.Add(false, 100, 100);
+                object text = New("TextItem");
+                Prop(text, "TextFontStyle", FontStyle.Bold);
+                Call(text, "LoadSettings", h.Items()[0], "");
+                Assert.Equal(FontStyle.Regular, Prop(text, "TextFontStyle"));
+            }
+        }
+
+        [Fact]
+        public void QuarterTurnedImageAutosizesToTheTurnedRatio()
+        {
+            using (var h = new Host())
+            {
+                h.Add(true, 100, 100);
+                h.Drop(NdbeTests.MakeImage(h.Dir, "photo.jpg", 400, 100, Color.Red), h.Px(100, 100));
+                h.Click(h.Px(100, 100));
+                h.D.RotateSelectedItemRight();
+                h.D.AutoSizeSelected();
+                Assert.Equal(new SizeF(10, 40), h.D.FormatOfFirstSelected().Size);
+            }
+        }
+
+        [Fact]
+        public void OnePageProjectLoadedAfterATwoPageOneShowsOnePage()
+        {
+            using (var h = new Host())
+            {
+                h.D.SaveProject();
+                var ds = new DataSet();
+                ds.ReadXml(h.D.FileName);
+                ds.Tables["Project"].Rows[0]["PagesOnScreen"] = 2;
+                string two = Path.Combine(h.Dir, "two.ndw");
+                ds.WriteXml(two, XmlWriteMode.WriteSchema);
+                string one = h.D.FileName;
+                h.D.LoadProject(two);
+                Assert.True(h.D.DisplayTwoPages);
+                h.D.LoadProject(one);
+                Assert.False(h.D.DisplayTwoPages);
+            }
+        }
+
+        [Fact]
+        public void PackAndGoSavesPagePreviewsBesideTheProject()
+        {
+            using (var h = new Host())
+            {
+                h.Add(false, 100, 100);
+                h.D.SaveProject();
+                h.D.PackAndGo();
+                foreach (int page in Enumerable.Range(1, h.D.Pages))
+                    using (var img = Image.FromFile(Path.Combine(h.Dir, "p." + page + ".jpg")))
+                        Assert.True(img.Width > 0);
+            }
+        }
+
         [Fact]
         public void MouseSelectsMovesAndResizesWithHandles()
         {

@@ -126,7 +126,7 @@ namespace SmartDesigner
         /// Downscales the loaded image so its longer side is at most MAX_WIDTH or MAX_HEIGHT, and
         /// records the scale in fPreviewFactor. Example: a 3000x2000 image gives a factor of 5 and
         /// a 600x400 preview. Images that already fit are copied at full size, with a factor of 1
-        /// (libgdiplus cannot turn a drawn image read from a file).
+        /// (libgdiplus cannot turn a drawn image read from a file). The image passed in is disposed.
         /// </summary>
         private Image CustomThumb(Image ImageIn)
         {
@@ -149,12 +149,15 @@ namespace SmartDesigner
                 }
 
                 imageOut = new Bitmap(ImageIn, new Size(iWidth, iHeight));
+                ImageIn.Dispose();
                 return imageOut;
             }
             else
             {
                 this.fPreviewFactor = 1;
-                return new Bitmap(ImageIn);
+                imageOut = new Bitmap(ImageIn);
+                ImageIn.Dispose();
+                return imageOut;
             }
         }
         internal void LoadImage(string FileName)
@@ -179,10 +182,11 @@ namespace SmartDesigner
                 case 90:
                     eFlip = RotateFlipType.Rotate90FlipNone;
 
-                    // A quarter turn swaps width and height. The user crop no longer applies, so
-                    // it is cleared and recomputed from the swapped size before the bitmap itself
-                    // is rotated.
+                    // A quarter turn swaps width and height and inverts the aspect ratio. The user
+                    // crop no longer applies, so it is cleared and recomputed from the swapped size
+                    // before the bitmap itself is rotated.
                     this.OriginalSize = new SizeF(this.OriginalSize.Height, this.OriginalSize.Width);
+                    this.myDimension = this.GetDimension(this.OriginalSize);
                     this.blnVisibleRectSetByUser = false;
                     this.OptimizeView();
                     break;
@@ -195,6 +199,7 @@ namespace SmartDesigner
                     eFlip = RotateFlipType.Rotate270FlipNone;
 
                     this.OriginalSize = new SizeF(this.OriginalSize.Height, this.OriginalSize.Width);
+                    this.myDimension = this.GetDimension(this.OriginalSize);
                     this.blnVisibleRectSetByUser = false;
                     this.OptimizeView();
                     break;
@@ -214,6 +219,7 @@ namespace SmartDesigner
             FileName = ImageTools.ImageReader.ExistingPath(FileName);
             if (System.IO.File.Exists(FileName) == true)
             {
+                this.DropImage();
                 this.myFileName = FileName;
                 this.myImage = Image.FromFile(FileName, true);
                 // The original size and aspect ratio are captured before CustomThumb replaces
@@ -653,11 +659,15 @@ namespace SmartDesigner
             this.Pages = this.worksheet1.Pages;
             this.ucPages1.HasCover = this.worksheet1.HasCover;
             this.iPagesOnScreen = this.worksheet1.PagesOnScreen;
-            // A worksheet with more than one page on screen switches the pager to two-page view
-            // before the current page is restored.
+            // A worksheet with more than one page on screen switches the pager to two-page view,
+            // any other to one-page view, before the current page is restored.
             if (this.iPagesOnScreen > 1)
             {
                 this.DisplayTwoPages = true;
+            }
+            else
+            {
+                this.DisplayTwoPages = false;
             }
             this.CurrentPage = this.worksheet1.CurrentPage;
             this.RecalculateSize();

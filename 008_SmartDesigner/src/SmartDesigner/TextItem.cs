@@ -100,6 +100,8 @@ namespace SmartDesigner
 
 			//	Font.
 			TextFont = new Font(drSettings["TextFontFamily"].ToString(), float.Parse(drSettings["TextFontSize"].ToString()));
+			// The style is rebuilt from the row alone, so flags of an earlier style do not remain.
+			TextFontStyle = FontStyle.Regular;
 			if((bool)drSettings["Bold"]) {
 				TextFontStyle |= FontStyle.Bold;
 			}
@@ -243,10 +245,14 @@ namespace SmartDesigner
 				float myFontSize = TextFont.Size * 25.4f / 72.0f * MasterZoom;
 				Font myNewFont = new Font(TextFont.FontFamily, myFontSize, TextFontStyle, GraphicsUnit.Pixel);
 				gObj.DrawString(Content, myNewFont, TextFontBrush, new Rectangle(0, 0, TextCanvas.Width, TextCanvas.Height), TextStringFormat);
+				myNewFont.Dispose();
 			} else {
 				// An empty text shows the placeholder picture instead.
-				gObj.DrawImage(getToDoImage(new Rectangle(0, 0, TextCanvas.Width, TextCanvas.Height)), new Rectangle(0, 0, TextCanvas.Width, TextCanvas.Height));
+				using(Image toDoImage = getToDoImage(new Rectangle(0, 0, TextCanvas.Width, TextCanvas.Height))) {
+					gObj.DrawImage(toDoImage, new Rectangle(0, 0, TextCanvas.Width, TextCanvas.Height));
+				}
 			}
+			gObj.Dispose();
 
 			switch((int)RotateAngle) {
 				case(90):
@@ -260,12 +266,14 @@ namespace SmartDesigner
 					break;
 			}
 			g.DrawImage(TextCanvas, drawRect);
+			TextCanvas.Dispose();
 
 			// A border is always drawn round empty or blank text, so the item stays visible.
 			if(ShowItemBorder || Content.Trim().Length == 0) {
 				Pen myPen = new Pen(Color.LightGray, (float)0.5);
 				myPen.DashStyle = DashStyle.Dash;
 				g.DrawRectangle(myPen, drawRect);
+				myPen.Dispose();
 			}
 		}
 
@@ -368,6 +376,8 @@ namespace SmartDesigner
 				fZoomFactor = (float)textBox.Width / (float)ItemRect.Width;
 			}
 			drawImageGraphics.DrawImage(textBox, (int)(((float)ItemRect.Width / 2.0f) - (((float)textBox.Width / fZoomFactor) / 2.0f)), (int)(((float)ItemRect.Height / 2.0f) - (((float)textBox.Height / fZoomFactor) / 2.0f)), (int)((float)textBox.Width / fZoomFactor), (int)((float)textBox.Height / fZoomFactor));
+			drawImageGraphics.Dispose();
+			textBox.Dispose();
 		return (Image)DrawImage;
 		}
 
@@ -376,7 +386,7 @@ namespace SmartDesigner
 		}
 
 		internal override void RotateRight() {
-			// The angle is not wrapped: a right turn from 270 gives 360, which paints unrotated.
+			// RotateAngle wraps the angle into 0..359, so a right turn from 270 gives 0.
 			RotateAngle = RotateAngle + 90;
 		}
 

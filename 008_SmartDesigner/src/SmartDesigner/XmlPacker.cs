@@ -34,13 +34,14 @@ namespace SmartDesigner
 			encoderParams.Param[0] = new System.Drawing.Imaging.EncoderParameter(System.Drawing.Imaging.Encoder.Quality, 20L);
 
 			
-			// Pages are numbered from 1 up to and including Pages.
+			// Pages are numbered from 1 up to and including Pages; page i is saved beside the save
+			// file with its extension replaced by "i.jpg", so "book.ndwb" gives "book.1.jpg".
 			for(int i=1; i<=w.Pages; i++)
 			{
 				w.CurrentPage = i;
 				Image img = w.ImageFromBuffer();
 
-				img.Save("c:\\temp\\test\\bitm" + i + ".jpg", info, encoderParams);
+				img.Save(System.IO.Path.ChangeExtension(SaveFileName, i + ".jpg"), info, encoderParams);
 			}
 
 		}

@@ -429,8 +429,8 @@ namespace SmartDesigner
             // An empty or unset FileName (DBNull gives "") is rejected before any file is touched.
             if (dtProject.Rows[0]["FileName"].ToString().Length > 0)
             {
-                // The schema is written with the data so LoadProject can restore column types with
-                // ReadSchema.
+                // The schema is written with the data; LoadProject reads the data into the schema
+                // built by CreateSchema and skips it.
                 dscalvato.WriteXml(dtProject.Rows[0]["FileName"].ToString(), XmlWriteMode.WriteSchema);
             }
             else
@@ -453,10 +453,10 @@ namespace SmartDesigner
                 settings.XmlResolver = null;
                 using (XmlReader reader = XmlReader.Create(FileName, settings))
                 {
-                    // Rows are merged into the existing DataSet, which already holds the default
-                    // project row from the constructor; a loaded project row with another ID is
-                    // added beside it and Rows[0] stays the default one.
-                    dscalvato.ReadXml(reader, XmlReadMode.ReadSchema);
+                    // The default project row from the constructor is dropped, so Rows[0] is the
+                    // loaded project; the tables exist already, so the file's inline schema is skipped.
+                    dscalvato.Clear();
+                    dscalvato.ReadXml(reader, XmlReadMode.IgnoreSchema);
                 }
             }
             else
@@ -530,9 +530,9 @@ namespace SmartDesigner
             // and returns an unsaved page sized like the project.
             sWorksheet myWorksheet = LoadWorksheet(Guid.NewGuid());
             myWorksheet.ProjectID = ProjectID;
-            // Pages is set to the count of stored worksheet rows, which does not yet include the
-            // page just created; it only grows once SaveWorksheet adds the row.
-            Pages = dtWorksheet.Rows.Count;
+            // Pages counts the stored worksheet rows plus the page just created, which is stored
+            // only once SaveWorksheet adds its row.
+            Pages = dtWorksheet.Rows.Count + 1;
             return myWorksheet;
         }
         /// <summary>
@@ -631,22 +631,69 @@ namespace SmartDesigner
             }
             eachRow["WidthInMM"] = newWorksheet.WidthInMM;
             eachRow["HeightInMM"] = newWorksheet.HeightInMM;
-            eachRow["PageNumber"] = newWorksheet.PageNumber;
+            eachRow["PageNumber"] = PageNumber;
             eachRow["IsDoublePage"] = newWorksheet.IsDoublePage;
 
-            // Only the first design item is written, and a new row is added on every call, so
-            // saving the same page twice adds a second row with the same DesignItemID and the
-            // primary key throws ConstraintException.
-            DataRow diRow = dtDesignItem.NewRow();
-            // A null or empty DesignItems array throws here, after the worksheet row has already
-            // been changed.
-            diRow["DesignItemID"] = newWorksheet.DesignItems[0].DesignItemID.ToString();
-            diRow["WorksheetID"] = newWorksheet.WorksheetID.ToString();
-            diRow["ZOrderOnPage"] = 0;
-            diRow["WidthInMM"] = newWorksheet.DesignItems[0].WidthInMM;
-            diRow["HeightInMM"] = newWorksheet.DesignItems[0].HeightInMM;
+            // Every design item is written with its image or text data; rows already stored under
+            // the item's ID are updated in place, so saving the same page again adds no second
+            // row. A page without items (DesignItems null) stores none. An item with a file name
+            // (empty for an empty frame) is an image, one with a font family a text.
+            foreach (sDesignItem item in newWorksheet.DesignItems ?? new sDesignItem[0])
+            {
+                DataRow diRow = dtDesignItem.Rows.Find(item.DesignItemID) ?? dtDesignItem.NewRow();
+                diRow["DesignItemID"] = item.DesignItemID;
+                diRow["ItemType"] = (int)(item.IItem.FileName != null ? DesignItemType.ImageItem : item.TItem.TextFontFamily != null ? DesignItemType.TextItem : DesignItemType.Unknown);
+                diRow["WorksheetID"] = newWorksheet.WorksheetID;
+                diRow["ZOrderOnPage"] = item.ZOrderOnPage;
+                diRow["WidthInMM"] = item.WidthInMM;
+                diRow["HeightInMM"] = item.HeightInMM;
+                diRow["XInMM"] = item.XInMM;
+                diRow["YInMM"] = item.YInMM;
+                diRow["Rotation"] = item.Rotation;
+                if (diRow.RowState == DataRowState.Detached)
+                {
+                    dtDesignItem.Rows.Add(diRow);
+                }
 
-            dtDesignItem.Rows.Add(diRow);
+                // The image or text row is keyed by the design item's ID as GetItem looks it up.
+                if (item.IItem.FileName != null)
+                {
+                    DataRow[] iiRows = dtImageItem.Select("DesignItemID='" + item.DesignItemID.ToString() + "'");
+                    DataRow iiRow = iiRows.Length > 0 ? iiRows[0] : dtImageItem.NewRow();
+                    iiRow["DesignItemID"] = item.DesignItemID;
+                    iiRow["FileName"] = item.IItem.FileName;
+                    iiRow["VisibleRectOnImageX"] = item.IItem.VisibleRectOnImageX;
+                    iiRow["VisibleRectOnImageY"] = item.IItem.VisibleRectOnImageY;
+                    iiRow["VisibleRectOnImageWidth"] = item.IItem.VisibleRectOnImageWidth;
+                    iiRow["VisibleRectOnImageHeight"] = item.IItem.VisibleRectOnImageHeight;
+                    iiRow["FitIn"] = item.IItem.FitIn;
+                    if (iiRow.RowState == DataRowState.Detached)
+                    {
+                        iiRow["ImageItemID"] = Guid.NewGuid();
+                        dtImageItem.Rows.Add(iiRow);
+                    }
+                }
+                else if (item.TItem.TextFontFamily != null)
+                {
+                    DataRow[] tiRows = dtTextItem.Select("DesignItemID='" + item.DesignItemID.ToString() + "'");
+                    DataRow tiRow = tiRows.Length > 0 ? tiRows[0] : dtTextItem.NewRow();
+                    tiRow["DesignItemID"] = item.DesignItemID;
+                    tiRow["TextContent"] = item.TItem.TextContent;
+                    // Colour as "A,R,G,B" and alignment as 0, 1 or 2, as GetItem reads them.
+                    tiRow["TextColor"] = item.TItem.TextColor.Alpha + "," + item.TItem.TextColor.Red + "," + item.TItem.TextColor.Green + "," + item.TItem.TextColor.Blue;
+                    tiRow["Bold"] = item.TItem.Bold;
+                    tiRow["Italic"] = item.TItem.Italic;
+                    tiRow["Underline"] = item.TItem.Underline;
+                    tiRow["TextFontFamily"] = item.TItem.TextFontFamily;
+                    tiRow["TextFontSize"] = item.TItem.TextFontSize.ToString();
+                    tiRow["Alignment"] = ((int)item.TItem.Alignment).ToString();
+                    if (tiRow.RowState == DataRowState.Detached)
+                    {
+                        tiRow["TextItemID"] = Guid.NewGuid();
+                        dtTextItem.Rows.Add(tiRow);
+                    }
+                }
+            }
 
         }
 

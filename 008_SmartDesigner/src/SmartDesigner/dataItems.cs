@@ -92,7 +92,7 @@ namespace SmartDesigner
             tempTable.Columns.Add("FileName", System.Type.GetType("System.String"));
             // The column holds System.Drawing.Image objects in memory; the table does not dispose
             // them.
-            tempTable.Columns.Add("Picture", System.Type.GetType("System.Drawing.Image"));
+            tempTable.Columns.Add("Picture", typeof(System.Drawing.Image));
             return tempTable;
         }
         /// <summary>

@@ -206,6 +206,7 @@ namespace SmartDesigner
 					}
 				}
 			}
+			p1.Dispose();
 		}
 
 		/// <summary>
@@ -225,7 +226,7 @@ namespace SmartDesigner
 
 		protected virtual void OnTypedTextChanged(EventArgs e)
 		{
-			if(this!=null)
+			if(TypedTextChanged!=null)
 			{
 				try
 				{

@@ -222,7 +222,7 @@ namespace SmartDesigner {
 				sPageNr = sCoverText;
 			}
 			// The label is centred in a band just below the folded corner.
-			e.Graphics.DrawString(sPageNr, drawFont, new System.Drawing.SolidBrush(Color.Black), new Rectangle(0, PG_EDGE + 1, PG_WIDTH, 2 * PG_EDGE), drawFormat);
+			e.Graphics.DrawString(sPageNr, drawFont, Brushes.Black, new Rectangle(0, PG_EDGE + 1, PG_WIDTH, 2 * PG_EDGE), drawFormat);
 
 			drawFont.Dispose();
 			joinedPathGP.Dispose();
