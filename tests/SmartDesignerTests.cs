@@ -187,6 +187,23 @@ namespace calvato.Tests
             }
         }
 
+        // Turned left from upright a text box stands at 270 degrees, turned right past a full turn
+        // at 90; each turn is painted.
+        [Fact]
+        public void TextBoxTurnsBothWaysAndIsPainted()
+        {
+            using (var h = new Host())
+            {
+                h.Add(false, 100, 100);
+                h.Click(h.Px(100, 100));
+                h.D.RotateSelectedItemLeft();
+                Assert.Equal(270m, h.Items()[0]["Rotation"]);
+                h.D.RotateSelectedItemRight();
+                h.D.RotateSelectedItemRight();
+                Assert.Equal(90m, h.Items()[0]["Rotation"]);
+            }
+        }
+
         [Fact]
         public void QuarterTurnedImageAutosizesToTheTurnedRatio()
         {

@@ -226,10 +226,11 @@ namespace SmartDesigner
 			// its sides for 90 and 270, so it matches this rectangle after RotateFlip.
 			Rectangle drawRect = new Rectangle(Convert.ToInt32((LocationInMM.X + DisplayOffset) * MasterZoom), Convert.ToInt32(LocationInMM.Y * MasterZoom), Convert.ToInt32(SizeInMM.Width * MasterZoom), Convert.ToInt32(SizeInMM.Height * MasterZoom));
 
+			// The canvas takes nothing from g: libgdiplus cannot turn a bitmap made for a Graphics.
 			if(RotateAngle == 90 || RotateAngle == 270) {
-				TextCanvas = new Bitmap(Convert.ToInt32(SizeInMM.Height * MasterZoom), Convert.ToInt32(SizeInMM.Width * MasterZoom), g);
+				TextCanvas = new Bitmap(Convert.ToInt32(SizeInMM.Height * MasterZoom), Convert.ToInt32(SizeInMM.Width * MasterZoom));
 			} else {
-				TextCanvas = new Bitmap(Convert.ToInt32(SizeInMM.Width * MasterZoom), Convert.ToInt32(SizeInMM.Height * MasterZoom), g);
+				TextCanvas = new Bitmap(Convert.ToInt32(SizeInMM.Width * MasterZoom), Convert.ToInt32(SizeInMM.Height * MasterZoom));
 			}
 
 			Graphics gObj = Graphics.FromImage(TextCanvas);
