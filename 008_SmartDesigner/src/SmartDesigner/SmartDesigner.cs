@@ -355,12 +355,18 @@ namespace SmartDesigner
                 // The check uses the crop in original pixels, not the preview pixels.
                 if ((this.ImageResolution(this.SizeInMM, new SizeF(this.VisibleRectOnImage.Width, this.VisibleRectOnImage.Height)) < MIN_DPI) && !this.IsTemplate)
                 {
-                    g.DrawRectangle(new Pen(Brushes.Red, 2), ItemRect);
+                    using (Pen penLowResolution = new Pen(Brushes.Red, 2))
+                    {
+                        g.DrawRectangle(penLowResolution, ItemRect);
+                    }
                 }
             }
             else
             {
-                g.DrawImage(this.getToDoImage(ItemRect), ItemRect);
+                using (Image toDoImage = this.getToDoImage(ItemRect))
+                {
+                    g.DrawImage(toDoImage, ItemRect);
+                }
             }
             if (ShowItemBorder || Image == null)
             {
@@ -368,6 +374,7 @@ namespace SmartDesigner
                 penItem.DashStyle = DashStyle.Dash;
 
                 g.DrawRectangle(penItem, ItemRect);
+                penItem.Dispose();
             }
         }
         internal override void LoadSettings(DataRow drSettings, string TemplateRoot)
@@ -498,6 +505,8 @@ namespace SmartDesigner
             }
 
             graphInfo.DrawImage(imageBlank, (int)((float)ItemRect.Width / 2f - ((float)imageBlank.Width / fFactor) / 2f), (int)((float)ItemRect.Height / 2f - ((float)imageBlank.Height / fFactor) / 2f), (int)((float)imageBlank.Width / fFactor), (int)((float)imageBlank.Height / fFactor));
+            graphInfo.Dispose();
+            imageBlank.Dispose();
 
             return bmpInfo;
         }
