@@ -454,7 +454,7 @@ namespace calvato
 						{
 							MessageBox.Show("Es ist ein Fehler bei der Verbindung mit dem  Update Server aufgetreten. Bitte überprüfen Sie die Proxy-Einstellungen  im Internet Explorer und starten Sie calvato erneut!\n\nDetails:\n" + webex.Message, "Fehler beim Update der Preisliste", MessageBoxButtons.OK, MessageBoxIcon.Error);
 							// an older price list is used until the update succeeds
-							if (System.IO.File.Exists(sPath + @"pricelist.xml")) set.ReadXml(sPath + @"pricelist.xml");
+							if (set.Tables.Count == 0 && System.IO.File.Exists(sPath + @"pricelist.xml")) set.ReadXml(sPath + @"pricelist.xml");
 						}
 						catch
 						{
@@ -463,7 +463,7 @@ namespace calvato
 							{
 								System.IO.File.Copy(Application.StartupPath + @"\pricelist.xml", sPath + @"\pricelist.xml", false);
 							}
-							if (System.IO.File.Exists(sPath + @"pricelist.xml")) set.ReadXml(sPath + @"pricelist.xml");
+							if (set.Tables.Count == 0 && System.IO.File.Exists(sPath + @"pricelist.xml")) set.ReadXml(sPath + @"pricelist.xml");
 						}
 
 					}
