@@ -112,7 +112,7 @@ namespace calvato.Tests
 
         // Answers each message box with what box gives and each other modal dialog (the file
         // dialogs) with Cancel, keeping the titles in shown.
-        static Timer Answer(List<string> shown, Func<DialogResult> box)
+        internal static Timer Answer(List<string> shown, Func<DialogResult> box)
         {
             var timer = new Timer { Interval = 50 };
             timer.Tick += delegate

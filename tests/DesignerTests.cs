@@ -79,27 +79,6 @@ namespace calvato.Tests
             timer.Start();
         }
 
-        // Answers the next modal dialogs in turn (message box, then file dialog) with these results.
-        static void Reply(params DialogResult[] results)
-        {
-            int next = 0;
-            Timer timer = new Timer();
-            timer.Interval = 100;
-            timer.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms)
-                {
-                    if (f.Modal && f.Visible)
-                    {
-                        f.DialogResult = results[next++];
-                        if (next == results.Length) timer.Stop();
-                        return;
-                    }
-                }
-            };
-            timer.Start();
-        }
-
         [Fact]
         public void UnsavedChangesAreKeptWhenTheSaveIsCancelled()
         {
@@ -112,21 +91,27 @@ namespace calvato.Tests
             designer.Closed += delegate { closed++; };
             designer.AddToBasket += delegate { added++; };
 
-            Reply(DialogResult.Yes, DialogResult.Cancel);
-            Click(designer, "Online bestellen");
-            Assert.Equal(0, added);
+            // message boxes get box, the save dialog is cancelled
+            DialogResult box = DialogResult.Yes;
+            Timer answer = BasketTests.Answer(new System.Collections.Generic.List<string>(), () => box);
+            try
+            {
+                Click(designer, "Online bestellen");
+                Assert.Equal(0, added);
 
-            Reply(DialogResult.Cancel);
-            designer.Close();
-            Reply(DialogResult.Yes, DialogResult.Cancel);
-            designer.Close();
-            Assert.Equal(0, closed);
-            Assert.False(designer.IsDisposed);
+                box = DialogResult.Cancel;
+                designer.Close();
+                box = DialogResult.Yes;
+                designer.Close();
+                Assert.Equal(0, closed);
+                Assert.False(designer.IsDisposed);
 
-            Reply(DialogResult.No);
-            designer.Close();
-            Assert.Equal(1, closed);
-            Assert.True(designer.IsDisposed);
+                box = DialogResult.No;
+                designer.Close();
+                Assert.Equal(1, closed);
+                Assert.True(designer.IsDisposed);
+            }
+            finally { answer.Stop(); }
         }
 
         [Fact]
