@@ -28,22 +28,17 @@ namespace ImageTools
 
 		public static Image GetImage(string data)
 		{
-			Image image = Image.FromStream(GetStream(data));
-			return image;
+			return Image.FromStream(GetStream(data));
 		}
 
 		public static Bitmap GetBitmap(string data)
 		{
-			Bitmap image = (Bitmap)ImageReader.GetImage(data);
-			return image;
+			return (Bitmap)ImageReader.GetImage(data);
 		}
 
 		private static MemoryStream GetStream(string data)
 		{
-
-			byte[] bytes = Convert.FromBase64String(data);
-			MemoryStream stream = new MemoryStream(bytes);
-			return stream;
+			return new MemoryStream(Convert.FromBase64String(data));
 		}
 	}
 }
