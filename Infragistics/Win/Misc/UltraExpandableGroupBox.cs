@@ -363,7 +363,7 @@ namespace Infragistics.Win.Misc
 				// You also need to refresh the UIElement to make sure it uses the changed value.
 				//
 				if ( this.UIElement != null )
-					((UIElement)this.UIElement).DirtyChildElements(true);
+					this.UIElement.DirtyChildElements(true);
 
 				this.NotifyPropChange( GroupBoxPropertyIds.ExpansionIndicatorCollapsed );
 			}
@@ -434,7 +434,7 @@ namespace Infragistics.Win.Misc
 				// You also need to refresh the UIElement to make sure it uses the changed value.
 				//
 				if ( this.UIElement != null )
-					((UIElement)this.UIElement).DirtyChildElements(true);
+					this.UIElement.DirtyChildElements(true);
 
 				this.NotifyPropChange( GroupBoxPropertyIds.ExpansionIndicatorExpanded );
 			}
@@ -563,7 +563,7 @@ namespace Infragistics.Win.Misc
 				// You also need to refresh the UIElement to make sure it uses the changed value.
 				//
 				if ( this.UIElement != null )
-					((UIElement)this.UIElement).DirtyChildElements( true );
+					this.UIElement.DirtyChildElements( true );
 
 				this.NotifyPropChange( GroupBoxPropertyIds.HeaderCollapsedAppearance );
 			}
@@ -642,7 +642,7 @@ namespace Infragistics.Win.Misc
 				// You also need to refresh the UIElement to make sure it uses the changed value.
 				//
 				if ( this.UIElement != null )
-					((UIElement)this.UIElement).DirtyChildElements( true );
+					this.UIElement.DirtyChildElements( true );
 
 				this.NotifyPropChange( GroupBoxPropertyIds.HeaderExpandedAppearance );
 			}
@@ -721,7 +721,7 @@ namespace Infragistics.Win.Misc
 				// You also need to refresh the UIElement to make sure it uses the changed value.
 				//
 				if ( this.UIElement != null )
-					((UIElement)this.UIElement).DirtyChildElements( true );
+					this.UIElement.DirtyChildElements( true );
 
 				this.NotifyPropChange( GroupBoxPropertyIds.HeaderHotTrackingAppearance );
 			}

@@ -565,11 +565,11 @@ namespace Infragistics.Win.Printing
 				// Each text is measured at the full inner width, and the tallest rounded height
 				// wins. For example, heights of 13.6 and 27.2 round to 14 and 27, giving 27.
 				if( this.textLeft != null )
-					totalHeight = Math.Max( totalHeight, Math.Round( (double)DrawUtility.MeasureString (g, this.textLeft, currentFont, maxWidth, stringFormat).Height ) );
+					totalHeight = Math.Max( totalHeight, Math.Round( DrawUtility.MeasureString (g, this.textLeft, currentFont, maxWidth, stringFormat).Height ) );
 				if(this.textCenter != null)
-					totalHeight = Math.Max( totalHeight, Math.Round( (double)DrawUtility.MeasureString (g, this.textCenter, currentFont, maxWidth, stringFormat).Height ) );
+					totalHeight = Math.Max( totalHeight, Math.Round( DrawUtility.MeasureString (g, this.textCenter, currentFont, maxWidth, stringFormat).Height ) );
 				if(this.textRight != null)
-					totalHeight = Math.Max( totalHeight, Math.Round( (double)DrawUtility.MeasureString (g, this.textRight, currentFont, maxWidth, stringFormat).Height ) );
+					totalHeight = Math.Max( totalHeight, Math.Round( DrawUtility.MeasureString (g, this.textRight, currentFont, maxWidth, stringFormat).Height ) );
 			}
 			finally
 			{
@@ -613,9 +613,7 @@ namespace Infragistics.Win.Printing
 
 			sf.Trimming = stringTrimming;
 
-			VAlign vAlign = appearance.TextVAlign;
-
-			switch( vAlign )
+			switch( appearance.TextVAlign )
 			{
 				// Default vertical alignment draws at the top.
 				case VAlign.Default:
