@@ -79,7 +79,7 @@ namespace calvato
         private System.Windows.Forms.PictureBox pictureBoxUpGray;
         private System.Windows.Forms.PictureBox pictureBoxUpBlue;
         private System.Windows.Forms.PictureBox pictureBoxDownBlue;
-        private System.Data.DataSet formatData;
+        private System.Data.DataSet dsPriceList;
         private System.Windows.Forms.LinkLabel linkLabel1;
         private Infragistics.Win.UltraWinEditors.UltraCheckEditor chkAutoCrop;
         private TD.SandBar.ToolBar toolBar1;
@@ -115,7 +115,7 @@ namespace calvato
         private int iItemLoaded = 0;
         private int iItemLoadedBefore = 0;
 
-        private int iGetTotalFiles = 0;
+        private int iTotalFiles = 0;
 
         private int iDefaultItemQuantity = 1;
 
@@ -325,21 +325,21 @@ namespace calvato
                 // A basket saved while empty has no positions, so its file holds no such table.
                 if (!ds.Tables.Contains("ORDERPOSITIONS"))
                     ds.Tables.Add("ORDERPOSITIONS");
-                iGetTotalFiles = 0;
+                iTotalFiles = 0;
                 iItemLoaded = 0;
 
                 LoadStatusEventArgs e = new LoadStatusEventArgs();
 
                 foreach (DataRow rw in ds.Tables["ORDERPOSITIONS"].Rows)
                 {
-                    // GetTotalItemCount adds to the iGetTotalFiles field and returns its running
+                    // GetTotalItemCount adds to the iTotalFiles field and returns its running
                     // total, so the assignment keeps the grand total across all positions. Only
                     // .jpg and .tif files are counted, so design files are not included in the
                     // total.
-                    iGetTotalFiles = GetTotalItemCount(rw["lsFilePath"].ToString());
+                    iTotalFiles = GetTotalItemCount(rw["lsFilePath"].ToString());
                     System.Windows.Forms.Application.DoEvents();
                 }
-                e.ItemsCount = iGetTotalFiles;
+                e.ItemsCount = iTotalFiles;
                 e.ItemsDone = 0;
                 OnLoadStatusUpdate(e);
 
@@ -451,7 +451,7 @@ namespace calvato
         {
             // Single quotes are doubled so the article number stays a valid string literal in the
             // Select filter. A null article number is treated as empty.
-            DataRow[] rowlist = formatData.Tables["articles"].Select("productcode='" + (ArticleNumber ?? "").Replace("'", "''") + "'");
+            DataRow[] rowlist = dsPriceList.Tables["articles"].Select("productcode='" + (ArticleNumber ?? "").Replace("'", "''") + "'");
             if (rowlist.Length > 0)
             {
                 return rowlist[0]["productgroup"].ToString();
@@ -591,7 +591,7 @@ namespace calvato
                     otnewrow = ot.NewRow();
                     otnewrow["lsArticleNr"] = artnum;
                     // Price calculation here...
-                    price = CustomCalculator.CalculateOrder(artnum, System.Convert.ToInt32(dr["Pages"].ToString()), System.Convert.ToInt32(dr["lsQty"].ToString()), formatData.Tables["prices"], true);
+                    price = CustomCalculator.CalculateOrder(artnum, System.Convert.ToInt32(dr["Pages"].ToString()), System.Convert.ToInt32(dr["lsQty"].ToString()), dsPriceList.Tables["prices"], true);
                     otnewrow["lsPrice"] = price;
                     // Add up..
                     otnewrow["lsQty"] = System.Convert.ToInt32(dr["lsQty"].ToString());
@@ -600,7 +600,7 @@ namespace calvato
                 else
                 {
                     // add other qty
-                    price += CustomCalculator.CalculateOrder(artnum, System.Convert.ToInt32(dr["Pages"].ToString()), System.Convert.ToInt32(dr["lsQty"].ToString()), formatData.Tables["prices"], false);
+                    price += CustomCalculator.CalculateOrder(artnum, System.Convert.ToInt32(dr["Pages"].ToString()), System.Convert.ToInt32(dr["lsQty"].ToString()), dsPriceList.Tables["prices"], false);
                     otnewrow["lsPrice"] = price;
                     otnewrow["lsQty"] = System.Convert.ToInt32(otnewrow["lsQty"].ToString()) + System.Convert.ToInt32(dr["lsQty"].ToString());
 
@@ -1051,17 +1051,17 @@ namespace calvato
         }
 
         /// <summary>
-        /// Loads the price list into formatData. If a forced update comes back with no tables at
+        /// Loads the price list into dsPriceList. If a forced update comes back with no tables at
         /// all, it falls back to the non-forced source so the basket still has article and price
         /// tables.
         /// </summary>
         public void LoadPrizeList(bool forceInternetUpdate)
         {
             ioData myio = new ioData();
-            formatData = myio.GetPrizeList(forceInternetUpdate);
-            if (formatData.Tables.Count == 0)
+            dsPriceList = myio.GetPrizeList(forceInternetUpdate);
+            if (dsPriceList.Tables.Count == 0)
             {
-                formatData = myio.GetPrizeList(false);
+                dsPriceList = myio.GetPrizeList(false);
             }
         }
 
@@ -1079,16 +1079,16 @@ namespace calvato
         internal void AddItem(string fileName, Int32 quantity, string articleNumber, Int32 Index)
         {
             // This overload is called for single files, for each file found in folders, and for
-            // loaded positions. ItemsDone is counted against the iGetTotalFiles total from the
+            // loaded positions. ItemsDone is counted against the iTotalFiles total from the
             // last counting pass.
             LoadStatusEventArgs e = new LoadStatusEventArgs();
             // The price list is loaded lazily because the articles table must exist before the
             // item control is built.
-            if (formatData == null)
+            if (dsPriceList == null)
             {
                 LoadPrizeList(false);
             }
-            ucBasketItem newBasketItem = new ucBasketItem(formatData.Tables["articles"]);
+            ucBasketItem newBasketItem = new ucBasketItem(dsPriceList.Tables["articles"]);
             newBasketItem.WasModified += new System.EventHandler(newBasketItem_WasModified);
             newBasketItem.Duplicate += new CopyBasketItem(newBasketItem_Duplicate);
             newBasketItem.Disposed += new System.EventHandler(newBasketItem_Disposed);
@@ -1111,7 +1111,7 @@ namespace calvato
 
             System.Windows.Forms.Application.DoEvents();
             iItemLoaded = iItemLoaded + 1;
-            e.ItemsCount = iGetTotalFiles;
+            e.ItemsCount = iTotalFiles;
             e.ItemsDone = iItemLoaded;
             OnLoadStatusUpdate(e);
             iItemCount = iItemCount + 1;
@@ -1119,7 +1119,7 @@ namespace calvato
 
         /// <summary>
         /// This mirrors the folder walk in AddItem but only counts .jpg and .tif files into
-        /// iGetTotalFiles. Errors are ignored, so an unreadable path simply adds nothing to the
+        /// iTotalFiles. Errors are ignored, so an unreadable path simply adds nothing to the
         /// count.
         /// </summary>
         private int GetTotalItemCount(string fileName)
@@ -1156,7 +1156,7 @@ namespace calvato
 
                         if (fileName.ToLower().EndsWith(".jpg") || fileName.ToLower().EndsWith(".tif"))
                         {
-                            iGetTotalFiles = iGetTotalFiles + 1;
+                            iTotalFiles = iTotalFiles + 1;
                         }
 
                     }
@@ -1167,7 +1167,7 @@ namespace calvato
 
 
             }
-            return iGetTotalFiles;
+            return iTotalFiles;
         }
 
         /// <summary>
@@ -1213,8 +1213,7 @@ namespace calvato
 
         internal void AddDesignItem(string filename, int quantity)
         {
-            LoadStatusEventArgs notused = new LoadStatusEventArgs();
-            if (formatData == null)
+            if (dsPriceList == null)
             {
                 LoadPrizeList(false);
             }
@@ -1224,7 +1223,7 @@ namespace calvato
             // The design item is added to the panel before it is loaded, using the shared price
             // data, so the summary refresh its loading raises counts it.
             this.panelBasket.Controls.Add(myDesignItem);
-            myDesignItem.LoadItem(filename, quantity, formatData);
+            myDesignItem.LoadItem(filename, quantity, dsPriceList);
             IsSaved = false;
             iItemCount = iItemCount + 1;
         }
@@ -1242,7 +1241,7 @@ namespace calvato
             OnLoadBasketStart(new System.EventArgs());
             this.panelBasket.Cursor = System.Windows.Forms.Cursors.WaitCursor;
             blnBulkActionRunning = true;
-            iGetTotalFiles = 0;
+            iTotalFiles = 0;
             iItemLoaded = 0;
 
             LoadStatusEventArgs e = new LoadStatusEventArgs();
@@ -1252,7 +1251,7 @@ namespace calvato
                 GetTotalItemCount(i);
                 System.Windows.Forms.Application.DoEvents();
             }
-            e.ItemsCount = iGetTotalFiles;
+            e.ItemsCount = iTotalFiles;
             e.ItemsDone = 0;
             OnLoadStatusUpdate(e);
 
@@ -1282,21 +1281,21 @@ namespace calvato
                 // control i+1, so for 3 summary rows the panel holds 4 controls.
                 if (this.panelSummary.Controls.Count == 0)
                 {
-                    ucOrderSummaryItem smessage = new ucOrderSummaryItem();
-                    smessage.SmallSize = true;
-                    smessage.IsHeader = true;
-                    smessage.Quantity = "Anzahl";
-                    smessage.Article = "Artikel";
-                    this.panelSummary.Controls.Add(smessage);
+                    ucOrderSummaryItem headerItem = new ucOrderSummaryItem();
+                    headerItem.SmallSize = true;
+                    headerItem.IsHeader = true;
+                    headerItem.Quantity = "Anzahl";
+                    headerItem.Article = "Artikel";
+                    this.panelSummary.Controls.Add(headerItem);
                 }
 
                 if (this.panelSummary.Controls.Count == 1)
                 {
-                    ucOrderSummaryItem mymessageitem = (ucOrderSummaryItem)this.panelSummary.Controls[0];
-                    mymessageitem.SmallSize = true;
-                    mymessageitem.IsHeader = true;
-                    mymessageitem.Quantity = "Anzahl";
-                    mymessageitem.Article = "Artikel";
+                    ucOrderSummaryItem headerItem = (ucOrderSummaryItem)this.panelSummary.Controls[0];
+                    headerItem.SmallSize = true;
+                    headerItem.IsHeader = true;
+                    headerItem.Quantity = "Anzahl";
+                    headerItem.Article = "Artikel";
                 }
 
                 // Missing item controls are added, and surplus ones are removed from the end. This
@@ -1305,9 +1304,9 @@ namespace calvato
                 {
                     for (int i = this.panelSummary.Controls.Count; i < (orderSummary.Tables["ORDERSUMMARY"].Rows.Count + 1); i++)
                     {
-                        ucOrderSummaryItem mymessageitem = new ucOrderSummaryItem();
-                        mymessageitem.SmallSize = true;
-                        this.panelSummary.Controls.Add(mymessageitem);
+                        ucOrderSummaryItem summaryItem = new ucOrderSummaryItem();
+                        summaryItem.SmallSize = true;
+                        this.panelSummary.Controls.Add(summaryItem);
                     }
                 }
 
@@ -1323,9 +1322,9 @@ namespace calvato
                 iItemCount = 0;
                 for (int i = 0; i < orderSummary.Tables["ORDERSUMMARY"].Rows.Count; i++)
                 {
-                    ucOrderSummaryItem mymessageitem = (ucOrderSummaryItem)this.panelSummary.Controls[i + 1];
-                    mymessageitem.Quantity = orderSummary.Tables["ORDERSUMMARY"].Rows[i]["lsQty"].ToString();
-                    mymessageitem.Article = myio.GetArticleNameFromPrizeList(orderSummary.Tables["ORDERSUMMARY"].Rows[i]["lsArticleNr"].ToString());
+                    ucOrderSummaryItem summaryItem = (ucOrderSummaryItem)this.panelSummary.Controls[i + 1];
+                    summaryItem.Quantity = orderSummary.Tables["ORDERSUMMARY"].Rows[i]["lsQty"].ToString();
+                    summaryItem.Article = myio.GetArticleNameFromPrizeList(orderSummary.Tables["ORDERSUMMARY"].Rows[i]["lsArticleNr"].ToString());
                     iItemCount = iItemCount + 1;
                 }
             }
