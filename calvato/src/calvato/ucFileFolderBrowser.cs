@@ -14,7 +14,7 @@ namespace calvato
 		/// Backing delegate for SelectionChange; null while no handler is attached, so it must be
 		/// checked before it is invoked.
 		/// </summary>
-		private System.EventHandler _Select;
+		private System.EventHandler selectionChangeHandler;
 
 		/// <summary>
 		/// Occurs when user changes selection. Use to update a preview.
@@ -28,12 +28,12 @@ namespace calvato
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				_Select += value;
+				selectionChangeHandler += value;
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove 
 			{
-				_Select -= value;
+				selectionChangeHandler -= value;
 			}
 		}
 		private TD.Eyefinder.HeaderControl hCFotobookOpen;
@@ -58,13 +58,13 @@ namespace calvato
 		/// </summary>
 		protected virtual void OnSelectionChange(System.EventArgs e)
 		{
-			if (_Select != null)
+			if (selectionChangeHandler != null)
 			{
 				try
 				{
 					// Any exception thrown by a subscriber is swallowed here, so a failing preview
 					// handler never reaches the file view's event.
-					_Select(this, e);
+					selectionChangeHandler(this, e);
 				}
 				catch
 				{
