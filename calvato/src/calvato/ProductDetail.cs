@@ -13,7 +13,7 @@ namespace calvato
 		private System.Windows.Forms.Label labelFileName;
 		private bool blnSelected=false;
 		private string sFileName="";
-		private int iPages=0;
+		private int iLastPage=0;
 		private int iFirstPage=0;
 		private int iCurrentPage=0;
 		private System.Data.DataSet ds=new System.Data.DataSet();
@@ -87,7 +87,7 @@ namespace calvato
 				}
 
 				// This holds the highest page number, not a count: pages -2, -1, 1, 2 give 2.
-				iPages=System.Convert.ToInt32(rows[rows.Length-1]["PageNumber"].ToString());
+				iLastPage=System.Convert.ToInt32(rows[rows.Length-1]["PageNumber"].ToString());
 			}
 		}
 
@@ -101,15 +101,15 @@ namespace calvato
 			System.Data.DataRow[] rows=ds.Tables["Worksheet"].Select("ThumbnailImage>'' and " + sSelect,"PageNumber");
 			if(rows.Length>0)
 			{
-				int iPageNumber2=System.Convert.ToInt32(rows[0]["PageNumber"].ToString());
+				int iPageNumber=System.Convert.ToInt32(rows[0]["PageNumber"].ToString());
 
 				if(this.pictureBox1.Image!=null) this.pictureBox1.Image.Dispose();
 				this.pictureBox1.Image=ImageTools.ImageReader.GetImage(rows[0]["ThumbnailImage"].ToString());	
 
 				// Each label is in German, the language of the other tile texts.
-				if(iPageNumber2>0) this.lblCurrentPage.Text="Seite " + iPageNumber2.ToString();
-				if(iPageNumber2==-1) this.lblCurrentPage.Text="Vorderseite";
-				if(iPageNumber2==-2) this.lblCurrentPage.Text="Rückseite";
+				if(iPageNumber>0) this.lblCurrentPage.Text="Seite " + iPageNumber.ToString();
+				if(iPageNumber==-1) this.lblCurrentPage.Text="Vorderseite";
+				if(iPageNumber==-2) this.lblCurrentPage.Text="Rückseite";
 			}
 		}
 
@@ -461,7 +461,7 @@ namespace calvato
 		/// </summary>
 		private void GetNextPreviewImage()
 		{
-			if(iCurrentPage<iPages)
+			if(iCurrentPage<iLastPage)
 			{
 				iCurrentPage++;
 				if(iCurrentPage==0) 
