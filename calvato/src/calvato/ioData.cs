@@ -83,7 +83,7 @@ namespace calvato
 			{
 				// minQty becomes Int32 so that the filter and sort compare numbers. As text, "10"
 				// would sort below "5".
-				DataTable dtPrizes = ConvertToTypedDataSet(dsPrizeList.Tables["prices"],"minQty",Type.GetType("System.Int32") );
+				DataTable dtPrizes = ConvertToTypedDataTable(dsPrizeList.Tables["prices"],"minQty",Type.GetType("System.Int32") );
 				DataRow[] drPrizes;
 				// Takes the tier with the largest minQty not above Quantity. With tiers 1, 10 and
 				// 50, a quantity of 25 gets the minQty 10 price.
@@ -115,7 +115,7 @@ namespace calvato
 		/// Copies name, columns and rows. Only KeyConvert (case-insensitive) gets TypeConvert;
 		/// every other column is added as string.
 		/// </summary>
-		public DataTable ConvertToTypedDataSet(DataTable dtConvert, string KeyConvert, Type TypeConvert)
+		public DataTable ConvertToTypedDataTable(DataTable dtConvert, string KeyConvert, Type TypeConvert)
 		{
 			/*erstellt einen neuen Table. Selber Name, Spaltennamen und Keys.
 			  Nur der Datentyp von Spalte KeyConvert wird neu verändert*/ 
@@ -226,11 +226,9 @@ namespace calvato
 		public XmlDocument getOrderFile(string FileName, DataSet OrderDataSet, DataSet OrderDetail, out DataSet UploadData)
 		{
 			
-			ioData objio = new ioData();
-			
 			DataTable dtOrder =  OrderDataSet.Tables["OrderData"];
 
-			DataSet dsPrizeList = objio.GetPrizeList(false);
+			DataSet dsPrizeList = GetPrizeList(false);
 			DataTable dtPrizeList = dsPrizeList.Tables["articles"];
 			
 			// The out parameter must be set before the early return, so a failed open yields an
@@ -267,11 +265,11 @@ namespace calvato
 			objXMLW.WriteElementString("comdate", System.DateTime.Now.ToString());
 			objXMLW.WriteElementString("comsource", "3");
 			objXMLW.WriteElementString("softwareversion", Application.ProductVersion.ToString());
-			FileInfo objID;		
+			FileInfo fileInfo;		
 
 			// A test.run file next to the executable switches comtype from 1 to 2.
-			objID = new FileInfo(Path.GetDirectoryName(Application.ExecutablePath) + "\\test.run");
-			if (objID.Exists) 
+			fileInfo = new FileInfo(Path.GetDirectoryName(Application.ExecutablePath) + "\\test.run");
+			if (fileInfo.Exists) 
 			{
 				objXMLW.WriteElementString("comtype", "2");
 			}
@@ -296,7 +294,7 @@ namespace calvato
 			objXMLW.WriteElementString("sendBackCd", OrderDetail.Tables["OPTIONS"].Rows[0]["sendBackCd"].ToString());
 
 			string sArticleNrCurrent="";
-			objID = null;
+			fileInfo = null;
 
 			// collect the files to upload, one entry per file with the largest print size
 			DataRow[] drPositions = OrderDetail.Tables["ORDERPOSITIONS"].Select("lsArticleNr <> ''", "lsFilePath");
@@ -327,8 +325,8 @@ namespace calvato
 				// extension.
 				if (sLastFilePath != drPositions[i]["lsFilePath"].ToString())
 				{
-					objID = new FileInfo(drPositions[i]["lsFilePath"].ToString());
-					sFileNameToUpload = "file" + string.Format("{0:0000}", iFileCounter) + objID.Extension;
+					fileInfo = new FileInfo(drPositions[i]["lsFilePath"].ToString());
+					sFileNameToUpload = "file" + string.Format("{0:0000}", iFileCounter) + fileInfo.Extension;
 					drNew = dtUploadData.NewRow();
 					drNew["FullPath"] = drPositions[i]["lsFilePath"].ToString();
 					drNew["UploadFileName"] = sFileNameToUpload;
@@ -364,14 +362,14 @@ namespace calvato
 				}
 
 				objXMLW.WriteStartElement("photo");
-				objID = new FileInfo(drPositions[i]["lsFilePath"].ToString());
+				fileInfo = new FileInfo(drPositions[i]["lsFilePath"].ToString());
 				// Single quotes are doubled so that the path is valid inside the filter literal, and
 				// the like pattern characters [ ] * % are put in brackets so they match themselves.
 				sFileNameToUpload = GetElementFromDataTable(dtUploadData,"UploadFileName","FullPath like '" + System.Text.RegularExpressions.Regex.Replace(drPositions[i]["lsFilePath"].ToString(), @"[\[\]*%]", "[$0]").Replace("'","''") + "'");
 				objXMLW.WriteElementString("filename", sFileNameToUpload);
 
 				objXMLW.WriteElementString("printquantity", drPositions[i]["lsQty"].ToString());
-				objXMLW.WriteElementString("originalfilename", objID.Name.ToString());
+				objXMLW.WriteElementString("originalfilename", fileInfo.Name.ToString());
 				
 				objXMLW.WriteEndElement();
 
