@@ -15,8 +15,8 @@ namespace calvato
 		/// <returns></returns>
 		static internal float CalculateOrder(string productcode, int Pages, int Quantity, DataTable dtPriceList, bool STK)
 		{
-			float iReturn = 0;
-			float iSTK = 0;
+			float fCopyPrice = 0;
+			float fSTK = 0;
 			int currency= 0;
 			// Single quotes are doubled so the code cannot break the Select filter string. Null is
 			// treated as an empty code.
@@ -36,7 +36,7 @@ namespace calvato
 					// "." is turned into "," before Convert.ToDecimal, which parses with the
 					// German culture, whatever the current one is. Only the first matching row counts, and a missing row adds
 					// 0.
-					iSTK +=(float)  System.Convert.ToDecimal(rows[0]["price"].ToString().Replace(".",","), new System.Globalization.CultureInfo("de-DE"));
+					fSTK +=(float)  System.Convert.ToDecimal(rows[0]["price"].ToString().Replace(".",","), new System.Globalization.CultureInfo("de-DE"));
 				} 
 
 
@@ -45,16 +45,16 @@ namespace calvato
 			rows = dtPriceList.Select("productcode='"+sProductCode+"' and currency="+currency+" and type='FDK'");
 			if (rows.Length > 0) 
 			{
-				iReturn +=(float)  System.Convert.ToDecimal(rows[0]["price"].ToString().Replace(".",","), new System.Globalization.CultureInfo("de-DE")); 
+				fCopyPrice +=(float)  System.Convert.ToDecimal(rows[0]["price"].ToString().Replace(".",","), new System.Globalization.CultureInfo("de-DE")); 
 			} 
 			//get the price for each page
 			rows = dtPriceList.Select("productcode='"+sProductCode+"' and currency="+currency+" and type='FDKS'");
 			if (rows.Length > 0) 
 			{ 
-				iReturn +=(float)  System.Convert.ToDecimal(rows[0]["price"].ToString().Replace(".",","), new System.Globalization.CultureInfo("de-DE")) *Pages; 
+				fCopyPrice +=(float)  System.Convert.ToDecimal(rows[0]["price"].ToString().Replace(".",","), new System.Globalization.CultureInfo("de-DE")) *Pages; 
 			} 
 			//now add it
-			return  iSTK +(iReturn * Quantity);
+			return  fSTK +(fCopyPrice * Quantity);
 
 
 
