@@ -68,7 +68,7 @@ namespace calvato {
 					try{
 						proxyUserData px = new proxyUserData();
 						// A false result from the server shows no message.
-						if (px.RequestPassword(txtEmailAddressLogin.Text.ToString())){
+						if (px.RequestPassword(txtEmailAddressLogin.Text)){
 							System.Windows.Forms.MessageBox.Show("Ihr Passwort wurde an die Adresse " + txtEmailAddressLogin.Text + " gesendet. Bitte prüfen Sie den Posteingang.", "Passwort wurde gesendet", MessageBoxButtons.OK, MessageBoxIcon.Information);
 						}
 					}
@@ -224,7 +224,7 @@ namespace calvato {
 			// The voucher value is a gross amount; the summary receives it both as gross and with
 			// tax removed.
 			dVoucherValue = CalculateVoucher(dsVoucherDetails, iCurrency);
-			if (dVoucherValue > (double)0){				
+			if (dVoucherValue > 0){				
 				if (!Unattended){
 					MessageBox.Show("Der Gutschein ist gültig.\n\n" + "Gutscheindaten:\n" + "Anzahl: " + dsVoucherDetails.Tables["coupon"].Rows[0]["quantity"] + "\nBeschreibung: " + dsVoucherDetails.Tables["coupon"].Rows[0]["description"], "Der Code wurde angenommen", MessageBoxButtons.OK, MessageBoxIcon.Information);
 				}
@@ -254,27 +254,26 @@ namespace calvato {
 		/// voucher's articles table.
 		/// </summary>
 		private double CalculateVoucher(DataSet VoucherData, int myCurrency){
-			double dResult = (double)0;
+			double dResult = 0;
 			int iVoucherQuantity = Convert.ToInt32(VoucherData.Tables["coupon"].Rows[0]["Quantity"]);
-			int iAppliyableCount = 0;
+			int iApplicableCount = 0;
 			int Num = 0;
-			double dVoucherPrize = (double)0;
+			double dArticlePrice = 0;
 
 			foreach (DataRow drVoucherRow in VoucherData.Tables["articles"].Rows){
 				ioData iod = new ioData();
 				DataRow[] drArticlesInBasket = dsOrderDetail.Tables["ORDERPOSITIONS"].Select("lsArticleNr='" + drVoucherRow[0] + "'");
 				if (drArticlesInBasket.Length > 0){
 					for (int i = 0; i < drArticlesInBasket.Length; i++){
-						string sCount = drArticlesInBasket[i]["lsQty"].ToString();
-						Num = Convert.ToInt32(sCount);
-						dVoucherPrize = Convert.ToDouble(iod.GetPrizeFromPrizeList(drVoucherRow[0].ToString(), myCurrency, Num));
+						Num = Convert.ToInt32(drArticlesInBasket[i]["lsQty"].ToString());
+						dArticlePrice = Convert.ToDouble(iod.GetPrizeFromPrizeList(drVoucherRow[0].ToString(), myCurrency, Num));
 						// The voucher quantity caps how many units are credited, e.g. quantity 2 with
 						// 3 matching units in the basket credits 2; each unit at its own article's price.
-						if (Num > iVoucherQuantity - iAppliyableCount){
-							Num = iVoucherQuantity - iAppliyableCount;
+						if (Num > iVoucherQuantity - iApplicableCount){
+							Num = iVoucherQuantity - iApplicableCount;
 						}
-						iAppliyableCount += Num;
-						dResult += dVoucherPrize * Convert.ToDouble(Num);
+						iApplicableCount += Num;
+						dResult += dArticlePrice * Convert.ToDouble(Num);
 					}
 				}
 			}
@@ -369,11 +368,11 @@ namespace calvato {
 			dr["paymentccnumber"] = AppSecurity.Encrypt(txtPaymentCreditCardNumber.Text);
 			// The month is the list position plus one, so the list must run from January: index 0
 			// becomes "1".
-			dr["paymentccmonth"] = AppSecurity.Encrypt(Convert.ToString(Convert.ToInt32(cboPaymentCreditCardValidMonth.SelectedIndex) + 1));
+			dr["paymentccmonth"] = AppSecurity.Encrypt(Convert.ToString(cboPaymentCreditCardValidMonth.SelectedIndex + 1));
 			dr["paymentccyear"] = AppSecurity.Encrypt(cboPaymentCreditCardValidYear.Text);
 			dr["couponcode"] = txtVoucher.Text;
-			dr["dealernumber"] = data.branding.firmId.ToString();
-			dr["consumerpromotion"] = data.branding.campainName.ToString();
+			dr["dealernumber"] = data.branding.firmId;
+			dr["consumerpromotion"] = data.branding.campainName;
 			dr["promotion"] = "";
 			
 			dt.Rows.Add(dr);

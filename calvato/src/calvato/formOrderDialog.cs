@@ -666,7 +666,7 @@ namespace calvato
 
 		private bool IsLoginOK()
 		{
-			if (emailregex.Match(txtEmailAddressLogin.Text.ToString()).Success)
+			if (emailregex.Match(txtEmailAddressLogin.Text).Success)
 			{
 				errorProvider1.SetError(txtEmailAddressLogin, "");
 				// The login address is copied into the invoice address so it does not have to be
@@ -748,21 +748,21 @@ namespace calvato
 								switch (oUserPreferences.lastPaymentMethod)
 								{
 									case 3:
-										(radioInvoice).Checked = true;
+										radioInvoice.Checked = true;
 										break;
 									case 4:
-										(radioCash).Checked = true;
+										radioCash.Checked = true;
 										break;
 									case 5:
-										(radioDebit).Checked = true;
+										radioDebit.Checked = true;
 										this.ultraTabControlOrder.Tabs["Debit"].Visible = true;
 										break;
 									case 6:
-										(radioCreditCard).Checked = true;
+										radioCreditCard.Checked = true;
 										this.ultraTabControlOrder.Tabs["CreditCard"].Visible = true;
 										break;
 									case 9:
-										(radioAdvanceBooking).Checked = true;
+										radioAdvanceBooking.Checked = true;
 										break;
 								}
 
