@@ -263,7 +263,7 @@ namespace calvato
 			this.btnClose.Size = new System.Drawing.Size(88, 23);
 			this.btnClose.TabIndex = 23;
 			this.btnClose.Text = "&Schließen";
-			this.btnClose.Click += new System.EventHandler(this.ultraButton1_Click);
+			this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
 			// 
 			// lblAddress
 			// 
@@ -428,20 +428,20 @@ namespace calvato
 			// add the same files twice.
 			m_Burner.ClearAll();
 
-			string sBackupPath = "order";
-            m_Burner.CreateDir(sBackupPath, "\\");
-			sBackupPath += "\\";
+			string sOrderFolder = "order";
+            m_Burner.CreateDir(sOrderFolder, "\\");
+			sOrderFolder += "\\";
 
 			foreach (System.Data.DataRow drow in dtFiles.Rows)
 			{				
 				System.IO.FileInfo fi = new System.IO.FileInfo(drow["FullPath"].ToString());
 				// Each upload goes into the order folder under its UploadFileName, not its name on
 				// disk.
-				m_Burner.AddFile(fi.FullName, "\\" + sBackupPath, drow["UploadFileName"].ToString() , false, 0);
+				m_Burner.AddFile(fi.FullName, "\\" + sOrderFolder, drow["UploadFileName"].ToString() , false, 0);
 			}
 
             // The order file is always added last, as order.xml next to the uploads.
-            m_Burner.AddFile(sOrderFile, "\\" + sBackupPath, "order.xml", false, 0);
+            m_Burner.AddFile(sOrderFile, "\\" + sOrderFolder, "order.xml", false, 0);
 			m_Burner.Prepare();  
 			// A retry after a failed burn shows its progress again.
 			this.blnComplete = false;
@@ -539,7 +539,7 @@ namespace calvato
 			return ImageToXmlPacker.PackNDW(FullPath, System.IO.Path.GetTempFileName() + ".ndwb");
 		}
 
-		private void ultraButton1_Click(object sender, System.EventArgs e)
+		private void btnClose_Click(object sender, System.EventArgs e)
 		{
 			this.Close();
 			this.Dispose();
