@@ -39,7 +39,7 @@ namespace calvato
 		private System.Windows.Forms.MenuItem menuItem1;
 		private System.Windows.Forms.MenuItem menuItem2;
 		private int iFileCount;
-		private int iFileComplete;
+		private int iFileTotal;
 		private string sNotifyDone;
 		private string sNotifyOpen;
 		private System.Windows.Forms.PictureBox pictureBox2;
@@ -57,15 +57,15 @@ namespace calvato
 		/// Methode LoadData
 		/// </summary>
 		/// <param name="UploadFiles">UploadFiles Datensatz</param>
-		/// <param name="TempDirectory">Zielverzeichnis für Dateien</param>
+		/// <param name="UploadId">Kennung der Übertragung beim Upload-Dienst</param>
 		/// <remarks>
 		/// - Datensätze zuweisen
-		/// - Verzeichnisse zuweisen
+		/// - Upload-Kennung zuweisen
 		/// </remarks>
-		public void LoadData(System.Data.DataSet UploadFiles,string TempDirectory, int ImageQuality)
+		public void LoadData(System.Data.DataSet UploadFiles,string UploadId, int ImageQuality)
 		{
 			dsUpload = UploadFiles;
-			sUploadId = TempDirectory;
+			sUploadId = UploadId;
 			iQualityFactor = ImageQuality;
 		}
 		/// <summary>
@@ -267,8 +267,8 @@ namespace calvato
 		private Image getJPEG(Image m_Image)
 		{
 			Bitmap jpgImage=new Bitmap(m_Image.Width,m_Image.Height);
-			Graphics tempImg=Graphics.FromImage(jpgImage);
-			tempImg.DrawImage(m_Image,
+			Graphics graphJpg=Graphics.FromImage(jpgImage);
+			graphJpg.DrawImage(m_Image,
 				new Rectangle(0,0,m_Image.Width,m_Image.Height),
 				0,0,(int)m_Image.PhysicalDimension.Width,(int)m_Image.PhysicalDimension.Height,
 				GraphicsUnit.Pixel);	
@@ -321,7 +321,7 @@ namespace calvato
 			dtUpload=dsUpload.Tables["Upload"];
 			
 			iFileCount=dtUpload.Rows.Count;
-			iFileComplete=iFileCount;
+			iFileTotal=iFileCount;
 			OnForm(delegate
 			{
 				pbAll.Maximum=dtUpload.Rows.Count;
@@ -457,11 +457,11 @@ namespace calvato
 
 
 				// iFileCount starts at the number of files and counts down the files still open,
-				// so iFileComplete - iFileCount is the number of files already finished.
+				// so iFileTotal - iFileCount is the number of files already finished.
 				iFileCount-=1;
 				sNotifyDone=" Dateien übertragen. ";
 				sNotifyOpen=" Dateien übrig.";
-				if(iFileComplete-iFileCount==1)
+				if(iFileTotal-iFileCount==1)
 				{
 					sNotifyDone=" Datei übertragen. ";
 				}
@@ -474,7 +474,7 @@ namespace calvato
 					OnForm(delegate{ notifyIconUpload.Text="Download abgeschlossen!"; });
 				}else
 				{
-						OnForm(delegate{ notifyIconUpload.Text=System.Convert.ToString(iFileComplete-iFileCount) + sNotifyDone +
+						OnForm(delegate{ notifyIconUpload.Text=System.Convert.ToString(iFileTotal-iFileCount) + sNotifyDone +
 							iFileCount.ToString() + sNotifyOpen; });
 				}
 
@@ -902,10 +902,10 @@ namespace calvato
              * not 100% precise, but good Algo
              */
             float Result,top;
-            float oP;
-            // Multiplying by 8 turns the byte count into bits, so oP is bits per pixel.
-            oP = (pictureBytes * 8) / (pictureSize.Width * pictureSize.Height);
-            top = 100 - (oP - 1) * 15;
+            float fBitsPerPixel;
+            // Multiplying by 8 turns the byte count into bits.
+            fBitsPerPixel = (pictureBytes * 8) / (pictureSize.Width * pictureSize.Height);
+            top = 100 - (fBitsPerPixel - 1) * 15;
             Result = Math.Max(Math.Min(top, 100), MAX_COMPRESSION);
             return (long)Result;
         }
