@@ -663,11 +663,11 @@ namespace calvato
 						// should the updater app be visible - yes no
 						if (ShowUpdater)
 						{
-                            System.Diagnostics.Process updateProc = System.Diagnostics.Process.Start(System.IO.Path.Combine(Application.StartupPath, "ndupdate.exe"));
+                            System.Diagnostics.Process.Start(System.IO.Path.Combine(Application.StartupPath, "ndupdate.exe"));
 						}
 						else
 						{
-                            System.Diagnostics.Process updateProc = System.Diagnostics.Process.Start(System.IO.Path.Combine(Application.StartupPath, "ndupdate.exe"), "/silentupdate");
+                            System.Diagnostics.Process.Start(System.IO.Path.Combine(Application.StartupPath, "ndupdate.exe"), "/silentupdate");
 						}
 					}
 					catch (Exception ex)
@@ -736,7 +736,7 @@ namespace calvato
 		/// </summary>
 		public static void WriteVersionNumber()
 		{
-			string FullVersion = Application.ProductVersion.ToString();
+			string FullVersion = Application.ProductVersion;
 
 			DataSet version = new DataSet("calvato");
 			version.Tables.Add("version");

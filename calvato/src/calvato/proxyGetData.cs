@@ -18,7 +18,7 @@ namespace calvato
 			XmlDocument doc = new XmlDocument();
 			XmlNode parameters = doc.CreateNode(XmlNodeType.Element, "parameters", "");
 			XmlElement version = doc.CreateElement("", "version", "");
-			XmlText versionText = doc.CreateTextNode(Application.ProductVersion.ToString());
+			XmlText versionText = doc.CreateTextNode(Application.ProductVersion);
 			version.AppendChild(versionText);
 			parameters.AppendChild(version);
 			doc.AppendChild(parameters);

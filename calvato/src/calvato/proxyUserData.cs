@@ -226,16 +226,12 @@ namespace calvato
 
 		public DataSet getFtpAccess()
 		{
-			DataSet result = new DataSet();
-			result = ioUser.getFtpAccess();
-			return result;
+			return ioUser.getFtpAccess();
 		}
 
 		public string registerUser(string psUser)
 		{
-			string result = null;
-			result = ioUser.registerUser(psUser);
-			return result;
+			return ioUser.registerUser(psUser);
 		}
 
 		public string passwordHasher(string psPassword)
@@ -245,8 +241,7 @@ namespace calvato
 
 		public DataSet getPreferences(string Username, string Password)
 		{
-			DataSet result = ioUser.getPreferences(Username, Password);
-			return result;
+			return ioUser.getPreferences(Username, Password);
 		}
 	}
 }
