@@ -6,5 +6,5 @@ public class Invoice: IPayment
 	/// <summary>
 	/// Order.CheckOut calls this through IPayment. It always returns false.
 	/// </summary>
-	public bool IsValid() {return(default(bool));}
+	public bool IsValid() {return false;}
 }

@@ -67,8 +67,7 @@ public class Photo
 	}
 	public int CalculateDPI(Object Image, int x, int y)
 	{
-		int hxk = 0;
-		return hxk;
+		return 0;
 	}
 	#endregion
 	#region Object

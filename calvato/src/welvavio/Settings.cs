@@ -20,11 +20,11 @@ namespace welvavio {
 
 			isSettingsPath = lsPath + @"\Settings.xml";
 
-			FileInfo lbReader = new FileInfo(isSettingsPath);
+			FileInfo loSettingsFile = new FileInfo(isSettingsPath);
 
 			// An existing file is only read, so the first-start questions appear only when
 			// Settings.xml is missing.
-			if (lbReader.Exists) {
+			if (loSettingsFile.Exists) {
 				getSettings();
 			} else {
 				createSettings();
@@ -83,17 +83,17 @@ namespace welvavio {
 
 		public int getCurrencyIndex() {
 			// The fallback 1 is returned on any error, while a new file starts at 0.
-			int limp = 1;
+			int litemp = 1;
 
 			try {
 				// Parsed as a 16-bit value, so text above 32767 or non-numeric text ends in the
 				// message box and the fallback.
-				limp = Convert.ToInt16(ioDSSettings.Tables["SETTINGS"].Rows[0]["iiCurrencyIndex"].ToString());
+				litemp = Convert.ToInt16(ioDSSettings.Tables["SETTINGS"].Rows[0]["iiCurrencyIndex"].ToString());
 			} catch (Exception e) {
 				MessageBox.Show(e.ToString(), "welvavio", MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}
 
-			return limp;
+			return litemp;
 		}
 
 		public void setSettings(bool pbChbUserData, bool pbChbUpdate, bool pbChbPrcLst, bool pbChbInternet, int piCurrencyIndex) {
