@@ -28,17 +28,17 @@ namespace calvato
 		/// </summary>
 		public void getPreferencesFromWebService(string Username, string Password)
 		{
-			proxyUserData PD = new proxyUserData();
+			proxyUserData oUserData = new proxyUserData();
 			DataSet ds;
 			try
 			{
 				// secure the password transfer
-				if(Password != PD.getPassword())
+				if(Password != oUserData.getPassword())
 				{
-					Password = PD.passwordHasher(Password);
+					Password = oUserData.passwordHasher(Password);
 				}
 				// call the webservice
-				ds = PD.getPreferences(Username, Password);
+				ds = oUserData.getPreferences(Username, Password);
 				// get the values
 				this.iLastPaymentAddress = Convert.ToInt32(ds.Tables["userPreferences"].Rows[0]["lastPaymentAddress"].ToString());
 				this.iLastPaymentMethod = Convert.ToInt32(ds.Tables["userPreferences"].Rows[0]["lastPaymentMethod"].ToString());
@@ -49,7 +49,7 @@ namespace calvato
 				this.iLastNetstore = Convert.ToInt32(ds.Tables["userPreferences"].Rows[0]["lastNetstore"].ToString());
 
 
-				PD = null;
+				oUserData = null;
 			}
 			catch
 			{
