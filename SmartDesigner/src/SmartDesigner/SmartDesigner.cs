@@ -309,10 +309,7 @@ namespace SmartDesigner
                 height = (int)((thumb.Height * (((100f / thumb.Width) * width))) / 100);
             }
             Image.GetThumbnailImageAbort myCallback = new Image.GetThumbnailImageAbort(this.ThumbnailCallback);
-            float w2 = thumb.PhysicalDimension.Height;
-            float h2 = thumb.PhysicalDimension.Width;
-            System.IntPtr NULL = new IntPtr(0);
-            Image thumbImage = thumb.GetThumbnailImage(width, height, myCallback, NULL);
+            Image thumbImage = thumb.GetThumbnailImage(width, height, myCallback, IntPtr.Zero);
             thumb.Dispose();
 
             return thumbImage;
@@ -340,13 +337,11 @@ namespace SmartDesigner
             // Sizes are converted to inches (25.4 mm each), so this is the dots per inch of the
             // visible crop along its weaker axis. Example: a 1200-pixel-wide crop in a 101.6 mm
             // frame gives 300 dpi.
-            float fAspect = Math.Min(ImageSize.Width / (ViewSizeInMM.Width / 25.4f), ImageSize.Height / (ViewSizeInMM.Height / 25.4f));
-            return Convert.ToInt32(fAspect);
+            float fDpi = Math.Min(ImageSize.Width / (ViewSizeInMM.Width / 25.4f), ImageSize.Height / (ViewSizeInMM.Height / 25.4f));
+            return Convert.ToInt32(fDpi);
         }
         internal override void PaintItem(Graphics g, float MasterZoom, bool ShowItemBorder)
         {
-            float fLeftInPixel = LocationInMM.X;
-            float fOffsetPixel = OffsetValue / MasterZoom;
             Rectangle ItemRect = new Rectangle(Convert.ToInt32((LocationInMM.X + this.DisplayOffset) * MasterZoom), Convert.ToInt32(LocationInMM.Y * MasterZoom), Convert.ToInt32(SizeInMM.Width * MasterZoom), Convert.ToInt32(SizeInMM.Height * MasterZoom));
             if (Image != null)
             {
@@ -363,9 +358,9 @@ namespace SmartDesigner
             }
             else
             {
-                using (Image toDoImage = this.getToDoImage(ItemRect))
+                using (Image placeholderImage = this.getPlaceholderImage(ItemRect))
                 {
-                    g.DrawImage(toDoImage, ItemRect);
+                    g.DrawImage(placeholderImage, ItemRect);
                 }
             }
             if (ShowItemBorder || Image == null)
@@ -401,9 +396,9 @@ namespace SmartDesigner
                     this.LoadImage(drSettings["FileName"].ToString().Replace("%TEMPLATE_DIR%", TemplateRoot.ToLower()));
                 }
             }
-            this.SizeInMM = new SizeF((float)(Decimal)(Convert.ToDecimal(drSettings["WidthInMM"].ToString())), (float)(Decimal)(Convert.ToDecimal(drSettings["HeightInMM"].ToString())));
-            this.LocationInMM = new PointF((float)(Decimal)(Convert.ToDecimal(drSettings["XInMM"].ToString())), (float)(Decimal)(Convert.ToDecimal(drSettings["YInMM"].ToString())));
-            this.RotateAngle = (float)(Decimal)(Convert.ToDecimal(drSettings["Rotation"].ToString()));
+            this.SizeInMM = new SizeF((float)Convert.ToDecimal(drSettings["WidthInMM"].ToString()), (float)Convert.ToDecimal(drSettings["HeightInMM"].ToString()));
+            this.LocationInMM = new PointF((float)Convert.ToDecimal(drSettings["XInMM"].ToString()), (float)Convert.ToDecimal(drSettings["YInMM"].ToString()));
+            this.RotateAngle = (float)Convert.ToDecimal(drSettings["Rotation"].ToString());
             // Assigning through the property marks the crop as user-set, so a stored crop survives
             // later OptimizeView calls.
             this.VisibleRectOnImage = new Rectangle(Convert.ToInt32(drSettings["VisibleRectOnImageX"].ToString()), Convert.ToInt32(drSettings["VisibleRectOnImageY"].ToString()), Convert.ToInt32(drSettings["VisibleRectOnImageWidth"].ToString()), Convert.ToInt32(drSettings["VisibleRectOnImageHeight"].ToString()));
@@ -485,11 +480,10 @@ namespace SmartDesigner
             this.VisibleRectOnImage = ImageEdit.VisibleRectOnImage;
             this.OnRequireRepaint(new EventArgs());
         }
-        private Image getToDoImage(Rectangle ItemRect)
+        private Image getPlaceholderImage(Rectangle ItemRect)
         {
             float fFactor = 1;
-            Assembly dotNetImage = this.GetType().Assembly;
-            ResourceManager imageResources = new ResourceManager("SmartDesigner.imageResources", dotNetImage);
+            ResourceManager imageResources = new ResourceManager("SmartDesigner.imageResources", this.GetType().Assembly);
             Image imageBlank = (Image)imageResources.GetObject("bildbox");
             Bitmap bmpInfo = new Bitmap(ItemRect.Width, ItemRect.Height);
             Graphics graphInfo = Graphics.FromImage(bmpInfo);

@@ -112,7 +112,7 @@ namespace SmartDesigner
 				TextFontStyle |= FontStyle.Underline;
 			}
 			// An alignment string other than near, far or center gives a default StringFormat.
-			TextStringFormat = ConvertStringFormat((string)drSettings["Alignment"].ToString());
+			TextStringFormat = ConvertStringFormat(drSettings["Alignment"].ToString());
 
 			//	Content.
 			if(ReplaceContent) {
@@ -249,8 +249,8 @@ namespace SmartDesigner
 				myNewFont.Dispose();
 			} else {
 				// An empty text shows the placeholder picture instead.
-				using(Image toDoImage = getToDoImage(new Rectangle(0, 0, TextCanvas.Width, TextCanvas.Height))) {
-					gObj.DrawImage(toDoImage, new Rectangle(0, 0, TextCanvas.Width, TextCanvas.Height));
+				using(Image placeholderImage = getPlaceholderImage(new Rectangle(0, 0, TextCanvas.Width, TextCanvas.Height))) {
+					gObj.DrawImage(placeholderImage, new Rectangle(0, 0, TextCanvas.Width, TextCanvas.Height));
 				}
 			}
 			gObj.Dispose();
@@ -338,7 +338,7 @@ namespace SmartDesigner
 				}
 
 				// The style is set before TextFont is replaced, so the style comes from the
-				// dialog's font at line 322, not from these flags.
+				// dialog's font assigned below, not from these flags.
 				myText.TextFontStyle = newFontStyle;
 
 				switch(frmTextDialog.HAlign) {
@@ -364,7 +364,7 @@ namespace SmartDesigner
 		/// Builds a picture the size of the item, with the "textbox" resource scaled to fit inside
 		/// and centred. The larger ratio decides the scale, so the aspect ratio is kept.
 		/// </summary>
-		private Image getToDoImage(Rectangle ItemRect) {
+		private Image getPlaceholderImage(Rectangle ItemRect) {
 		float fZoomFactor = 1;
 		Assembly myAssembly = this.GetType().Assembly;
 		ResourceManager imageObj = new ResourceManager("SmartDesigner.imageResources", myAssembly);
@@ -379,7 +379,7 @@ namespace SmartDesigner
 			drawImageGraphics.DrawImage(textBox, (int)(((float)ItemRect.Width / 2.0f) - (((float)textBox.Width / fZoomFactor) / 2.0f)), (int)(((float)ItemRect.Height / 2.0f) - (((float)textBox.Height / fZoomFactor) / 2.0f)), (int)((float)textBox.Width / fZoomFactor), (int)((float)textBox.Height / fZoomFactor));
 			drawImageGraphics.Dispose();
 			textBox.Dispose();
-		return (Image)DrawImage;
+		return DrawImage;
 		}
 
 		internal override void ClearContent() {
