@@ -330,13 +330,13 @@ namespace SmartDesigner
 		{
 			if (iCurrentPage<0 && blnCoverReadOnly)
 				return;
-			int[] temp = new int[m_DesignItemObjects.Count];
+			int[] markedIndices = new int[m_DesignItemObjects.Count];
 			int j=0;
 			for(int i=0; i<m_DesignItemObjects.Count; i++)
 			{
 				if (((DesignItem)m_DesignItemObjects[i]).IsMarked == true)
 				{
-					temp[j] = i;
+					markedIndices[j] = i;
 					j++;
 				}
 			}
@@ -347,8 +347,8 @@ namespace SmartDesigner
 			// move down by one per item already removed, so i is taken off.
 			for (int i=0; i<j; i++)
 			{
-				m_DesignItemObjects.Add((DesignItem)m_DesignItemObjects[temp[i] - i]);
-				m_DesignItemObjects.RemoveAt(temp[i] - i);
+				m_DesignItemObjects.Add(m_DesignItemObjects[markedIndices[i] - i]);
+				m_DesignItemObjects.RemoveAt(markedIndices[i] - i);
 			}
 			if (j>0)
 			{
@@ -361,13 +361,13 @@ namespace SmartDesigner
 		{
 			if (iCurrentPage<0 && blnCoverReadOnly)
 				return;
-			int[] temp = new int[m_DesignItemObjects.Count];
+			int[] markedIndices = new int[m_DesignItemObjects.Count];
 			int j=0;
 			for(int i=0; i<m_DesignItemObjects.Count; i++)
 			{
 				if (((DesignItem)m_DesignItemObjects[i]).IsMarked == true)
 				{
-					temp[j] = i;
+					markedIndices[j] = i;
 					j++;
 				}
 			}
@@ -377,8 +377,8 @@ namespace SmartDesigner
 			// indices up by one, so j-1-i is added.
 			for(int i=j-1; i>=0; i--)
 			{
-				m_DesignItemObjects.Insert(0,(DesignItem)m_DesignItemObjects[temp[i]+j-1-i]);
-				m_DesignItemObjects.RemoveAt(temp[i]+j-i);
+				m_DesignItemObjects.Insert(0,m_DesignItemObjects[markedIndices[i]+j-1-i]);
+				m_DesignItemObjects.RemoveAt(markedIndices[i]+j-i);
 			}
 			if (j>0)
 			{
@@ -391,13 +391,13 @@ namespace SmartDesigner
 		{
 			if (iCurrentPage<0 && blnCoverReadOnly)
 				return;
-			int[] temp = new int[m_DesignItemObjects.Count];
+			int[] markedIndices = new int[m_DesignItemObjects.Count];
 			int j=0;
 			for(int i = 0; i < m_DesignItemObjects.Count; i++)
 			{
 				if (((DesignItem)m_DesignItemObjects[i]).IsMarked == true)
 				{
-					temp[j] = i;
+					markedIndices[j] = i;
 					j++;
 				}
 			}
@@ -405,14 +405,14 @@ namespace SmartDesigner
 				return;
 			// If the topmost marked item is already last, nothing moves at all, even if other
 			// marked items could.
-			if (temp[j-1] == m_DesignItemObjects.Count - 1)
+			if (markedIndices[j-1] == m_DesignItemObjects.Count - 1)
 				return;
 			// Walks from the top so an item moved up does not pass over a marked item below it.
 			for(int i = j-1; i >= 0; i--)
 			{
 				// Inserting at index+2 then removing the original moves the item one place up.
-				m_DesignItemObjects.Insert(temp[i] + 2,(DesignItem)m_DesignItemObjects[temp[i]]);
-				m_DesignItemObjects.RemoveAt(temp[i]);
+				m_DesignItemObjects.Insert(markedIndices[i] + 2,m_DesignItemObjects[markedIndices[i]]);
+				m_DesignItemObjects.RemoveAt(markedIndices[i]);
 			}
 			if (j>0)
 			{
@@ -426,13 +426,13 @@ namespace SmartDesigner
 		{
 			if (iCurrentPage<0 && blnCoverReadOnly)
 				return;
-			int[] temp = new int[m_DesignItemObjects.Count];
+			int[] markedIndices = new int[m_DesignItemObjects.Count];
 			int j=0;
 			for(int i = 0; i < m_DesignItemObjects.Count; i++)
 			{
 				if (((DesignItem)m_DesignItemObjects[i]).IsMarked == true)
 				{
-					temp[j] = i;
+					markedIndices[j] = i;
 					j++;
 				}
 			}
@@ -440,14 +440,14 @@ namespace SmartDesigner
 				return;
 			// Stops when the first marked index is 0; other marked items are then left in place
 			// too.
-			if (temp[0] == 0)
+			if (markedIndices[0] == 0)
 				return;
 			// Walks from the bottom so an item moved down does not pass over a marked item above it.
 			for(int i = 0; i < j; i++)
 			{
 				// Inserting at index-1 shifts the original to index+1, which is then removed.
-				m_DesignItemObjects.Insert(temp[i]-1,(DesignItem)m_DesignItemObjects[temp[i]]);
-				m_DesignItemObjects.RemoveAt(temp[i]+1);
+				m_DesignItemObjects.Insert(markedIndices[i]-1,m_DesignItemObjects[markedIndices[i]]);
+				m_DesignItemObjects.RemoveAt(markedIndices[i]+1);
 			}
 			if (j>0)
 			{
@@ -781,7 +781,6 @@ namespace SmartDesigner
 				{
 					for (int i = 0; i < FileList.Length; i++)
 					{
-						Point curPos2 = PointToClient(new Point(e.X,e.Y));
 						if (FileList[i].ToLower().EndsWith(".jpg") || FileList[i].ToLower().EndsWith(".png") || FileList[i].ToLower().EndsWith(".jpeg") || 
 							FileList[i].ToLower().EndsWith(".tif") || FileList[i].ToLower().EndsWith(".tiff"))
 							FillTemplate(FileList[i]);
@@ -797,7 +796,7 @@ namespace SmartDesigner
 						if(FoundItem.GetType().Name == "ImageItem" && !FoundItem.IsGodLocked)
 						{
 							//clear the current image!!!
-							((ImageItem)FoundItem).RotateAngle = 0;
+							FoundItem.RotateAngle = 0;
 							((ImageItem)FoundItem).LoadImage(FileList[0], false);
 							RefreshAll();
 							SavePage();
@@ -1013,7 +1012,6 @@ namespace SmartDesigner
 		private void DrawMarker(System.Drawing.PointF LocationInMM, System.Drawing.SizeF SizeInMM, float RotateAngle, Graphics g)
 		{
 			Rectangle ClientRect = new Rectangle(Convert.ToInt32(LocationInMM.X * MasterZoom), Convert.ToInt32(LocationInMM.Y * MasterZoom), Convert.ToInt32(SizeInMM.Width * MasterZoom), Convert.ToInt32(SizeInMM.Height * MasterZoom));
-			Matrix tMatrix = new Matrix();
 			Point[] TempPoints = MarkerPoints(ClientRect, new Size(5, 5));
 			Pen ppw = new Pen(Brushes.White, (float)0.5);
 			for (int i = 0; i<8;i++)
@@ -1147,7 +1145,7 @@ namespace SmartDesigner
 		{
 			// DPI is pixels per inch on the smaller axis, e.g. 1200 px across 101.6 mm (4 in)
 			// gives 300 dpi.
-			float Resolution = System.Math.Min(((float)(ImageSize.Width) / (ViewSizeInMM.Width / 25.4F)),((float)(ImageSize.Height) / ((float)(ViewSizeInMM.Height) / 25.4F)));
+			float Resolution = System.Math.Min((ImageSize.Width / (ViewSizeInMM.Width / 25.4F)),(ImageSize.Height / (ViewSizeInMM.Height / 25.4F)));
 			return Convert.ToInt32(Resolution);
 		}
 	
@@ -1195,7 +1193,7 @@ namespace SmartDesigner
 
 		private void Worksheet_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			bool blnChanged = false;
+			bool blnMoved = false;
 			if (! blnMouseActionDone) return;
 			foreach(DesignItem item in m_DesignItemObjects)
 			{
@@ -1216,11 +1214,11 @@ namespace SmartDesigner
 						PaintMarkerLines(item.Marker, 0, m_SelectionRectangle_Save);
 						item.Action = ActionMode.None;
 						RefreshAll();
-						blnChanged = true;
+						blnMoved = true;
 					}
 				}
 			}
-			if(blnChanged) SavePage(true);
+			if(blnMoved) SavePage(true);
 			blnMouseActionDone = false;
 			ReloadMarkers();
 		}
@@ -1527,7 +1525,7 @@ namespace SmartDesigner
 			rows[0]["Pages"] = this.iPages;
 			rows[0]["WidthInMM"] = this.WorksheetSize.Width;
 			rows[0]["HeightInMM"] = this.WorksheetSize.Height;
-			rows[0]["PagesOnScreen"] = System.Convert.ToInt32(this.PagesOnScreen);
+			rows[0]["PagesOnScreen"] = this.PagesOnScreen;
 			rows[0]["DesignType"] = this.DesignType;
 			rows[0]["ArticleNumber"] = this.ArticleNumber;
 			rows[0]["HasCover"] = m_HasCover;
@@ -1649,7 +1647,7 @@ namespace SmartDesigner
 			// A new change after undo cuts off the redo tail before the new snapshot is appended.
 			if (iUndoStep < m_colDtUndoDesignItem.Count)
 				m_colDtUndoDesignItem.RemoveRange(iUndoStep, m_colDtUndoDesignItem.Count - iUndoStep);
-			DataTable tUndoTable = (DataTable)m_dtDesignItem.Copy();
+			DataTable tUndoTable = m_dtDesignItem.Copy();
 			m_colDtUndoDesignItem.Add(tUndoTable);
 			// Only MAX_UNDO_STEPS (20) snapshots are kept; the oldest one is dropped first.
 			if (m_colDtUndoDesignItem.Count > MAX_UNDO_STEPS)
@@ -1797,7 +1795,7 @@ namespace SmartDesigner
 
 		private void BrightDarkReplace(int iIsDark)
 		{
-			bool blnChanged = false;
+			bool blnReplaced = false;
 			bool blnIsDark = System.Convert.ToBoolean(iIsDark);
 			foreach (DesignItem item in m_DesignItemObjects)
 			{
@@ -1813,7 +1811,7 @@ namespace SmartDesigner
 							if (item.FileName.Substring(0,item.FileName.LastIndexOf(".")+1).EndsWith(DARK_EXTENSION) && System.IO.File.Exists(item.FileName.Replace(DARK_EXTENSION, BRIGHT_EXTENSION)))
 							{
 								item.FileName = item.FileName.Replace(DARK_EXTENSION, BRIGHT_EXTENSION);
-								blnChanged = true;
+								blnReplaced = true;
 							}
 						}
 						else
@@ -1821,13 +1819,13 @@ namespace SmartDesigner
 							if (item.FileName.Substring(0,item.FileName.LastIndexOf(".")+1).EndsWith(BRIGHT_EXTENSION) && System.IO.File.Exists(item.FileName.Replace(BRIGHT_EXTENSION, DARK_EXTENSION)))
 							{
 								item.FileName = item.FileName.Replace(BRIGHT_EXTENSION, DARK_EXTENSION);
-								blnChanged = true;
+								blnReplaced = true;
 							}
 						}
 					}
 				}
 			}
-			if (blnChanged)
+			if (blnReplaced)
 				RefreshAll();
 		}
 
@@ -1835,7 +1833,7 @@ namespace SmartDesigner
 		{
 			dsTemplate.Tables["TemplateDescription"].Rows[0]["PreviewImage"] = TemplateFileName + ".thumb";
 			//create thumbnail from worksheet background
-			Thumbnail(m_BackgroundImage[PageOnScreen], new Size(90, 90), Stretch, Path.Combine(TemplateDirectory, TemplateFileName + ".thumb"));
+			Thumbnail(m_BackgroundImage[PageOnScreen], new Size(THUMB_WIDTH, THUMB_HEIGHT), Stretch, Path.Combine(TemplateDirectory, TemplateFileName + ".thumb"));
 			DataRow m_BackgroundRow = dsTemplate.Tables["Background"].NewRow();
 				m_BackgroundRow["Image"] = TemplateFileName + "background.png";
 			Image anImage = Image.FromFile(ImageReader.ExistingPath(m_sBackgroundImage[PageOnScreen]));
@@ -1967,10 +1965,9 @@ namespace SmartDesigner
 			tGr.InterpolationMode = InterpolationMode.Bicubic;
 			tGr.DrawImage(tImg,0,0,new Rectangle((tImg.Width/PagesOnScreen) * Math.Abs(PageOnScreen % PagesOnScreen),0,tImg.Width/PagesOnScreen, tImg.Height), GraphicsUnit.Pixel);
 			tGr.DrawRectangle(Pens.Gray, 0, 0, tBmp.Width-2, tBmp.Height-2);
-			Thumbnail(tBmp, new Size(90,90), false, Path.Combine(TemplateDirectory, TemplateName + ".thumb"));
+			Thumbnail(tBmp, new Size(THUMB_WIDTH,THUMB_HEIGHT), false, Path.Combine(TemplateDirectory, TemplateName + ".thumb"));
 
-			DataTable LayoutTable = new DataTable();
-			LayoutTable = m_dtDesignItem.Clone();
+			DataTable LayoutTable = m_dtDesignItem.Clone();
 			LayoutTable.TableName = "Layout";
 			// Only items of the current page go into the layout.
 			DataRow[] tRows = m_dtDesignItem.Select("PageNumber = "+ iCurrentPage,"ZOrderOnPage");
