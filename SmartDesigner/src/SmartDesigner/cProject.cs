@@ -349,9 +349,9 @@ namespace SmartDesigner
         private void CreateConstraint(DataSet ds, string tableName, string foreignTable, string column, string constraintName)
         {
             ForeignKeyConstraint fkc;
-            DataColumn column1 = ds.Tables[foreignTable].Columns[column];
-            DataColumn column2 = ds.Tables[tableName].Columns[column];
-            fkc = new ForeignKeyConstraint(constraintName,column1, column2);
+            DataColumn parentColumn = ds.Tables[foreignTable].Columns[column];
+            DataColumn childColumn = ds.Tables[tableName].Columns[column];
+            fkc = new ForeignKeyConstraint(constraintName,parentColumn, childColumn);
             fkc.DeleteRule = Rule.Cascade;
             fkc.UpdateRule = Rule.Cascade;
             ds.Tables[tableName].Constraints.Add(fkc);

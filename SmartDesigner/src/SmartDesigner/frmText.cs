@@ -118,22 +118,22 @@ namespace SmartDesigner
 			{
 				// The three buttons share the HAlignment option set, which does not allow all up,
 				// so checking one clears the other two.
-				StateButtonTool tool0  = (StateButtonTool) ultraToolbarsManager1.Toolbars["Format"].Tools["sbtnAlignLeft"];
-				StateButtonTool tool1  = (StateButtonTool) ultraToolbarsManager1.Toolbars["Format"].Tools["sbtnAlignCenter"];
-				StateButtonTool tool2  = (StateButtonTool) ultraToolbarsManager1.Toolbars["Format"].Tools["sbtnAlignRight"];
+				StateButtonTool toolLeft  = (StateButtonTool) ultraToolbarsManager1.Toolbars["Format"].Tools["sbtnAlignLeft"];
+				StateButtonTool toolCenter  = (StateButtonTool) ultraToolbarsManager1.Toolbars["Format"].Tools["sbtnAlignCenter"];
+				StateButtonTool toolRight  = (StateButtonTool) ultraToolbarsManager1.Toolbars["Format"].Tools["sbtnAlignRight"];
 
 				switch (value)
 				{
 					case HorizontalAlignment.Left :
-						tool0.Checked = true;
+						toolLeft.Checked = true;
 						break;
 
 					case HorizontalAlignment.Right :
-						tool2.Checked = true;
+						toolRight.Checked = true;
 						break;
 
 					case HorizontalAlignment.Center :
-						tool1.Checked = true;
+						toolCenter.Checked = true;
 						break;
 				}
 			}
@@ -147,8 +147,8 @@ namespace SmartDesigner
 			}
 			set
 			{
-				PopupColorPickerTool pcpBackground = (PopupColorPickerTool) ultraToolbarsManager1.Toolbars["Format"].Tools["pcpFontColor"];
-				pcpBackground.SelectedColor = value;
+				PopupColorPickerTool pcpFontColor = (PopupColorPickerTool) ultraToolbarsManager1.Toolbars["Format"].Tools["pcpFontColor"];
+				pcpFontColor.SelectedColor = value;
 
 				// Compares ARGB values, so both the named White and an unnamed colour with the
 				// same ARGB value get the black background. Any other colour, however light, gets
@@ -184,7 +184,7 @@ namespace SmartDesigner
 
 		internal frmText()
 		{
-			System.Drawing.Text.InstalledFontCollection p1 = new System.Drawing.Text.InstalledFontCollection();
+			System.Drawing.Text.InstalledFontCollection installedFonts = new System.Drawing.Text.InstalledFontCollection();
 			//
 			// Required for Windows Form Designer support
 			//
@@ -192,7 +192,7 @@ namespace SmartDesigner
 			ComboBoxTool cboFont = (Infragistics.Win.UltraWinToolbars.ComboBoxTool)this.ultraToolbarsManager1.Toolbars["Format"].Tools["cboFont"];
 			// Lists only installed families that also appear in FONTS_SUPPORTED, matched ignoring
 			// case, and shows the installed spelling.
-			foreach (System.Drawing.FontFamily fF in p1.Families)
+			foreach (System.Drawing.FontFamily fF in installedFonts.Families)
 			{
 			
 				foreach (string sf in FONTS_SUPPORTED)
@@ -206,7 +206,7 @@ namespace SmartDesigner
 					}
 				}
 			}
-			p1.Dispose();
+			installedFonts.Dispose();
 		}
 
 		/// <summary>
@@ -575,9 +575,9 @@ namespace SmartDesigner
 		/// </summary>
 		private void ApplyFont()
 		{
-			Font p1 = new Font(sFontName, fFontSize, myFontStyle);
+			Font newFont = new Font(sFontName, fFontSize, myFontStyle);
 			richTextBox1.ForeColor = myFontColor;
-			richTextBox1.Font = p1;
+			richTextBox1.Font = newFont;
 			// Saved before SelectAll because SelectAll moves the caret. Alignment is applied to
 			// all text, then the caret is restored with no selection.
 			int start = richTextBox1.SelectionStart ;
@@ -599,7 +599,7 @@ namespace SmartDesigner
 		{
 			float size = 0f;
 			ComboBoxTool cboFont = (ComboBoxTool) ultraToolbarsManager1.Toolbars["Format"].Tools["cboFont"];
-			sFontName = (string) cboFont.Text;
+			sFontName = cboFont.Text;
 
 			ComboBoxTool cboFontSize = (ComboBoxTool) ultraToolbarsManager1.Toolbars["Format"].Tools["cboFontSize"];
 			try
