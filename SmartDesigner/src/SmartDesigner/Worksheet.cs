@@ -866,7 +866,7 @@ namespace SmartDesigner
 		{
 			if (( iCurrentPage < 0 ) && blnCoverReadOnly) return;
 			ImageItem NewPictureBox = new ImageItem();
-			NewPictureBox.RequireRepaint+=new System.EventHandler(this.cImageItem_RequireRepaint);
+			NewPictureBox.RequireRepaint+=new System.EventHandler(this.designItem_RequireRepaint);
 			NewPictureBox.LocationInMM = new PointF(InBounds(DropPoint.X, Width, (int)StandardSize.Width) / MasterZoom - StandardSize.Width / 2,InBounds(DropPoint.Y, Height, (int)StandardSize.Height) / MasterZoom - StandardSize.Height / 2);
 			NewPictureBox.SizeInMM = StandardSize;
 			if (NewPictureBox.LocationInMM.X > SizeInMM.Width)
@@ -888,7 +888,7 @@ namespace SmartDesigner
 		internal void LoadImage(string FileName, Point Location)
 		{
 			ImageItem NewPictureBox = new ImageItem();
-			NewPictureBox.RequireRepaint+=new System.EventHandler(this.cImageItem_RequireRepaint);
+			NewPictureBox.RequireRepaint+=new System.EventHandler(this.designItem_RequireRepaint);
 			NewPictureBox.LoadImage(FileName);
 			NewPictureBox.LocationInMM = new PointF((Location.X - StandardSize.Width/2)/MasterZoom, (Location.Y - StandardSize.Height/2)/MasterZoom);
 			NewPictureBox.PagesOnScreen = this.PagesOnScreen;
@@ -917,7 +917,7 @@ namespace SmartDesigner
 			myItem.Locked += new EventHandler(this.myItem_Locked);
 			myItem.Unlocked += new EventHandler(this.myItem_Unlocked);
 			myItem.KeyDown += new KeyEventHandler(this.Worksheet_KeyDown);
-			myItem.RequireRepaint += new System.EventHandler(this.cImageItem_RequireRepaint);
+			myItem.RequireRepaint += new System.EventHandler(this.designItem_RequireRepaint);
 		}
 
 		private void RotateContainer(DesignItem myItem)
@@ -1302,7 +1302,7 @@ namespace SmartDesigner
 
 		}
 
-		private void cImageItem_RequireRepaint(object sender, System.EventArgs e)
+		private void designItem_RequireRepaint(object sender, System.EventArgs e)
 		{
 			RefreshAll();
 		}
@@ -1884,18 +1884,18 @@ namespace SmartDesigner
 			get
 			{
 				if (( iCurrentPage < 0 ) && blnCoverReadOnly) return false;
-				bool sFitIn = false;
+				bool blnFitIn = false;
 				if(m_DesignItemObjects.Count > 0)
 				{
 					foreach(DesignItem item in m_DesignItemObjects)
 					{
 						if (item.IsMarked)
 						{
-							if (item.FitIn) sFitIn = true;
+							if (item.FitIn) blnFitIn = true;
 						}
 					}
 				}
-				return sFitIn;
+				return blnFitIn;
 			}
 			set
 			{
@@ -1932,18 +1932,18 @@ namespace SmartDesigner
 			get
 			{
 				if (( iCurrentPage < 0 ) && blnCoverReadOnly) return true;
-				bool sLocked = false;
+				bool blnLocked = false;
 				if(m_DesignItemObjects.Count > 0)
 				{
 					foreach(DesignItem item in m_DesignItemObjects)
 					{
 						if (item.IsMarked)
 						{
-							if (item.IsLocked) sLocked = true;
+							if (item.IsLocked) blnLocked = true;
 						}
 					}
 				}
-				return sLocked;
+				return blnLocked;
 			}
 		}
 	

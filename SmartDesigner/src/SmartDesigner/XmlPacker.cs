@@ -17,16 +17,16 @@ namespace SmartDesigner
 		#region Public functionality
 		public static void PackAndGo(String ProjectFileName, String SaveFileName, String TemplateDirectory)
 		{
-			Worksheet w = new Worksheet();
+			Worksheet worksheet = new Worksheet();
 
-			w.TemplateRootDirectory = TemplateDirectory;
+			worksheet.TemplateRootDirectory = TemplateDirectory;
 			// Converts millimetres to pixels at 75 dots per inch, so 254 mm becomes 750 pixels.
-			w.Width = Convert.ToInt32(w.SizeInMM.Width*75.0f/25.4f);
-			w.Height = Convert.ToInt32(w.SizeInMM.Height*75.0f/25.4f);
+			worksheet.Width = Convert.ToInt32(worksheet.SizeInMM.Width*75.0f/25.4f);
+			worksheet.Height = Convert.ToInt32(worksheet.SizeInMM.Height*75.0f/25.4f);
 
-			w.BufferOnlyToBitmap = true;
+			worksheet.BufferOnlyToBitmap = true;
 
-			w.LoadProject(ProjectFileName);
+			worksheet.LoadProject(ProjectFileName);
 
 			System.Drawing.Imaging.EncoderParameters encoderParams = new System.Drawing.Imaging.EncoderParameters(1);
 			System.Drawing.Imaging.ImageCodecInfo info                      = GetEncoderInfo("image/jpeg");
@@ -36,10 +36,10 @@ namespace SmartDesigner
 			
 			// Pages are numbered from 1 up to and including Pages; page i is saved beside the save
 			// file with its extension replaced by "i.jpg", so "book.ndwb" gives "book.1.jpg".
-			for(int i=1; i<=w.Pages; i++)
+			for(int i=1; i<=worksheet.Pages; i++)
 			{
-				w.CurrentPage = i;
-				Image img = w.ImageFromBuffer();
+				worksheet.CurrentPage = i;
+				Image img = worksheet.ImageFromBuffer();
 
 				img.Save(System.IO.Path.ChangeExtension(SaveFileName, i + ".jpg"), info, encoderParams);
 			}
