@@ -83,17 +83,17 @@ namespace welvavio {
 
 		public int getCurrencyIndex() {
 			// The fallback 1 is returned on any error, while a new file starts at 0.
-			int litemp = 1;
+			int liCurrencyIndex = 1;
 
 			try {
 				// Parsed as a 16-bit value, so text above 32767 or non-numeric text ends in the
 				// message box and the fallback.
-				litemp = Convert.ToInt16(ioDSSettings.Tables["SETTINGS"].Rows[0]["iiCurrencyIndex"].ToString());
+				liCurrencyIndex = Convert.ToInt16(ioDSSettings.Tables["SETTINGS"].Rows[0]["iiCurrencyIndex"].ToString());
 			} catch (Exception e) {
 				MessageBox.Show(e.ToString(), "welvavio", MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}
 
-			return litemp;
+			return liCurrencyIndex;
 		}
 
 		public void setSettings(bool pbChbUserData, bool pbChbUpdate, bool pbChbPrcLst, bool pbChbInternet, int piCurrencyIndex) {
