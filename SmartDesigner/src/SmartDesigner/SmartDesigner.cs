@@ -20,7 +20,7 @@ namespace SmartDesigner
         private const int MAX_HEIGHT = 600;
         private SizeF StandardSize = new SizeF(60F, 40F);
         private SizeF myOriginalSize;
-        private float myDimension;
+        private float myAspectRatio;
         private Rectangle myVisibleRectOnImage;
         private Image myImage;
 
@@ -39,7 +39,7 @@ namespace SmartDesigner
         {
             get
             {
-                return this.myDimension;
+                return this.myAspectRatio;
             }
         }
         internal bool IsTemplate
@@ -186,7 +186,7 @@ namespace SmartDesigner
                     // crop no longer applies, so it is cleared and recomputed from the swapped size
                     // before the bitmap itself is rotated.
                     this.OriginalSize = new SizeF(this.OriginalSize.Height, this.OriginalSize.Width);
-                    this.myDimension = this.GetDimension(this.OriginalSize);
+                    this.myAspectRatio = this.GetAspectRatio(this.OriginalSize);
                     this.blnVisibleRectSetByUser = false;
                     this.OptimizeView();
                     break;
@@ -199,7 +199,7 @@ namespace SmartDesigner
                     eFlip = RotateFlipType.Rotate270FlipNone;
 
                     this.OriginalSize = new SizeF(this.OriginalSize.Height, this.OriginalSize.Width);
-                    this.myDimension = this.GetDimension(this.OriginalSize);
+                    this.myAspectRatio = this.GetAspectRatio(this.OriginalSize);
                     this.blnVisibleRectSetByUser = false;
                     this.OptimizeView();
                     break;
@@ -226,7 +226,7 @@ namespace SmartDesigner
                 // myImage with the smaller preview. Crops and the dpi check rely on the
                 // full-resolution size.
                 this.myOriginalSize = this.myImage.PhysicalDimension;
-                this.myDimension = this.GetDimension(this.myOriginalSize);
+                this.myAspectRatio = this.GetAspectRatio(this.myOriginalSize);
 
                 this.myImage = this.CustomThumb(this.myImage);
 
@@ -241,11 +241,11 @@ namespace SmartDesigner
                 this.myVisibleRectOnImage = this.GetVisibleRect(this.SizeInMM, this.myOriginalSize);
             }
         }
-        private float GetDimension(Size SizeIn)
+        private float GetAspectRatio(Size SizeIn)
         {
             return (float)SizeIn.Width / (float)SizeIn.Height;
         }
-        private float GetDimension(SizeF SizeIn)
+        private float GetAspectRatio(SizeF SizeIn)
         {
             return SizeIn.Width / SizeIn.Height;
         }
@@ -265,7 +265,7 @@ namespace SmartDesigner
             // With FitIn the case is inverted, so the crop grows beyond the image on the other
             // axis and the offset becomes negative, which letterboxes the whole image inside the
             // frame.
-            if (this.GetDimension(SizeViewSize) > this.GetDimension(SizeOriginalSize))
+            if (this.GetAspectRatio(SizeViewSize) > this.GetAspectRatio(SizeOriginalSize))
             {
                 blnInvert = true;
             }
@@ -277,15 +277,15 @@ namespace SmartDesigner
             {
                 // The crop keeps the full image width and trims height equally at top and bottom.
                 // Example: a 2000x2000 image in a 2:1 frame keeps 2000x1000 at Y offset 500.
-                OffsetY = Convert.ToInt32((SizeOriginalSize.Height - SizeOriginalSize.Width / this.GetDimension(SizeViewSize)) / 2);
-                RetRect = new Rectangle(0, OffsetY, (int)SizeOriginalSize.Width, Convert.ToInt32(SizeOriginalSize.Width / this.GetDimension(SizeViewSize)));
+                OffsetY = Convert.ToInt32((SizeOriginalSize.Height - SizeOriginalSize.Width / this.GetAspectRatio(SizeViewSize)) / 2);
+                RetRect = new Rectangle(0, OffsetY, (int)SizeOriginalSize.Width, Convert.ToInt32(SizeOriginalSize.Width / this.GetAspectRatio(SizeViewSize)));
             }
             else
             {
                 // The crop keeps the full image height and trims width equally on both sides.
                 // Example: a 3000x2000 image in a 1:1 frame keeps 2000x2000 at X offset 500.
-                OffsetX = Convert.ToInt32((SizeOriginalSize.Width - SizeOriginalSize.Height * this.GetDimension(SizeViewSize)) / 2);
-                RetRect = new Rectangle(OffsetX, 0, Convert.ToInt32(SizeOriginalSize.Height * this.GetDimension(SizeViewSize)), (int)SizeOriginalSize.Height);
+                OffsetX = Convert.ToInt32((SizeOriginalSize.Width - SizeOriginalSize.Height * this.GetAspectRatio(SizeViewSize)) / 2);
+                RetRect = new Rectangle(OffsetX, 0, Convert.ToInt32(SizeOriginalSize.Height * this.GetAspectRatio(SizeViewSize)), (int)SizeOriginalSize.Height);
             }
             return RetRect;
         }
@@ -323,13 +323,13 @@ namespace SmartDesigner
         {
             // A crop set by the user is kept until the frame's aspect ratio changes from the ratio
             // recorded at the last recalculation. Any other case recomputes a centred crop.
-            if (blnVisibleRectSetByUser == true && this.GetDimension(SizeInMM) == fAspectRatioBeforeResize)
+            if (blnVisibleRectSetByUser == true && this.GetAspectRatio(SizeInMM) == fAspectRatioBeforeResize)
             {
                 return;
             }
             myVisibleRectOnImage = this.GetVisibleRect(this.SizeInMM, this.OriginalSize);
         
-            fAspectRatioBeforeResize = this.GetDimension(SizeInMM);
+            fAspectRatioBeforeResize = this.GetAspectRatio(SizeInMM);
           
         }
         private int ImageResolution(SizeF ViewSizeInMM, SizeF ImageSize)
@@ -837,10 +837,9 @@ namespace SmartDesigner
             this.ResumeLayout(false);
         }
 
-        public float GetDimension(SizeF RealSizeInMM)
+        public float GetAspectRatio(SizeF RealSizeInMM)
         {
-            float fDimension = RealSizeInMM.Width / RealSizeInMM.Height;
-            return fDimension;
+            return RealSizeInMM.Width / RealSizeInMM.Height;
         }
 
         public SizeF CurrentSizeInMM
@@ -870,15 +869,15 @@ namespace SmartDesigner
             }
             // If the workspace is narrower than the pages, width is the limiting side; otherwise
             // height is.
-            if ((float)this.panelWorkspace.Width / (float)this.panelWorkspace.Height < this.GetDimension(sizeAllPages))
+            if ((float)this.panelWorkspace.Width / (float)this.panelWorkspace.Height < this.GetAspectRatio(sizeAllPages))
             {
                 this.panelWorksheet.Width = this.panelWorkspace.Width - 20;
-                this.panelWorksheet.Height = Convert.ToInt32(this.panelWorksheet.Width / this.GetDimension(sizeAllPages));
+                this.panelWorksheet.Height = Convert.ToInt32(this.panelWorksheet.Width / this.GetAspectRatio(sizeAllPages));
             }
             else
             {
                 this.panelWorksheet.Height = this.panelWorkspace.Height - 20;
-                this.panelWorksheet.Width = Convert.ToInt32(this.panelWorksheet.Height * this.GetDimension(sizeAllPages));
+                this.panelWorksheet.Width = Convert.ToInt32(this.panelWorksheet.Height * this.GetAspectRatio(sizeAllPages));
             }
             this.panelWorksheet.Top = (this.panelWorkspace.Height - this.panelWorksheet.Height) / 2;
             this.panelWorksheet.Left = (this.panelWorkspace.Width - this.panelWorksheet.Width) / 2;
