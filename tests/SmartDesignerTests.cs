@@ -474,6 +474,46 @@ namespace calvato.Tests
             }
         }
 
+        // In two-page view each page of the spread takes its own selected picture as background.
+        [Fact]
+        public void ImageAsBackgroundGoesToThePageOfThePicture()
+        {
+            string file;
+            using (var h = new Host())
+            {
+                h.D.MinPages = 2; h.D.MaxPages = 6; h.D.PageAddRemoveStep = 2;
+                h.D.AddPages();
+                h.D.SaveProject();
+                var ds = new DataSet();
+                ds.ReadXml(h.D.FileName);
+                ds.Tables["Project"].Rows[0]["PagesOnScreen"] = 2;
+                ds.WriteXml(file = h.D.FileName, XmlWriteMode.WriteSchema);
+            }
+            string[] img = new string[2];
+            using (var h = new Host(file))
+            {
+                h.D.CurrentPage = 2;
+                // Px counts one page's width across the spread: x 50 lies on page 2, x 155 on page 3.
+                for (int i = 0; i < 2; i++)
+                {
+                    img[i] = NdbeTests.MakeImage(h.Dir, i + ".jpg", 300, 200, Color.Red);
+                    h.Add(true, 50 + 105 * i, 50);
+                    h.Drop(img[i], h.Px(50 + 105 * i, 50));
+                    h.Click(h.Px(50 + 105 * i, 50));
+                    h.D.SetSelectedImageAsBackground(new SizeF(210, 297));
+                }
+                h.D.SaveProject();
+            }
+            using (var h = new Host(file))
+            {
+                h.D.CurrentPage = 2;
+                h.D.SaveProject();
+                var saved = new DataSet();
+                saved.ReadXml(file);
+                Assert.Equal(img, saved.Tables["Worksheet"].Select("PageNumber IN (2, 3)", "PageNumber").Select(r => r["BackgroundImage"].ToString()));
+            }
+        }
+
         [Fact]
         public void StoredPageImageIsShownInsteadOfItems()
         {

@@ -473,7 +473,7 @@ namespace SmartDesigner
 				return;
 			DesignItem item = FindFirstSelected();
 			if (item != null)
-				try{SetBackground(item.FileName, ImageSizeInMM, 0);} catch {}
+				try{SetBackground(item.FileName, ImageSizeInMM, Math.Abs(item.PageNumber % PagesOnScreen));} catch {}
 		}
 	
 		internal void LockSelectedItem()
