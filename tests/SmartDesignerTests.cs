@@ -82,6 +82,17 @@ namespace calvato.Tests
                 return ds.Tables["DesignItem"].Select(filter, "PageNumber, ZOrderOnPage");
             }
 
+            // Saves the project and writes it to the given file, shown two pages at a time.
+            public string SaveTwoPaged(string file)
+            {
+                D.SaveProject();
+                var ds = new DataSet();
+                ds.ReadXml(D.FileName);
+                ds.Tables["Project"].Rows[0]["PagesOnScreen"] = 2;
+                ds.WriteXml(file, XmlWriteMode.WriteSchema);
+                return file;
+            }
+
             public void Dispose() { Form.Dispose(); }
         }
 
@@ -223,12 +234,7 @@ namespace calvato.Tests
         {
             using (var h = new Host())
             {
-                h.D.SaveProject();
-                var ds = new DataSet();
-                ds.ReadXml(h.D.FileName);
-                ds.Tables["Project"].Rows[0]["PagesOnScreen"] = 2;
-                string two = Path.Combine(h.Dir, "two.ndw");
-                ds.WriteXml(two, XmlWriteMode.WriteSchema);
+                string two = h.SaveTwoPaged(Path.Combine(h.Dir, "two.ndw"));
                 string one = h.D.FileName;
                 h.D.LoadProject(two);
                 Assert.True(h.D.DisplayTwoPages);
@@ -359,11 +365,7 @@ namespace calvato.Tests
                 h.Drop(NdbeTests.MakeImage(h.Dir, "a.jpg", 300, 200, Color.Red), h.Px(100, 100));
                 h.Add(true, 100, 200);
                 h.Drop(NdbeTests.MakeImage(h.Dir, "b.jpg", 300, 200, Color.Red), h.Px(100, 200));
-                h.D.SaveProject();
-                var ds = new DataSet();
-                ds.ReadXml(h.D.FileName);
-                ds.Tables["Project"].Rows[0]["PagesOnScreen"] = 2;
-                ds.WriteXml(h.D.FileName, XmlWriteMode.WriteSchema);
+                h.SaveTwoPaged(h.D.FileName);
                 using (var h2 = new Host(h.D.FileName))
                 {
                     h2.Drop(Path.Combine(tdir, "lay.ndt"), h2.Px(160, 50));
@@ -483,11 +485,7 @@ namespace calvato.Tests
             {
                 h.D.MinPages = 2; h.D.MaxPages = 6; h.D.PageAddRemoveStep = 2;
                 h.D.AddPages();
-                h.D.SaveProject();
-                var ds = new DataSet();
-                ds.ReadXml(h.D.FileName);
-                ds.Tables["Project"].Rows[0]["PagesOnScreen"] = 2;
-                ds.WriteXml(file = h.D.FileName, XmlWriteMode.WriteSchema);
+                file = h.SaveTwoPaged(h.D.FileName);
             }
             string[] img = new string[2];
             using (var h = new Host(file))
